@@ -1,0 +1,12 @@
+namespace RnB
+{
+    /// <summary>
+    /// Has no state; the constructor does nothing.
+    /// </summary>
+    public class RnBConfig
+    {
+        public RnBConfig()
+        {
+        }
+    }
+}
