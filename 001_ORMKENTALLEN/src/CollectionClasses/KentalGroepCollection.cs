@@ -21,7 +21,7 @@ namespace ORMKENTALLEN.CollectionClasses
 	/// <summary>Collection class for storing and retrieving <see cref="KentalGroepEntity"/> objects.</summary>
 	[Serializable]
 	// __LLBLGENPRO_USER_CODE_REGION_START AdditionalInterfaces
-	public class KentalGroepCollection : EntityCollectionBase<KentalGroepEntity>, WelroZoCommon.ISortNrCollection
+	public class KentalGroepCollection : EntityCollectionBase<KentalGroepEntity>, RnBCommon.ISortNrCollection
 	// __LLBLGENPRO_USER_CODE_REGION_END
 	{
 		/// <summary>CTor</summary>

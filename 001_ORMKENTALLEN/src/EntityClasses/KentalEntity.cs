@@ -1136,8 +1136,8 @@ namespace ORMKENTALLEN.EntityClasses
 		/// <summary>Determines the mean frequency of the minimum and maximum frequency.</summary>
 		public void GetMeanFreq(out enmFreqType freqType, out Nullable<int> freqValue)
 		{
-			// Each side is converted to occurrences per year before averaging: KeerPerJaar keeps
-			// its value, EensPerAantalJaar becomes 1/value, Continu counts as 500. A side without
+			// Each side is converted to occurrences per year before averaging: keerperjaar keeps
+			// its value, jaarperkeer becomes 1/value, eenmalig counts as 500. A side without
 			// its Has flag, or with a type not listed, stays 0.
 			double mean = 0d;
 			double min = 0d;
@@ -1146,16 +1146,16 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				switch((enmFreqType)FreqTypeMin)
 				{
-					case enmFreqType.KeerPerJaar:
+					case enmFreqType.keerperjaar:
 						min = FreqValueMin.Value;
 						break;
-					case enmFreqType.EensPerAantalJaar:
+					case enmFreqType.jaarperkeer:
 						// The value is read with .Value, so a null FreqValueMin throws here. A
 						// value of 0 divides to infinity rather than throwing, because the
 						// division is in double.
 						min = 1d / FreqValueMin.Value;
 						break;
-					case enmFreqType.Continu:
+					case enmFreqType.eenmalig:
 						min = 500d;
 						break;
 				}
@@ -1164,13 +1164,13 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				switch((enmFreqType)FreqTypeMax)
 				{
-					case enmFreqType.KeerPerJaar:
+					case enmFreqType.keerperjaar:
 						max = FreqValueMax.Value;
 						break;
-					case enmFreqType.EensPerAantalJaar:
+					case enmFreqType.jaarperkeer:
 						max = 1d / FreqValueMax.Value;
 						break;
-					case enmFreqType.Continu:
+					case enmFreqType.eenmalig:
 						max = 500d;
 						break;
 				}
@@ -1179,11 +1179,11 @@ namespace ORMKENTALLEN.EntityClasses
 			// per 2 years give (4 + 0.5) / 2 = 2.25, which rounds to 2 times per year.
 			if(HasFrequentieMax && HasFrequentieMin)
 			{
-				// Only the minimum side is tested for Continu. A continuous maximum with a finite
+				// Only the minimum side is tested for eenmalig. A continuous maximum with a finite
 				// minimum falls through to the averaging below, so 500 takes part in the mean.
 				if(min == 500d)
 				{
-					freqType = enmFreqType.Continu;
+					freqType = enmFreqType.eenmalig;
 					freqValue = null;
 					return;
 				}
@@ -1193,11 +1193,11 @@ namespace ORMKENTALLEN.EntityClasses
 				// a mean of 0.375, and 1 / 0.375 = 2.67 rounds to once per 3 years.
 				if(mean > 1d)
 				{
-					freqType = enmFreqType.KeerPerJaar;
+					freqType = enmFreqType.keerperjaar;
 					freqValue = (int)Math.Round(mean, 0);
 					return;
 				}
-				freqType = enmFreqType.EensPerAantalJaar;
+				freqType = enmFreqType.jaarperkeer;
 				// If both sides came out as 0, the mean is 0 and 1/mean is infinity. Casting that
 				// to int gives an undefined value rather than an exception.
 				freqValue = (int)Math.Round(1d / mean, 0);
@@ -1217,9 +1217,9 @@ namespace ORMKENTALLEN.EntityClasses
 				freqValue = FreqValueMax;
 				return;
 			}
-			// With neither flag set, the result is Geen with no value, whatever the stored type
+			// With neither flag set, the result is onbekend with no value, whatever the stored type
 			// fields hold.
-			freqType = enmFreqType.Geen;
+			freqType = enmFreqType.onbekend;
 			freqValue = null;
 		}
 
@@ -1229,15 +1229,15 @@ namespace ORMKENTALLEN.EntityClasses
 			get
 			{
 				// This getter ignores HasFrequentieMin and reads the type field directly. It uses
-				// the same per-year scale as GetMeanFreq, with Continu counted as 500 and unknown
+				// the same per-year scale as GetMeanFreq, with eenmalig counted as 500 and unknown
 				// types as 0.
 				switch((enmFreqType)FreqTypeMin)
 				{
-					case enmFreqType.Continu:
+					case enmFreqType.eenmalig:
 						return 500d;
-					case enmFreqType.KeerPerJaar:
+					case enmFreqType.keerperjaar:
 						return FreqValueMin.Value;
-					case enmFreqType.EensPerAantalJaar:
+					case enmFreqType.jaarperkeer:
 						return 1d / FreqValueMin.Value;
 					default:
 						return 0d;
@@ -1252,11 +1252,11 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				switch((enmFreqType)FreqTypeMax)
 				{
-					case enmFreqType.Continu:
+					case enmFreqType.eenmalig:
 						return 500d;
-					case enmFreqType.KeerPerJaar:
+					case enmFreqType.keerperjaar:
 						return FreqValueMax.Value;
-					case enmFreqType.EensPerAantalJaar:
+					case enmFreqType.jaarperkeer:
 						return 1d / FreqValueMax.Value;
 					default:
 						return 0d;
@@ -1269,7 +1269,7 @@ namespace ORMKENTALLEN.EntityClasses
 		{
 			// The outputs start as "none". A side contributes only when its Has flag is set. The
 			// type is taken from the minimum side when present, otherwise from the maximum side.
-			bedragType = enmBedragType.Geen;
+			bedragType = enmBedragType.onbekend;
 			bedragValue = null;
 			bedragAantal = null;
 			bedragEenheid = "";
@@ -1287,9 +1287,9 @@ namespace ORMKENTALLEN.EntityClasses
 				// and no exception is thrown. For example, 100 and 300 give 200.
 				bedragValue = (BedragEuroMin + BedragEuroMax) / 2m;
 				bedragAantal = (BedragAantalMin + BedragAantalMax) / 2f;
-				// When the type is Eenheid, the unit text of the minimum side is used for the
+				// When the type is pereenheid, the unit text of the minimum side is used for the
 				// mean. The unit text of the maximum side is not compared with it.
-				if(bedragType == enmBedragType.Eenheid)
+				if(bedragType == enmBedragType.pereenheid)
 				{
 					bedragEenheid = BedragEenheidMin;
 				}
@@ -1298,7 +1298,7 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				bedragValue = BedragEuroMin;
 				bedragAantal = BedragAantalMin;
-				if(bedragType == enmBedragType.Eenheid)
+				if(bedragType == enmBedragType.pereenheid)
 				{
 					bedragEenheid = BedragEenheidMin;
 				}
@@ -1307,7 +1307,7 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				bedragValue = BedragEuroMax;
 				bedragAantal = BedragAantalMax;
-				if(bedragType == enmBedragType.Eenheid)
+				if(bedragType == enmBedragType.pereenheid)
 				{
 					bedragEenheid = BedragEenheidMax;
 				}
@@ -1317,9 +1317,9 @@ namespace ORMKENTALLEN.EntityClasses
 		/// <summary>Determines the mean start year of the minimum and maximum start year.</summary>
 		public void GetMeanStartjaar(out enmJaarType jaarType, out Nullable<int> startJaar)
 		{
-			// When at least one side is present, the year type is always Jaartal. The stored
+			// When at least one side is present, the year type is always nazorgjaar. The stored
 			// StartjaarType fields are not consulted.
-			jaarType = enmJaarType.Jaartal;
+			jaarType = enmJaarType.nazorgjaar;
 			if(HasStartjaarMin && HasStartjaarMax)
 			{
 				// .Value throws if either year is null even though both Has flags are set. Integer
@@ -1338,14 +1338,14 @@ namespace ORMKENTALLEN.EntityClasses
 				return;
 			}
 			startJaar = null;
-			jaarType = enmJaarType.Geen;
+			jaarType = enmJaarType.onbekend;
 		}
 
 		/// <summary>Determines the mean end year of the minimum and maximum end year.</summary>
 		public void GetMeanEindjaar(out enmJaarType jaarType, out Nullable<int> eindJaar)
 		{
 			// The year type comes from the minimum side when present, otherwise from the maximum
-			// side. This differs from GetMeanStartjaar, which always uses Jaartal.
+			// side. This differs from GetMeanStartjaar, which always uses nazorgjaar.
 			if(HasEindjaarMin)
 			{
 				jaarType = (enmJaarType)EindJaarTypeMin;
@@ -1356,12 +1356,12 @@ namespace ORMKENTALLEN.EntityClasses
 			}
 			else
 			{
-				jaarType = enmJaarType.Geen;
+				jaarType = enmJaarType.onbekend;
 				eindJaar = null;
 			}
-			// Oneindig means there is no end year, so the value is null regardless of the stored
+			// eeuwigdurend means there is no end year, so the value is null regardless of the stored
 			// years.
-			if(jaarType == enmJaarType.Oneindig)
+			if(jaarType == enmJaarType.eeuwigdurend)
 			{
 				eindJaar = null;
 				return;

@@ -7,7 +7,6 @@
 using System.Collections.Generic;
 
 using SD.LLBLGen.Pro.ORMSupportClasses;
-using SD.LLBLGen.Pro.LinqSupportClasses;
 
 using ORMKENTALLEN;
 using ORMKENTALLEN.RelationClasses;

@@ -1448,11 +1448,11 @@ namespace ORMRAMING.EntityClasses
 			{
 				switch ((RnBCommon.enmKostenGroepType)KostenGroepType)
 				{
-					case RnBCommon.enmKostenGroepType.Subgroep:
+					case RnBCommon.enmKostenGroepType.kostengroep:
 						return false;
 
-					case RnBCommon.enmKostenGroepType.Raming:
-					case RnBCommon.enmKostenGroepType.Variant:
+					case RnBCommon.enmKostenGroepType.projectEenvoudig:
+					case RnBCommon.enmKostenGroepType.projectComplex:
 						return true;
 
 					default:
@@ -1507,7 +1507,7 @@ namespace ORMRAMING.EntityClasses
 
 			switch (faseringsType)
 			{
-				case RnBCommon.enmFaseringsType.OverervenNaarKostengroep:
+				case RnBCommon.enmFaseringsType.virtueel:
 					if (KostenGroepParentId.HasValue)
 					{
 						return KostenGroepParent.GetSettingFaseringConcreet();
@@ -1519,8 +1519,8 @@ namespace ORMRAMING.EntityClasses
 						throw new RnBCommon.RnBExceptionOverig(foutmelding);
 					}
 
-				case RnBCommon.enmFaseringsType.ProjectInterval:
-				case RnBCommon.enmFaseringsType.VastEindjaar:
+				case RnBCommon.enmFaseringsType.ongefaseerd:
+				case RnBCommon.enmFaseringsType.concreet:
 					return SettingFasering[0];
 
 				default:
@@ -1544,7 +1544,7 @@ namespace ORMRAMING.EntityClasses
 					string foutmelding = "Fout in kostengroep '" + Naam + "': Een kostengroep zonder bovenliggende kostengroep dient altijd een faseringssetting te bevatten";
 					throw new RnBCommon.RnBExceptionOverig(foutmelding);
 				}
-				faseringsType = RnBCommon.enmFaseringsType.OverervenNaarKostengroep;
+				faseringsType = RnBCommon.enmFaseringsType.virtueel;
 			}
 			else if (cnt == 1)
 			{
@@ -1809,15 +1809,15 @@ namespace ORMRAMING.EntityClasses
 				RnBCommon.enmFaseringsType eigenFaseringsType = this.GetFaseringsType();
 				switch (eigenFaseringsType)
 				{
-					case RnBCommon.enmFaseringsType.VastEindjaar:
+					case RnBCommon.enmFaseringsType.concreet:
 						if (targetParentKostenGroep.GetSettingFaseringConcreet().SettingFaseringId != clone.GetSettingFaseringConcreet().SettingFaseringId)
 						{
 							newSettingFasering = this.GetSettingFaseringConcreet().GetClone();
 						}
 						break;
 
-					case RnBCommon.enmFaseringsType.ProjectInterval:
-					case RnBCommon.enmFaseringsType.OverervenNaarKostengroep:
+					case RnBCommon.enmFaseringsType.ongefaseerd:
+					case RnBCommon.enmFaseringsType.virtueel:
 						//Niets te clonen voor de faserings-instellingen
 						break;
 
@@ -1845,7 +1845,7 @@ namespace ORMRAMING.EntityClasses
 			}
 
 			//kostenposten clonen, indien fase gevonden en FaseOpties van kostenpost != FasekostNietFaseren wordt gekost voor deze (variabel fasenkost = true)
-			if (GetFaseringsType() == RnBCommon.enmFaseringsType.ProjectInterval)
+			if (GetFaseringsType() == RnBCommon.enmFaseringsType.ongefaseerd)
 			{
 				//variabele fasering
 				nieuweFasering = null;
@@ -1874,7 +1874,7 @@ namespace ORMRAMING.EntityClasses
 				clone.KostenPost.Add(kostenpostClone);
 			}
 
-			foreach (KostenPostEntity kostenpost in clone.KostenPost.GetKostenPostenByType(RnBCommon.enmKostenpostType.Berekend))
+			foreach (KostenPostEntity kostenpost in clone.KostenPost.GetKostenPostenByType(RnBCommon.enmKostenpostType.aggregatiePost))
 			{
 				kostenpost.UpdateClonedIdsInFormula();
 			}
@@ -1977,7 +1977,7 @@ namespace ORMRAMING.EntityClasses
 			get
 			{
 				decimal res = 0;
-				if (NcwCalcResultTypeST == RnBCommon.enmNCWcalcResultType.Bedrag)
+				if (NcwCalcResultTypeST == RnBCommon.enmNCWcalcResultType.calculatieSuccesvol)
 				{
 					foreach (KostenGroepEntity child in KostenGroepChildren)
 					{
@@ -1996,7 +1996,7 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				if (NcwCalcResultTypeST == RnBCommon.enmNCWcalcResultType.Bedrag)
+				if (NcwCalcResultTypeST == RnBCommon.enmNCWcalcResultType.calculatieSuccesvol)
 				{
 					return string.Format("€ {0:#,##0.00}", NcwcalcResult);
 				}
@@ -2013,7 +2013,7 @@ namespace ORMRAMING.EntityClasses
 			{
 				KostenGroepEntity project = GetProject();
 
-				if (project.NcwCalcResultTypeST == RnBCommon.enmNCWcalcResultType.Bedrag
+				if (project.NcwCalcResultTypeST == RnBCommon.enmNCWcalcResultType.calculatieSuccesvol
 					&& project.NcwcalcResult != 0)
 				{
 					return (NcwcalcResult / project.NcwcalcResult) * 100;

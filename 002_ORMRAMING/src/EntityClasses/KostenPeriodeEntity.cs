@@ -1022,10 +1022,10 @@ namespace ORMRAMING.EntityClasses
                 jaarWaarde = GetFase().NazorgjaarStart;
                 jaarType = (enmJaarType)GetFase().SettingFasering.StartjaarType;
             }
-            else if (KostenPost.KostenpostType == (int)enmKostenPostType.EI_post)
+            else if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost)
             {
                 jaarWaarde = 1;
-                jaarType = enmJaarType.Nazorgjaar;
+                jaarType = enmJaarType.nazorgjaar;
             }
             else
             {
@@ -1039,9 +1039,9 @@ namespace ORMRAMING.EntityClasses
 
             switch (jaarType)
             {
-                case enmJaarType.Nazorgjaar:
+                case enmJaarType.nazorgjaar:
                     return jaarWaarde;
-                case enmJaarType.Kalenderjaar:
+                case enmJaarType.kalenderjaar:
                     // A calendar year is turned into an aftercare year counted from 1 at the start
                     // year of the present-value calculation: with start year 2010, calendar year
                     // 2012 gives 2012 - 2010 + 1 = 3.
@@ -1072,10 +1072,10 @@ namespace ORMRAMING.EntityClasses
 			{
 				// A one-off cost at the start of a phased post has its last year equal to its
 				// first year, so the phase end year is not used here.
-				if (FreqType == (int)enmFreqType.EénmaligAanvang)
+				if (FreqType == (int)enmFreqType.eenmalig)
 				{
 					jaarWaarde = NazorgjaarEersteUitgave(aanvangsjaarNcwcalc);
-					jaarType = enmJaarType.Nazorgjaar;
+					jaarType = enmJaarType.nazorgjaar;
 				}
 				else
 				{
@@ -1083,12 +1083,12 @@ namespace ORMRAMING.EntityClasses
 					jaarWaarde = GetFase().NazorgjaarEind;
 				}
 			}
-			else if (KostenPost.KostenpostType == (int)enmKostenPostType.EI_post)
-				jaarType = enmJaarType.Eeuwig;
-			else if (FreqType == (int)enmFreqType.EénmaligAanvang)
+			else if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost)
+				jaarType = enmJaarType.eeuwigdurend;
+			else if (FreqType == (int)enmFreqType.eenmalig)
 			{
 				jaarWaarde = NazorgjaarEersteUitgave(aanvangsjaarNcwcalc);
-				jaarType = enmJaarType.Nazorgjaar;
+				jaarType = enmJaarType.nazorgjaar;
 			}
 			else
 			{
@@ -1096,19 +1096,19 @@ namespace ORMRAMING.EntityClasses
 				// Eindjaar is read only for a period that ends; it throws when the end year type
 				// is not Eeuwig and Eindjaar is null, which ValideerEindJaar reports as invalid
 				// beforehand.
-				if (jaarType != enmJaarType.Eeuwig)
+				if (jaarType != enmJaarType.eeuwigdurend)
 					jaarWaarde = Eindjaar.Value;
 			}
 
 			switch (jaarType)
 			{
-				case enmJaarType.Nazorgjaar:
+				case enmJaarType.nazorgjaar:
 					return jaarWaarde;
-				case enmJaarType.Kalenderjaar:
+				case enmJaarType.kalenderjaar:
 					// Same conversion as in NazorgjaarEersteUitgave: with start year 2010,
 					// calendar year 2030 gives aftercare year 21.
 					return jaarWaarde - aanvangsjaarNcwcalc + 1;
-				case enmJaarType.Eeuwig:
+				case enmJaarType.eeuwigdurend:
 					// A period that never ends is counted as running up to aftercare year 500, the
 					// same limit that ValideerStartJaar and ValideerEindJaar reject values above.
 					return 500; //in rekentechnische zin in de nabije toekomst: jaar 500
@@ -1132,23 +1132,23 @@ namespace ORMRAMING.EntityClasses
 		{
 			// Posts of type EI_post and NCW_Aanpassing have no amount of their own to check, so
 			// they always pass.
-			if (KostenPost.KostenpostType == (int)enmKostenPostType.EI_post || KostenPost.KostenpostType == (int)enmKostenPostType.NCW_Aanpassing)
+			if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost || KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 				return true;
 			bool valid = true;
 			switch ((enmBedragType)BedragType)
 			{
-				case enmBedragType.BedragPPeenheid:
-				case enmBedragType.RelatiefBedrag:
+				case enmBedragType.pereenheid:
+				case enmBedragType.alsPerc:
 					// Relative amounts and amounts per unit need both a quantity and a price; only
 					// the price per unit needs just the price.
 					if (BedragAantal == null || BedragEuro == null)
 						valid = false;
 					break;
-				case enmBedragType.PrijsPPeenheid:
+				case enmBedragType.vastbedrag:
 					if (BedragEuro == null)
 						valid = false;
 					break;
-				case enmBedragType.Onbekend:
+				case enmBedragType.onbekend:
 					valid = false;
 					break;
 				default:
@@ -1162,13 +1162,13 @@ namespace ORMRAMING.EntityClasses
 		
 		public bool ValideerPeriodiciteit()
 		{
-			if (KostenPost.KostenpostType == (int)enmKostenPostType.EI_post || KostenPost.KostenpostType == (int)enmKostenPostType.NCW_Aanpassing)
+			if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost || KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 				return true;
 			bool valid = true;
 			switch ((enmFreqType)FreqType)
 			{
-				case enmFreqType.MaalPerXJaarBeginend:
-				case enmFreqType.XMaalPerJaar:
+				case enmFreqType.jaarperkeer:
+				case enmFreqType.keerperjaar:
 					// A repeating frequency needs a positive count; null or zero is invalid, as
 					// zero would divide by zero in Periodiciteit.
 					if (FreqValue == null)
@@ -1176,13 +1176,13 @@ namespace ORMRAMING.EntityClasses
 					else if (FreqValue <= 0)
 						valid = false;
 					break;
-				case enmFreqType.EénmaligAanvang:
+				case enmFreqType.eenmalig:
 					// A one-off cost at the start needs either a phase or a start year to know
 					// when it falls.
 					if (!(FaseId.HasValue || Startjaar.HasValue))
 						valid = false;
 					break;
-				case enmFreqType.Onbekend:
+				case enmFreqType.onbekend:
 					valid = false;
 					break;
 				default:
@@ -1196,7 +1196,7 @@ namespace ORMRAMING.EntityClasses
 
 		public bool ValideerStartJaar()
 		{
-			if (KostenPost.KostenpostType == (int)enmKostenPostType.EI_post || KostenPost.KostenpostType == (int)enmKostenPostType.NCW_Aanpassing)
+			if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost || KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 				return true;
 			bool valid = true;
 			// Only unphased posts need an entered start year; phased posts take it from the phase.
@@ -1215,15 +1215,15 @@ namespace ORMRAMING.EntityClasses
 
 		public bool ValideerEindJaar()
 		{
-			if (KostenPost.KostenpostType == (int)enmKostenPostType.EI_post || KostenPost.KostenpostType == (int)enmKostenPostType.NCW_Aanpassing)
+			if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost || KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 				return true;
 			// A period that never ends needs no end year.
-			if (EindJaarType == (int)enmJaarType.Eeuwig)
+			if (EindJaarType == (int)enmJaarType.eeuwigdurend)
 				return true;
 			bool valid = true;
 			// Unphased repeating periods need an entered end year; one-off costs at the start use
 			// their start year as end year.
-			if (!KostenPost.IsGefaseerd && FreqType != (int)enmFreqType.EénmaligAanvang)
+			if (!KostenPost.IsGefaseerd && FreqType != (int)enmFreqType.eenmalig)
 			{
 				if (Eindjaar == null)
 					valid = false;
@@ -1248,13 +1248,13 @@ namespace ORMRAMING.EntityClasses
 					return 0;
 				switch ((enmBedragType)BedragType)
 				{
-					case enmBedragType.RelatiefBedrag:
+					case enmBedragType.alsPerc:
 						// BedragAantal is a percentage here: 25 of €400 gives 0.25 × 400 = €100.
 						return ((decimal)BedragAantal.Value / 100) * BedragEuro.Value;
-					case enmBedragType.BedragPPeenheid:
+					case enmBedragType.pereenheid:
 						// Quantity times unit price: 12.5 units at €8 gives €100.
 						return (decimal)BedragAantal.Value * BedragEuro.Value;
-					case enmBedragType.PrijsPPeenheid:
+					case enmBedragType.vastbedrag:
 						return BedragEuro.Value;
 					default:
 						throw new NotImplementedException();
@@ -1278,19 +1278,19 @@ namespace ORMRAMING.EntityClasses
 			{
 				switch ((enmFreqType)FreqType)
 				{
-					case enmFreqType.EénmaligAanvang:
+					case enmFreqType.eenmalig:
 						// A one-off cost is given the same 500 used elsewhere for a period that
 						// never ends.
 						return 500; //eeuwig
-					case enmFreqType.XMaalPerJaar:
+					case enmFreqType.keerperjaar:
 						return FreqValue.Value;
 					// Once every X years gives 1/X times per year: every 4 years gives 0.25.
-					case enmFreqType.MaalPerXJaarBeginend:
+					case enmFreqType.jaarperkeer:
 						if (FreqValue.HasValue)
 							return (float)(1.0 / FreqValue);
 						else
 							return float.PositiveInfinity;
-					case enmFreqType.Onbekend:
+					case enmFreqType.onbekend:
 					default:
 						return 0;
 				}
@@ -1331,19 +1331,19 @@ namespace ORMRAMING.EntityClasses
 			{
 				switch (jaarTypeRapportage)
 				{
-					case enmJaarTypeRapportage.Fasenummernummer:
+					case enmJaarTypeRapportage.conformInvoer:
 						return StartjaarIngevoerdText;
-					case enmJaarTypeRapportage.Kalenderjaar:
-						if (StartjaarType == (int)enmJaarType.Kalenderjaar)
+					case enmJaarTypeRapportage.kalenderjaar:
+						if (StartjaarType == (int)enmJaarType.kalenderjaar)
 							return StartjaarIngevoerdText;
 						else
 							return (KostenPost.GetSettingFinancieel().AanvangsjaarNcwcalc + NazorgjaarEersteUitgave() - 1).ToString();
-					case enmJaarTypeRapportage.Nazorgjaar:
-						if (StartjaarType == (int)enmJaarType.Kalenderjaar)
+					case enmJaarTypeRapportage.nazorgjaar:
+						if (StartjaarType == (int)enmJaarType.kalenderjaar)
 							return NazorgjaarEersteUitgave().ToString();
 						else
 							return StartjaarIngevoerdText;
-					case enmJaarTypeRapportage.Jaar:
+					case enmJaarTypeRapportage.zowelNazJrAlsKalJr:
 						throw new NotImplementedException();
 					default:
 						throw new NotImplementedException();
@@ -1352,12 +1352,12 @@ namespace ORMRAMING.EntityClasses
 
 			switch (jaarTypeRapportage)
 			{
-				case enmJaarTypeRapportage.Kalenderjaar:
+				case enmJaarTypeRapportage.kalenderjaar:
 					// Phase start is an aftercare year; with start year 2010 and phase start 5
 					// this shows 2014.
 					return (KostenPost.GetSettingFinancieel().AanvangsjaarNcwcalc + GetFase().NazorgjaarStart - 1).ToString();
-				case enmJaarTypeRapportage.Nazorgjaar:
-				case enmJaarTypeRapportage.Fasenummernummer:
+				case enmJaarTypeRapportage.nazorgjaar:
+				case enmJaarTypeRapportage.conformInvoer:
 					return GetFase().NazorgjaarStart.ToString();
 				default:
 					throw new NotImplementedException();
@@ -1370,23 +1370,23 @@ namespace ORMRAMING.EntityClasses
 			{
 				// A period that never ends shows the infinity sign whatever report type is asked
 				// for.
-				if (EindJaarType == (int)enmJaarType.Eeuwig)
+				if (EindJaarType == (int)enmJaarType.eeuwigdurend)
 					return "∞";
 				switch (jaarTypeRapportage)
 				{
-					case enmJaarTypeRapportage.Fasenummernummer:
+					case enmJaarTypeRapportage.conformInvoer:
 						return EindjaarIngevoerdText;
-					case enmJaarTypeRapportage.Kalenderjaar:
-						if (EindJaarType == (int)enmJaarType.Kalenderjaar)
+					case enmJaarTypeRapportage.kalenderjaar:
+						if (EindJaarType == (int)enmJaarType.kalenderjaar)
 							return EindjaarIngevoerdText;
 						else
 							return (KostenPost.GetSettingFinancieel().AanvangsjaarNcwcalc + NazorgjaarLaatsteUitgave() - 1).ToString();
-					case enmJaarTypeRapportage.Nazorgjaar:
-						if (EindJaarType == (int)enmJaarType.Kalenderjaar)
+					case enmJaarTypeRapportage.nazorgjaar:
+						if (EindJaarType == (int)enmJaarType.kalenderjaar)
 							return NazorgjaarLaatsteUitgave().ToString();
 						else
 							return EindjaarIngevoerdText;
-					case enmJaarTypeRapportage.Jaar:
+					case enmJaarTypeRapportage.zowelNazJrAlsKalJr:
 						throw new NotImplementedException();
 					default:
 						throw new NotImplementedException();
@@ -1401,12 +1401,12 @@ namespace ORMRAMING.EntityClasses
 
 				switch (jaarTypeRapportage)
 				{
-					case enmJaarTypeRapportage.Kalenderjaar:
+					case enmJaarTypeRapportage.kalenderjaar:
 						// Phase end is an aftercare year; with start year 2010 and phase end 20
 						// this shows 2029.
 						return (KostenPost.GetSettingFinancieel().AanvangsjaarNcwcalc + GetFase().NazorgjaarEind - 1).ToString();
-					case enmJaarTypeRapportage.Nazorgjaar:
-					case enmJaarTypeRapportage.Fasenummernummer:
+					case enmJaarTypeRapportage.nazorgjaar:
+					case enmJaarTypeRapportage.conformInvoer:
 						return GetFase().NazorgjaarEind.ToString();
 					default:
 						throw new NotImplementedException();
@@ -1419,7 +1419,7 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				if (EindJaarType == (int)enmJaarType.Eeuwig)
+				if (EindJaarType == (int)enmJaarType.eeuwigdurend)
 					return "∞";
 				if (Eindjaar == null)
 					return "...";
@@ -1438,9 +1438,9 @@ namespace ORMRAMING.EntityClasses
 					{
 						// A calendar start year stands alone, while an aftercare start year gets
 						// the word "jaar" before it.
-						if (EindJaarType == (int)enmJaarType.Eeuwig)
+						if (EindJaarType == (int)enmJaarType.eeuwigdurend)
 						{
-							if (StartjaarType == (int)enmJaarType.Kalenderjaar)
+							if (StartjaarType == (int)enmJaarType.kalenderjaar)
 								return string.Format("{0} - {1}", Startjaar, "∞");
 							return string.Format("jaar {0} - {1}", Startjaar, "∞");
 						}
@@ -1470,7 +1470,7 @@ namespace ORMRAMING.EntityClasses
 			{
 				// The amount is shown only for a successful calculation; any other result type
 				// shows an error text.
-				if (this.NcwCalcResultTypeST == enmNCWcalcResultType.OK)
+				if (this.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol)
 					return string.Format("€ {0:#,##0.00}", this.NcwcalcResult);
 				else
 					return "Fout bij berekening";
@@ -1492,7 +1492,7 @@ namespace ORMRAMING.EntityClasses
 			{
 				// A post of type NCW_Aanpassing has no period of its own, so only the post name is
 				// used.
-				if (KostenPost.KostenpostType == (int)enmKostenPostType.NCW_Aanpassing)
+				if (KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 					return KostenPost.Naam;
 				if (FaseId.HasValue)
 					return KostenPost.Naam + " (" + GetFase().ToString() + ")";
@@ -1507,7 +1507,7 @@ namespace ORMRAMING.EntityClasses
 		/// </summary>
 		public new string ToString()
 		{
-			if (KostenPost.KostenpostType == (int)enmKostenPostType.NCW_Aanpassing)
+			if (KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 				return KostenPost.ToString();
 			if (FaseId.HasValue)
 				return KostenPost.ToString() + " (" + GetFase().ToString() + ")";
@@ -1555,7 +1555,7 @@ namespace ORMRAMING.EntityClasses
 				KostenGroepEntity project = KostenPost.GetProject();
 				// The share is given only when the project total was calculated and is not zero,
 				// so division by zero cannot happen.
-				if (project.NcwCalcResultTypeST == enmNCWcalcResultType.OK && project.NcwcalcResult != 0)
+				if (project.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol && project.NcwcalcResult != 0)
 					return this.NcwcalcResult / project.NcwcalcResult * 100;
 				else
 					return null;
@@ -1598,8 +1598,7 @@ namespace ORMRAMING.EntityClasses
 
 		/// <summary>
 		/// Adds the amounts for one aftercare year to the running totals passed in by the caller,
-		/// so it can be called for several periods in turn; jaarBedragPPjaarAanvangNazorg is never
-		/// changed here.
+		/// so it can be called for several periods in turn.
 		/// </summary>
 		public bool GetCashflowTotaal(double nazorgJaar, ref decimal jaarBedragPPinvoer, ref decimal jaarBedragPPjaarVanUitgave, ref decimal jaarBedragPPjaarAanvangNazorg, ref int aantalKeer)
 		{
@@ -1612,6 +1611,7 @@ namespace ORMRAMING.EntityClasses
 				return false;
 			jaarBedragPPinvoer += inc2.JaarBedragPPinvoer;
 			jaarBedragPPjaarVanUitgave += inc2.JaarBedragPPjaarVanUitgave;
+			jaarBedragPPjaarAanvangNazorg += inc2.JaarBedragPPaanvangNazorg;
 			aantalKeer += inc2.AantalKeerInJaar;
 			return true;
 		}

@@ -629,7 +629,7 @@ namespace ORMRAMING.EntityClasses
 				// The periods are summed only when the whole calculation state is OK; otherwise
 				// the result is 0, which cannot be told apart from a real zero except through
 				// NcwCalcResultTypeST.
-				if (NcwCalcResultTypeST == enmNCWcalcResultType.OK)
+				if (NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol)
 				{
 					foreach (KostenPeriodeEntity periode in KostenPeriode)
 					{
@@ -647,7 +647,7 @@ namespace ORMRAMING.EntityClasses
 				KostenGroepEntity project = GetProject();
 				// The share is only computed when the project result is valid and not zero, so no
 				// division by zero can occur; otherwise it returns null.
-				if (project.NcwCalcResultTypeST == enmNCWcalcResultType.OK && project.NcwcalcResult != 0m)
+				if (project.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol && project.NcwcalcResult != 0m)
 				{
 					// This is a percentage of the project total; for example an item result of 250
 					// against a project result of 1000 gives 25.
@@ -683,7 +683,7 @@ namespace ORMRAMING.EntityClasses
 			get
 			{
 				// Any state other than OK shows an error text instead of an amount.
-				if (NcwCalcResultTypeST == enmNCWcalcResultType.OK)
+				if (NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol)
 				{
 					return string.Format("€ {0:#,##0.00}", NcwcalcResult);
 				}

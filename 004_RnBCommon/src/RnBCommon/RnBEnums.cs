@@ -255,4 +255,28 @@ namespace RnBCommon
         /// </summary>
         add
     }
+
+    /// <summary>
+    /// Soort melding die een taak aan de gebruikersmelder doorgeeft (TaskBase.ExtraMessage); de
+    /// nummers zijn die van de kleuren in de melder.
+    /// </summary>
+    public enum TaskMsgType : byte
+    {
+        /// <summary>
+        /// Gewone melding (zwart).
+        /// </summary>
+        Normal = 0,
+        /// <summary>
+        /// Waarschuwing (oranje).
+        /// </summary>
+        Warning = 1,
+        /// <summary>
+        /// Fout (rood).
+        /// </summary>
+        Error = 2,
+        /// <summary>
+        /// Detailregel (grijs); 003's UserInformer noemt deze soort TreeItemNietOpslaanbaar.
+        /// </summary>
+        TreeItemNietOpslaanbaar = 3
+    }
 }

@@ -68,6 +68,15 @@ namespace ORM.CustomClasses
         }
 
         /// <summary>
+        /// Propertie die het jaarbedrag bevat in euro's op prijspeil van het aanvangsjaar nazorg.
+        /// </summary>
+        public decimal JaarBedragPPaanvangNazorg
+        {
+            get { return m_jaarBedragPPaanvangNazorg; }
+            set { m_jaarBedragPPaanvangNazorg = value; }
+        }
+
+        /// <summary>
         /// Valt de uitgave van deze postgroep in het jaar of is er sprake
         /// van een bedrag dat een jaar eerder of later uitgegeven moest worden.
         /// </summary>
@@ -155,6 +164,7 @@ namespace ORM.CustomClasses
                     // <-- er is al een incident in dit nazorgjaar geconstateerd dus samenvoegen...
                     samenvoegCashflowincident.JaarBedragPPinvoer += thisIncident.JaarBedragPPinvoer;
                     samenvoegCashflowincident.JaarBedragPPjaarVanUitgave += thisIncident.JaarBedragPPjaarVanUitgave;
+                    samenvoegCashflowincident.JaarBedragPPaanvangNazorg += thisIncident.JaarBedragPPaanvangNazorg;
                 }
             }
         }

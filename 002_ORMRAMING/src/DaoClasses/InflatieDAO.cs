@@ -1,0 +1,65 @@
+///////////////////////////////////////////////////////////////
+// This is generated code. 
+//////////////////////////////////////////////////////////////
+// Code is generated using LLBLGen Pro version: 3.5
+// Code is generated on: 
+// Code is generated using templates: SD.TemplateBindings.SharedTemplates
+// Templates vendor: Solutions Design.
+// Templates version: 
+//////////////////////////////////////////////////////////////
+using System;
+using System.Data;
+using System.Data.Common;
+using SD.LLBLGen.Pro.ORMSupportClasses;
+using ORMRAMING;
+using ORMRAMING.FactoryClasses;
+using ORMRAMING.EntityClasses;
+using ORMRAMING.HelperClasses;
+
+namespace ORMRAMING.DaoClasses
+{
+	/// <summary>DAO class for the table Inflatie. It will perform database specific access operations for instances of the InflatieEntity class.</summary>
+	public class InflatieDAO : DaoBase
+	{
+		/// <summary>CTor</summary>
+		public InflatieDAO() : base (ORMRAMING.HelperClasses.InheritanceInfoProviderSingleton.GetInstance(), new SD.LLBLGen.Pro.DQE.SqlServer.DynamicQueryEngine(), InheritanceHierarchyType.None, "InflatieEntity", new ORMRAMING.FactoryClasses.InflatieEntityFactory())
+		{
+		}
+
+		/// <summary> Retrieves in the calling InflatieCollection object all InflatieEntity objects which are related via a relation of type 'm:1' with the passed in entities</summary>
+		public bool GetMulti(ITransaction containingTransaction, IEntityCollection collectionToFill, long maxNumberOfItemsToReturn, ISortExpression sortClauses, IEntityFactory entityFactoryToUse, IPredicateExpression filter, IEntity settingFinancieelInstance, int pageNumber, int pageSize)
+		{
+			this.EntityFactoryToUse = entityFactoryToUse;
+			IEntityFields fieldsToReturn = EntityFieldsFactory.CreateEntityFieldsObject(ORMRAMING.EntityType.InflatieEntity);
+			IPredicateExpression selectFilter = CreateFilterUsingForeignKeys(settingFinancieelInstance, fieldsToReturn);
+			if(filter!=null)
+			{
+				selectFilter.AddWithAnd(filter);
+			}
+			return this.PerformGetMultiAction(containingTransaction, collectionToFill, maxNumberOfItemsToReturn, sortClauses, selectFilter, null, null, null, pageNumber, pageSize);
+		}
+
+		/// <summary>Determines the connection to use. If transactionToUse is null, a new connection is created, otherwise the connection of the transaction is used.</summary>
+		protected override IDbConnection DetermineConnectionToUse(ITransaction transactionToUse)
+		{
+			return DbUtils.DetermineConnectionToUse(transactionToUse);
+		}
+
+		/// <summary>Creates a new data-adapter object and returns it</summary>
+		protected override DbDataAdapter CreateDataAdapter()
+		{
+			return DbUtils.CreateDataAdapter();
+		}
+
+		/// <summary>Creates the filter to apply to the resultset, using the foreign keys present in InflatieEntity to fetch the related entities.</summary>
+		private IPredicateExpression CreateFilterUsingForeignKeys(IEntity settingFinancieelInstance, IEntityFields fieldsToReturn)
+		{
+			IPredicateExpression filter = new PredicateExpression();
+			if(settingFinancieelInstance != null)
+			{
+				filter.Add(new FieldCompareValuePredicate(fieldsToReturn[(int)InflatieFieldIndex.SettingFinancieelId], ComparisonOperator.Equal, ((SettingFinancieelEntity)settingFinancieelInstance).SettingFinancieelId));
+			}
+			return filter;
+		}
+	}
+}

@@ -1,0 +1,662 @@
+///////////////////////////////////////////////////////////////
+// This is generated code. 
+//////////////////////////////////////////////////////////////
+// Code is generated using LLBLGen Pro version: 3.5
+// Code is generated on: 
+// Code is generated using templates: SD.TemplateBindings.SharedTemplates
+// Templates vendor: Solutions Design.
+// Templates version: 
+//////////////////////////////////////////////////////////////
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Xml.Serialization;
+using SD.LLBLGen.Pro.ORMSupportClasses;
+using ORMRAMING.CollectionClasses;
+using ORMRAMING.DaoClasses;
+using ORMRAMING.FactoryClasses;
+using ORMRAMING.HelperClasses;
+using ORMRAMING.RelationClasses;
+// __LLBLGENPRO_USER_CODE_REGION_START AdditionalNamespaces
+// __LLBLGENPRO_USER_CODE_REGION_END
+
+namespace ORMRAMING.EntityClasses
+{
+	/// <summary>Entity class which represents the entity 'SettingAlgemeen'.</summary>
+	[Serializable]
+	public class SettingAlgemeenEntity : CommonEntityBase, IKostengroepChild
+	{
+		#region Class Member Declarations
+		private ORMRAMING.CollectionClasses.AlgInvoerItemCollection	_algInvoerItem;
+		private bool	_alwaysFetchAlgInvoerItem, _alreadyFetchedAlgInvoerItem;
+		private ORMRAMING.CollectionClasses.AlgParticipantCollection	_algParticipant;
+		private bool	_alwaysFetchAlgParticipant, _alreadyFetchedAlgParticipant;
+		private KostenGroepEntity _kostenGroep;
+		private bool	_alwaysFetchKostenGroep, _alreadyFetchedKostenGroep, _kostenGroepReturnsNewIfNotFound;
+		// __LLBLGENPRO_USER_CODE_REGION_START PrivateMembers
+		// __LLBLGENPRO_USER_CODE_REGION_END
+		#endregion
+
+		/// <summary> CTor</summary>
+		public SettingAlgemeenEntity()
+		{
+			InitClassEmpty(null);
+		}
+
+		/// <summary> CTor</summary>
+		public SettingAlgemeenEntity(System.Guid settingAlgemeenId)
+		{
+			InitClassFetch(settingAlgemeenId, null, null);
+		}
+
+		/// <summary>Performs the desync setup when a FK field has been changed. The entity referenced based on the FK field will be dereferenced and sync info will be removed.</summary>
+		protected override void PerformDesyncSetupFKFieldChange(int fieldIndex)
+		{
+			switch((SettingAlgemeenFieldIndex)fieldIndex)
+			{
+				case SettingAlgemeenFieldIndex.KostenGroepId:
+					DesetupSyncKostenGroep(true, false);
+					_alreadyFetchedKostenGroep = false;
+					break;
+				default:
+					base.PerformDesyncSetupFKFieldChange(fieldIndex);
+					break;
+			}
+		}
+
+		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
+		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
+		{
+			return InheritanceInfoProviderSingleton.GetInstance();
+		}
+
+		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
+		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
+		{
+			return SettingAlgemeenEntity.GetRelationsForField(fieldName);
+		}
+
+		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
+		public static RelationCollection GetRelationsForField(string fieldName)
+		{
+			RelationCollection toReturn = new RelationCollection();
+			switch(fieldName)
+			{
+				case "KostenGroep":
+					toReturn.Add(Relations.KostenGroepEntityUsingKostenGroepId);
+					break;
+				case "AlgInvoerItem":
+					toReturn.Add(Relations.AlgInvoerItemEntityUsingSettingAlgemeenId);
+					break;
+				case "AlgParticipant":
+					toReturn.Add(Relations.AlgParticipantEntityUsingSettingAlgemeenId);
+					break;
+				default:
+					break;
+			}
+			return toReturn;
+		}
+
+		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
+		{
+			switch(propertyName)
+			{
+				case "KostenGroep":
+					_alreadyFetchedKostenGroep = true;
+					this.KostenGroep = (KostenGroepEntity)entity;
+					break;
+				case "AlgInvoerItem":
+					_alreadyFetchedAlgInvoerItem = true;
+					if(entity!=null)
+					{
+						this.AlgInvoerItem.Add((AlgInvoerItemEntity)entity);
+					}
+					break;
+				case "AlgParticipant":
+					_alreadyFetchedAlgParticipant = true;
+					if(entity!=null)
+					{
+						this.AlgParticipant.Add((AlgParticipantEntity)entity);
+					}
+					break;
+				default:
+					break;
+			}
+		}
+
+		/// <summary> Sets the internal parameter related to the fieldname passed to the instance relatedEntity. </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override void SetRelatedEntity(IEntity relatedEntity, string fieldName)
+		{
+			switch(fieldName)
+			{
+				case "KostenGroep":
+					SetupSyncKostenGroep(relatedEntity);
+					break;
+				case "AlgInvoerItem":
+					_algInvoerItem.Add((AlgInvoerItemEntity)relatedEntity);
+					break;
+				case "AlgParticipant":
+					_algParticipant.Add((AlgParticipantEntity)relatedEntity);
+					break;
+				default:
+					break;
+			}
+		}
+
+		/// <summary> Unsets the internal parameter related to the fieldname passed to the instance relatedEntity. Reverses the actions taken by SetRelatedEntity() </summary>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override void UnsetRelatedEntity(IEntity relatedEntity, string fieldName, bool signalRelatedEntityManyToOne)
+		{
+			switch(fieldName)
+			{
+				case "KostenGroep":
+					DesetupSyncKostenGroep(false, true);
+					break;
+				case "AlgInvoerItem":
+					this.PerformRelatedEntityRemoval(_algInvoerItem, relatedEntity, signalRelatedEntityManyToOne);
+					break;
+				case "AlgParticipant":
+					this.PerformRelatedEntityRemoval(_algParticipant, relatedEntity, signalRelatedEntityManyToOne);
+					break;
+				default:
+					break;
+			}
+		}
+
+		/// <summary> Gets a collection of related entities referenced by this entity which depend on this entity (this entity is the PK side of their FK fields). These entities will have to be persisted after this entity during a recursive save.</summary>
+		public override List<IEntity> GetDependingRelatedEntities()
+		{
+			List<IEntity> toReturn = new List<IEntity>();
+			return toReturn;
+		}
+
+		/// <summary> Gets a collection of related entities referenced by this entity which this entity depends on (this entity is the FK side of their PK fields). These entities will have to be persisted before this entity during a recursive save.</summary>
+		public override List<IEntity> GetDependentRelatedEntities()
+		{
+			List<IEntity> toReturn = new List<IEntity>();
+			if(_kostenGroep!=null)
+			{
+				toReturn.Add(_kostenGroep);
+			}
+			return toReturn;
+		}
+
+		/// <summary> Gets a List of all entity collections stored as member variables in this entity. Only 1:n related collections are returned.</summary>
+		public override List<IEntityCollection> GetMemberEntityCollections()
+		{
+			List<IEntityCollection> toReturn = new List<IEntityCollection>();
+			toReturn.Add(_algInvoerItem);
+			toReturn.Add(_algParticipant);
+			return toReturn;
+		}
+
+		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
+		public bool FetchUsingPK(System.Guid settingAlgemeenId)
+		{
+			return Fetch(settingAlgemeenId, null, null, null);
+		}
+
+		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
+		public override bool Refetch()
+		{
+			return Fetch(this.SettingAlgemeenId, null, null, null);
+		}
+
+		/// <summary>Gets a list of all the EntityRelation objects the type of this instance has.</summary>
+		public override List<IEntityRelation> GetAllRelations()
+		{
+			return new SettingAlgemeenRelations().GetAllRelations();
+		}
+
+		#region Custom Entity Code Parts
+		// __LLBLGENPRO_USER_CODE_REGION_START CustomEntityCode
+
+		#region IKostengroepChild Members
+
+		/// <summary>De naam waaronder de instellingen in de boom staan.</summary>
+		public string Naam
+		{
+			get { return UserFriendlyTypeName; }
+		}
+
+		/// <summary>De UserFriendlyTypeName van het huidige objecttype</summary>
+		public string UserFriendlyTypeName
+		{
+			get { return "Instellingen algemeen"; }
+		}
+
+		/// <summary>Haalt het project op waar de kostengroep van deze instellingen onder valt.</summary>
+		public KostenGroepEntity GetProject()
+		{
+			return KostenGroep.GetProject();
+		}
+
+		#endregion
+
+		public override string ToString()
+		{
+			return UserFriendlyTypeName + " van '" + KostenGroep.GetFullName() + "'";
+		}
+
+		/// <summary>Markeert de instellingen en alles wat eronder hangt als nieuw.</summary>
+		public void MarkeerTreeAsNew()
+		{
+			this.IsNew = true;
+			for (int i = 0; i < Fields.Count; i++)
+			{
+				Fields[i].IsChanged = true;
+			}
+			for (int i = 0; i < AlgInvoerItem.Count; i++)
+			{
+				AlgInvoerItem[i].MarkeerTreeAsNew();
+			}
+			for (int i = 0; i < AlgParticipant.Count; i++)
+			{
+				AlgParticipant[i].MarkeerTreeAsNew();
+			}
+		}
+
+		/// <summary>Maakt een nieuwe kopie van de instellingen met alles wat eronder hangt (nieuwe id's).</summary>
+		public SettingAlgemeenEntity GetClone()
+		{
+			SettingAlgemeenEntity clone = new SettingAlgemeenEntity();
+			clone.Fields = (IEntityFields)Fields.CloneAsDirty();
+			clone.IsNew = true;
+			clone.SettingAlgemeenId = Guid.NewGuid();
+			foreach (AlgInvoerItemEntity algInvoerItem in AlgInvoerItem)
+			{
+				AlgInvoerItemEntity algInvoerItemClone = new AlgInvoerItemEntity();
+				algInvoerItemClone.Fields = (IEntityFields)algInvoerItem.Fields.CloneAsDirty();
+				algInvoerItemClone.IsNew = true;
+				algInvoerItemClone.AlgInvoerItemId = Guid.NewGuid();
+				algInvoerItemClone.SettingAlgemeenId = clone.SettingAlgemeenId;
+				clone.AlgInvoerItem.Add(algInvoerItemClone);
+			}
+			foreach (AlgParticipantEntity algParticipant in AlgParticipant)
+			{
+				AlgParticipantEntity algParticipantClone = new AlgParticipantEntity();
+				algParticipantClone.Fields = (IEntityFields)algParticipant.Fields.CloneAsDirty();
+				algParticipantClone.IsNew = true;
+				algParticipantClone.AlgParticipantId = Guid.NewGuid();
+				algParticipantClone.SettingAlgemeenId = clone.SettingAlgemeenId;
+				clone.AlgParticipant.Add(algParticipantClone);
+			}
+			return clone;
+		}
+		// __LLBLGENPRO_USER_CODE_REGION_END
+		#endregion
+
+		/// <summary> Retrieves all related entities of type 'AlgInvoerItemEntity' using a relation of type '1:n'.</summary>
+		public ORMRAMING.CollectionClasses.AlgInvoerItemCollection GetMultiAlgInvoerItem(bool forceFetch)
+		{
+			return GetMultiAlgInvoerItem(forceFetch, _algInvoerItem.EntityFactoryToUse, null);
+		}
+
+		/// <summary> Retrieves all related entities of type 'AlgInvoerItemEntity' using a relation of type '1:n'.</summary>
+		public virtual ORMRAMING.CollectionClasses.AlgInvoerItemCollection GetMultiAlgInvoerItem(bool forceFetch, IEntityFactory entityFactoryToUse, IPredicateExpression filter)
+		{
+			if( ( !_alreadyFetchedAlgInvoerItem || forceFetch || _alwaysFetchAlgInvoerItem) && !this.IsSerializing && !this.IsDeserializing && !this.InDesignMode)
+			{
+				if(this.ParticipatesInTransaction && !_algInvoerItem.ParticipatesInTransaction)
+				{
+					this.Transaction.Add(_algInvoerItem);
+				}
+				_algInvoerItem.SuppressClearInGetMulti=!forceFetch;
+				if(entityFactoryToUse!=null)
+				{
+					_algInvoerItem.EntityFactoryToUse = entityFactoryToUse;
+				}
+				_algInvoerItem.GetMultiManyToOne(this, filter);
+				_algInvoerItem.SuppressClearInGetMulti=false;
+				_alreadyFetchedAlgInvoerItem = true;
+			}
+			return _algInvoerItem;
+		}
+
+		/// <summary> Retrieves all related entities of type 'AlgParticipantEntity' using a relation of type '1:n'.</summary>
+		public ORMRAMING.CollectionClasses.AlgParticipantCollection GetMultiAlgParticipant(bool forceFetch)
+		{
+			return GetMultiAlgParticipant(forceFetch, _algParticipant.EntityFactoryToUse, null);
+		}
+
+		/// <summary> Retrieves all related entities of type 'AlgParticipantEntity' using a relation of type '1:n'.</summary>
+		public virtual ORMRAMING.CollectionClasses.AlgParticipantCollection GetMultiAlgParticipant(bool forceFetch, IEntityFactory entityFactoryToUse, IPredicateExpression filter)
+		{
+			if( ( !_alreadyFetchedAlgParticipant || forceFetch || _alwaysFetchAlgParticipant) && !this.IsSerializing && !this.IsDeserializing && !this.InDesignMode)
+			{
+				if(this.ParticipatesInTransaction && !_algParticipant.ParticipatesInTransaction)
+				{
+					this.Transaction.Add(_algParticipant);
+				}
+				_algParticipant.SuppressClearInGetMulti=!forceFetch;
+				if(entityFactoryToUse!=null)
+				{
+					_algParticipant.EntityFactoryToUse = entityFactoryToUse;
+				}
+				_algParticipant.GetMultiManyToOne(this, filter);
+				_algParticipant.SuppressClearInGetMulti=false;
+				_alreadyFetchedAlgParticipant = true;
+			}
+			return _algParticipant;
+		}
+
+		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
+		public KostenGroepEntity GetSingleKostenGroep()
+		{
+			return GetSingleKostenGroep(false);
+		}
+
+		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
+		public virtual KostenGroepEntity GetSingleKostenGroep(bool forceFetch)
+		{
+			if( ( !_alreadyFetchedKostenGroep || forceFetch || _alwaysFetchKostenGroep) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
+			{
+				bool performLazyLoading = this.CheckIfLazyLoadingShouldOccur(Relations.KostenGroepEntityUsingKostenGroepId);
+				KostenGroepEntity newEntity = new KostenGroepEntity();
+				if(this.ParticipatesInTransaction)
+				{
+					this.Transaction.Add(newEntity);
+				}
+				bool fetchResult = false;
+				if(performLazyLoading)
+				{
+					fetchResult = newEntity.FetchUsingPK(this.KostenGroepId);
+				}
+				if(fetchResult)
+				{
+					if(this.ActiveContext!=null)
+					{
+						newEntity = (KostenGroepEntity)this.ActiveContext.Get(newEntity);
+					}
+					this.KostenGroep = newEntity;
+				}
+				else
+				{
+					if(_kostenGroepReturnsNewIfNotFound)
+					{
+						if(performLazyLoading || (!performLazyLoading && (_kostenGroep == null)))
+						{
+							this.KostenGroep = newEntity;
+						}
+					}
+					else
+					{
+						this.KostenGroep = null;
+					}
+				}
+				_alreadyFetchedKostenGroep = fetchResult;
+				if(this.ParticipatesInTransaction && !fetchResult)
+				{
+					this.Transaction.Remove(newEntity);
+				}
+			}
+			return _kostenGroep;
+		}
+
+		/// <summary> Performs the insert action of a new Entity to the persistent storage.</summary>
+		protected override bool InsertEntity()
+		{
+			SettingAlgemeenDAO dao = (SettingAlgemeenDAO)CreateDAOInstance();
+			return dao.AddNew(base.Fields, base.Transaction);
+		}
+
+		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
+		protected override bool UpdateEntity()
+		{
+			SettingAlgemeenDAO dao = (SettingAlgemeenDAO)CreateDAOInstance();
+			return dao.UpdateExisting(base.Fields, base.Transaction);
+		}
+
+		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
+		protected override bool UpdateEntity(IPredicate updateRestriction)
+		{
+			SettingAlgemeenDAO dao = (SettingAlgemeenDAO)CreateDAOInstance();
+			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
+		}
+
+		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
+		protected virtual void InitClassEmpty(IValidator validatorToUse)
+		{
+			OnInitializing();
+			this.Fields = CreateFields();
+			this.IsNew = true;
+			this.Validator = validatorToUse;
+			InitClassMembers();
+			OnInitialized();
+		}
+
+		/// <summary>Creates entity fields object for this entity. Used in constructor to setup this entity in a polymorphic scenario.</summary>
+		protected virtual IEntityFields CreateFields()
+		{
+			return EntityFieldsFactory.CreateEntityFieldsObject(ORMRAMING.EntityType.SettingAlgemeenEntity);
+		}
+
+		/// <summary>Creates a new transaction object</summary>
+		protected override ITransaction CreateTransaction(IsolationLevel levelOfIsolation, string name)
+		{
+			return new Transaction(levelOfIsolation, name);
+		}
+
+		/// <summary> Creates a new instance of the TypeDefaultValue class.</summary>
+		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
+		{
+			return new TypeDefaultValue();
+		}
+
+		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
+		public override Dictionary<string, object> GetRelatedData()
+		{
+			Dictionary<string, object> toReturn = new Dictionary<string, object>();
+			toReturn.Add("KostenGroep", _kostenGroep);
+			toReturn.Add("AlgInvoerItem", _algInvoerItem);
+			toReturn.Add("AlgParticipant", _algParticipant);
+			return toReturn;
+		}
+
+		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
+		protected virtual void InitClassFetch(System.Guid settingAlgemeenId, IValidator validator, IPrefetchPath prefetchPathToUse)
+		{
+			OnInitializing();
+			this.Validator = validator;
+			InitClassMembers();
+			this.Fields = CreateFields();
+			bool wasSuccesful = Fetch(settingAlgemeenId, prefetchPathToUse, null, null);
+			this.IsNew = !wasSuccesful;
+			OnInitialized();
+		}
+
+		/// <summary> Initializes the class members</summary>
+		private void InitClassMembers()
+		{
+			_algInvoerItem = new ORMRAMING.CollectionClasses.AlgInvoerItemCollection();
+			_algInvoerItem.SetContainingEntityInfo(this, "SettingAlgemeen");
+			_alwaysFetchAlgInvoerItem = false;
+			_alreadyFetchedAlgInvoerItem = false;
+			_algParticipant = new ORMRAMING.CollectionClasses.AlgParticipantCollection();
+			_algParticipant.SetContainingEntityInfo(this, "SettingAlgemeen");
+			_alwaysFetchAlgParticipant = false;
+			_alreadyFetchedAlgParticipant = false;
+			_kostenGroep = null;
+			_kostenGroepReturnsNewIfNotFound = true;
+			_alwaysFetchKostenGroep = false;
+			_alreadyFetchedKostenGroep = false;
+			PerformDependencyInjection();
+			OnInitClassMembersComplete();
+		}
+
+		/// <summary> Removes the sync logic for member _kostenGroep</summary>
+		private void DesetupSyncKostenGroep(bool signalRelatedEntity, bool resetFKFields)
+		{
+			this.PerformDesetupSyncRelatedEntity( _kostenGroep, new PropertyChangedEventHandler( OnKostenGroepPropertyChanged ), "KostenGroep", Relations.KostenGroepEntityUsingKostenGroepId, true, signalRelatedEntity, "SettingAlgemeen", resetFKFields, new int[] { (int)SettingAlgemeenFieldIndex.KostenGroepId } );
+			_kostenGroep = null;
+		}
+
+		/// <summary> setups the sync logic for member _kostenGroep</summary>
+		private void SetupSyncKostenGroep(IEntity relatedEntity)
+		{
+			if(_kostenGroep!=relatedEntity)
+			{
+				DesetupSyncKostenGroep(true, true);
+				_kostenGroep = (KostenGroepEntity)relatedEntity;
+				this.PerformSetupSyncRelatedEntity( _kostenGroep, new PropertyChangedEventHandler( OnKostenGroepPropertyChanged ), "KostenGroep", Relations.KostenGroepEntityUsingKostenGroepId, true, ref _alreadyFetchedKostenGroep, new string[] {  } );
+			}
+		}
+
+		/// <summary>Handles property change events of properties in a related entity.</summary>
+		private void OnKostenGroepPropertyChanged( object sender, PropertyChangedEventArgs e )
+		{
+			switch( e.PropertyName )
+			{
+				default:
+					break;
+			}
+		}
+
+		/// <summary> Fetches the entity from the persistent storage. Fetch simply reads the entity into an EntityFields object. </summary>
+		private bool Fetch(System.Guid settingAlgemeenId, IPrefetchPath prefetchPathToUse, Context contextToUse, ExcludeIncludeFieldsList excludedIncludedFields)
+		{
+			try
+			{
+				OnFetch();
+				this.Fields[(int)SettingAlgemeenFieldIndex.SettingAlgemeenId].ForcedCurrentValueWrite(settingAlgemeenId);
+				CreateDAOInstance().FetchExisting(this, this.Transaction, prefetchPathToUse, contextToUse, excludedIncludedFields);
+				return (this.Fields.State == EntityState.Fetched);
+			}
+			finally
+			{
+				OnFetchComplete();
+			}
+		}
+
+		/// <summary> Creates the DAO instance for this type</summary>
+		protected override IDao CreateDAOInstance()
+		{
+			return DAOFactory.CreateSettingAlgemeenDAO();
+		}
+
+		/// <summary> Creates the entity factory for this type.</summary>
+		protected override IEntityFactory CreateEntityFactory()
+		{
+			return new SettingAlgemeenEntityFactory();
+		}
+
+		#region Class Property Declarations
+		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
+		public static SettingAlgemeenRelations Relations
+		{
+			get	{ return new SettingAlgemeenRelations(); }
+		}
+
+		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
+		[Browsable(false), XmlIgnore]
+		public override string LLBLGenProEntityName
+		{
+			get { return "SettingAlgemeenEntity";}
+		}
+
+		/// <summary> The SettingAlgemeenId property of the Entity SettingAlgemeen</summary>
+		public virtual System.Guid SettingAlgemeenId
+		{
+			get { return (System.Guid)GetValue((int)SettingAlgemeenFieldIndex.SettingAlgemeenId, true); }
+			set	{ SetValue((int)SettingAlgemeenFieldIndex.SettingAlgemeenId, value, true); }
+		}
+
+		/// <summary> The KostenGroepId property of the Entity SettingAlgemeen</summary>
+		public virtual System.Guid KostenGroepId
+		{
+			get { return (System.Guid)GetValue((int)SettingAlgemeenFieldIndex.KostenGroepId, true); }
+			set	{ SetValue((int)SettingAlgemeenFieldIndex.KostenGroepId, value, true); }
+		}
+
+		/// <summary> The LocatieNaam property of the Entity SettingAlgemeen</summary>
+		public virtual System.String LocatieNaam
+		{
+			get { return (System.String)GetValue((int)SettingAlgemeenFieldIndex.LocatieNaam, true); }
+			set	{ SetValue((int)SettingAlgemeenFieldIndex.LocatieNaam, value, true); }
+		}
+
+		/// <summary> The GlobisCode property of the Entity SettingAlgemeen</summary>
+		public virtual System.String GlobisCode
+		{
+			get { return (System.String)GetValue((int)SettingAlgemeenFieldIndex.GlobisCode, true); }
+			set	{ SetValue((int)SettingAlgemeenFieldIndex.GlobisCode, value, true); }
+		}
+
+		/// <summary> The Opmerking property of the Entity SettingAlgemeen</summary>
+		public virtual System.String Opmerking
+		{
+			get { return (System.String)GetValue((int)SettingAlgemeenFieldIndex.Opmerking, true); }
+			set	{ SetValue((int)SettingAlgemeenFieldIndex.Opmerking, value, true); }
+		}
+
+		/// <summary> Retrieves all related entities of type 'AlgInvoerItemEntity' using a relation of type '1:n'.</summary>
+		[Browsable(false)]
+		public virtual ORMRAMING.CollectionClasses.AlgInvoerItemCollection AlgInvoerItem
+		{
+			get	{ return GetMultiAlgInvoerItem(false); }
+		}
+
+		/// <summary> Retrieves all related entities of type 'AlgParticipantEntity' using a relation of type '1:n'.</summary>
+		[Browsable(false)]
+		public virtual ORMRAMING.CollectionClasses.AlgParticipantCollection AlgParticipant
+		{
+			get	{ return GetMultiAlgParticipant(false); }
+		}
+
+		/// <summary> Gets / sets related entity of type 'KostenGroepEntity'. This property is not visible in databound grids.</summary>
+		[Browsable(false)]
+		public virtual KostenGroepEntity KostenGroep
+		{
+			get	{ return GetSingleKostenGroep(false); }
+			set
+			{
+				if(this.IsDeserializing)
+				{
+					SetupSyncKostenGroep(value);
+				}
+				else
+				{
+					if(value==null)
+					{
+						if(_kostenGroep != null)
+						{
+							_kostenGroep.UnsetRelatedEntity(this, "SettingAlgemeen");
+						}
+					}
+					else
+					{
+						if(_kostenGroep!=value)
+						{
+							((IEntity)value).SetRelatedEntity(this, "SettingAlgemeen");
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
+		protected override bool LLBLGenProIsSubType
+		{
+			get { return false;}
+		}
+
+		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
+		[Browsable(false), XmlIgnore]
+		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
+		{
+			get { return InheritanceHierarchyType.None;}
+		}
+
+		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
+		[Browsable(false), XmlIgnore]
+		public override int LLBLGenProEntityTypeValue
+		{
+			get { return (int)ORMRAMING.EntityType.SettingAlgemeenEntity; }
+		}
+		#endregion
+	}
+}
