@@ -21,7 +21,7 @@ CREATE TABLE KostenGroep
     KostenGroepType         int                 NOT NULL CONSTRAINT DF_KostenGroep_KostenGroepType DEFAULT 1,
     KostenGroepParent_ID    uniqueidentifier    NULL CONSTRAINT FK_KostenGroep_KostenGroep REFERENCES KostenGroep (KostenGroep_ID),
     Naam                    nvarchar(100)       NOT NULL,
-    SortNr                  int                 NOT NULL,
+    SortNr                  int                 NOT NULL DEFAULT 0,
     Opmerking               ntext               NULL,
     Saved                   datetime            NOT NULL CONSTRAINT DF_KostenGroep_saved DEFAULT 0,
     Geopend                 datetime            NULL,
@@ -33,13 +33,13 @@ CREATE TABLE KostenPost
     KostenPost_ID           uniqueidentifier    NOT NULL CONSTRAINT PK_KostenPost PRIMARY KEY,
     KostenGroep_ID          uniqueidentifier    NOT NULL CONSTRAINT FK_KostenPost_KostenGroep REFERENCES KostenGroep (KostenGroep_ID) ON UPDATE CASCADE ON DELETE CASCADE,
     Naam                    nvarchar(100)       NOT NULL,
-    IsGefaseerd             bit                 NOT NULL,
+    IsGefaseerd             bit                 NOT NULL DEFAULT 0,
     SortNr                  int                 NOT NULL,
     Opmerking               ntext               NULL,
     -- RnBCommon.enmKostenpostType: 0 standaardPost, 1 aggregatiePost, 2 ncwPost.
     KostenpostType          int                 NOT NULL,
     NCWinvoer               money               NULL,
-    Samenloop               real                NOT NULL,
+    Samenloop               real                NOT NULL DEFAULT 0,
     Saved                   datetime            NOT NULL CONSTRAINT DF_KostenPost_saved DEFAULT 0
 );
 
@@ -77,7 +77,7 @@ CREATE TABLE KostenPeriode
     BedragEuro              money               NULL,
     BedragAantal            real                NULL,
     BedragEenheid           nvarchar(50)        NULL,
-    NCWcalcResult           money               NOT NULL,
+    NCWcalcResult           money               NOT NULL DEFAULT 0,
     AggregatieFormule       ntext               NULL,
     Opmerking               ntext               NULL,
     Saved                   datetime            NOT NULL CONSTRAINT DF_KostenPeriode_saved DEFAULT 0,
@@ -129,8 +129,8 @@ CREATE TABLE AlgParticipant
 (
     AlgParticipant_ID       uniqueidentifier    NOT NULL CONSTRAINT PK_AlgParticipant PRIMARY KEY,
     SettingAlgemeen_ID      uniqueidentifier    NOT NULL CONSTRAINT FK_AlgParticipant_SettingAlgemeen REFERENCES SettingAlgemeen (SettingAlgemeen_ID) ON UPDATE CASCADE ON DELETE CASCADE,
-    Rol                     nvarchar(100)       NOT NULL,
-    Naam                    nvarchar(100)       NOT NULL,
+    Rol                     nvarchar(100)       NOT NULL DEFAULT '',
+    Naam                    nvarchar(100)       NOT NULL DEFAULT '',
     Cp                      nvarchar(100)       NULL,
     Tel                     nvarchar(30)        NULL,
     Email                   nvarchar(150)       NULL,

@@ -108,17 +108,17 @@ namespace RnB
                         ";
                 // The enum values are written into the script as numbers, so renumbering
                 // KostenGroepType changes what upgraded files contain. Existing groups default to
-                // OptieRamingDeelkostenplaats, and former projects become Ramingsproject. The
+                // kostengroep, and former projects become projectEenvoudig. The
                 // UPDATE must run before IsProject is dropped because it reads that column.
                 case 10: return @"
                     ALTER TABLE KostenGroep ADD
 	                    KostenGroepType     int         NOT NULL    
                             CONSTRAINT DF_KostenGroep_KostenGroepType DEFAULT "
-                              + (int)(KostenGroepType.OptieRamingDeelkostenplaats)
+                              + (int)(RnBCommon.enmKostenGroepType.kostengroep)
                               + @" ,
                         Geopend             datetime    NULL
                     ;
-                    UPDATE KostenGroep SET KostenGroepType = " + (int) KostenGroepType.Ramingsproject + @" WHERE IsProject = 1
+                    UPDATE KostenGroep SET KostenGroepType = " + (int) RnBCommon.enmKostenGroepType.projectEenvoudig + @" WHERE IsProject = 1
                     ;
                     ALTER TABLE KostenGroep DROP COLUMN IsProject
                     ";

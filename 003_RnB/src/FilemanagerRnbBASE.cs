@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Data.SqlClient;
-using RnB.OrmHelperClasses;
-using Rnb.MmqUtils;
 
 namespace RnB
 {

@@ -97,9 +97,9 @@ namespace RnB
     {
       KostenGroepCollection ramingen = new KostenGroepCollection();
       IPredicateExpression filter = new PredicateExpression();
-      // The range check includes both ends, so every type whose value lies from Raming up to
-      // ProjectIndividueel is listed.
-      filter.Add(new FieldCompareRangePredicate(KostenGroepFields.KostenGroepType, RnBCommon.enmKostenGroepType.Raming, RnBCommon.enmKostenGroepType.ProjectIndividueel));
+      // The range check includes both ends, so every project type (projectEenvoudig up to
+      // projectComplex) is listed.
+      filter.Add(new FieldCompareRangePredicate(KostenGroepFields.KostenGroepType, (int)RnBCommon.enmKostenGroepType.projectEenvoudig, (int)RnBCommon.enmKostenGroepType.projectComplex));
       // Only groups without a parent are estimates. Child groups are parts of an estimate.
       filter.Add(new FieldCompareNullPredicate(KostenGroepFields.KostenGroepParentId));
       ISortExpression sorter = new SortExpression

@@ -10,8 +10,6 @@ using ORMKENTALLEN.CollectionClasses;
 using ORMKENTALLEN.EntityClasses;
 using ORMKENTALLEN.FactoryClasses;
 using ORMKENTALLEN.HelperClasses;
-using ORMKENTALLEN.InheritanceInfoProviders;
-using ORMKENTALLEN.Linq;
 using ORMKENTALLEN.RelationClasses; 
 
 namespace RnB
@@ -154,17 +152,17 @@ namespace RnB
                 enmFreqType frqType = (enmFreqType)this.m_kental.FreqTypeMin;
                 switch (frqType)
                 {
-                    case enmFreqType.KeerPerJaar:
+                    case enmFreqType.keerperjaar:
                         this.radKeerPerJaarMin.IsCheckedEx = true;
 
                         this.txtKeerPerJaarMin.Text = m_kental.FreqValueMin.ToString();
 
                         break;
-                    case enmFreqType.JaarPerKeer:
+                    case enmFreqType.jaarperkeer:
                         this.radJaarPerKeerMin.IsCheckedEx = true;
                         this.txtJaarPerKeerMin.Text = m_kental.FreqValueMin.ToString();
                         break;
-                    case enmFreqType.Eenmalig:
+                    case enmFreqType.eenmalig:
                         this.radEenmaligMin.IsCheckedEx = true;
                         break;
                     default:
@@ -179,17 +177,17 @@ namespace RnB
 
                 switch ((enmFreqType)this.m_kental.FreqTypeMax)
                 {
-                    case enmFreqType.KeerPerJaar:
+                    case enmFreqType.keerperjaar:
                         this.radKeerPerJaarMax.IsCheckedEx = true;
 
                         this.txtKeerPerJaarMax.Text = m_kental.FreqValueMax.ToString();
 
                         break;
-                    case enmFreqType.JaarPerKeer:
+                    case enmFreqType.jaarperkeer:
                         this.radJaarPerKeerMax.IsCheckedEx = true;
                         this.txtJaarPerKeerMax.Text = m_kental.FreqValueMax.ToString();
                         break;
-                    case enmFreqType.Eenmalig:
+                    case enmFreqType.eenmalig:
                         this.radEenmaligMax.IsCheckedEx = true;
                         break;
                     default:
@@ -210,7 +208,7 @@ namespace RnB
 
                 switch ((enmBedragType)this.m_kental.BedragTypeMin)
                 {
-                    case enmBedragType.PerEenheid:
+                    case enmBedragType.pereenheid:
                         this.radPerEenheidMin.IsCheckedEx = true;
 
                         // "{0:#.00}" always shows two decimals, using the current culture's
@@ -219,13 +217,13 @@ namespace RnB
                         this.txtBedragEuroPerEenheidMin.Text = string.Format("{0:#.00}", m_kental.BedragEuroMin);
                         this.txtBedragEenheidMin.Text = m_kental.BedragEenheidMin.ToString();
                         break;
-                    case enmBedragType.AlsPerc:
+                    case enmBedragType.alsPerc:
                         this.radAlsPercMin.IsCheckedEx = true;
 
                         this.txtBedragAantalAlsPercMin.Text = m_kental.BedragAantalMin.ToString();
                         this.txtBedragEuroAlsPercMin.Text = string.Format("{0:#.00}", this.m_kental.BedragEuroMin);
                         break;
-                    case enmBedragType.Vastbedrag:
+                    case enmBedragType.vastbedrag:
                         this.radVastbedragMin.IsCheckedEx = true;
                         this.txtBedragEuroVastbedragMin.Text = string.Format("{0:#.00}", m_kental.BedragEuroMin);
                         break;
@@ -243,19 +241,19 @@ namespace RnB
 
                 switch ((enmBedragType)this.m_kental.BedragTypeMax)
                 {
-                    case enmBedragType.PerEenheid:
+                    case enmBedragType.pereenheid:
                         this.radPerEenheidMax.IsCheckedEx = true;
                         
                         this.txtBedragEuroPerEenheidMax.Text = string.Format("{0:#.00}", m_kental.BedragEuroMax);
                         this.txtBedragEenheidMax.Text = m_kental.BedragEenheidMax.ToString();
                         break;
-                    case enmBedragType.AlsPerc:
+                    case enmBedragType.alsPerc:
                         this.radAlsPercMax.IsCheckedEx = true;
 
                         this.txtBedragAantalAlsPercMax.Text = m_kental.BedragAantalMax.ToString();
                         this.txtBedragEuroAlsPercMax.Text = string.Format("{0:#.00}", this.m_kental.BedragEuroMax);
                         break;
-                    case enmBedragType.Vastbedrag:
+                    case enmBedragType.vastbedrag:
                         this.radVastbedragMax.IsCheckedEx = true;
                         this.txtBedragEuroVastbedragMax.Text = string.Format("{0:#.00}", m_kental.BedragEuroMax);
                         break;
@@ -287,11 +285,11 @@ namespace RnB
                 // those values for the record to load back correctly.
                 switch ((enmJaarType)this.m_kental.EindJaarTypeMin)
                 {
-                    case enmJaarType.NazorgJaar:
+                    case enmJaarType.nazorgjaar:
                         this.radEindjaarNazorgjaarMin.IsCheckedEx = true;
                         this.txtEindjaarNazorgjaarMin.Text = m_kental.EindjaarMin.ToString();
                         break;
-                    case enmJaarType.Eeuwigdurend:
+                    case enmJaarType.eeuwigdurend:
                         this.radEindjaarEeuwigdurendMin.IsCheckedEx = true;
 
                         break;
@@ -306,11 +304,11 @@ namespace RnB
                 this.chkHasEindjaarMax.IsCheckedEx = true;
                 switch ((enmJaarType)this.m_kental.EindJaarTypeMax)
                 {
-                    case enmJaarType.NazorgJaar:
+                    case enmJaarType.nazorgjaar:
                         this.radEindjaarNazorgjaarMax.IsCheckedEx = true;
                         this.txtEindjaarNazorgjaarMax.Text = m_kental.EindjaarMax.ToString();
                         break;
-                    case enmJaarType.Eeuwigdurend:
+                    case enmJaarType.eeuwigdurend:
                         this.radEindjaarEeuwigdurendMax.IsCheckedEx = true;
 
                         break;
@@ -522,7 +520,7 @@ namespace RnB
                 }
                 // A start year only has the nazorgjaar form, so the type is always 1, whether or
                 // not a year was given.
-                this.m_kental.StartjaarTypeMin = 1; // enmJaarType.NazorgJaar
+                this.m_kental.StartjaarTypeMin = 1; // enmJaarType.nazorgjaar
 
                 if (this.txtStartjaarNazorgjaarMax.ValueInteger == null)
                 {
@@ -532,7 +530,7 @@ namespace RnB
                 {
                     this.m_kental.StartjaarMax = this.txtStartjaarNazorgjaarMax.ValueInteger;
                 }
-                this.m_kental.StartjaarTypeMax = 1; // enmJaarType.NazorgJaar
+                this.m_kental.StartjaarTypeMax = 1; // enmJaarType.nazorgjaar
 
                 if (chkHasEindjaarMin.IsCheckedEx == false)
                 {
@@ -545,13 +543,13 @@ namespace RnB
                 {
                     if (this.radEindjaarNazorgjaarMin.IsCheckedEx == true)
                     {
-                        this.m_kental.EindJaarTypeMin = 1; // enmJaarType.NazorgJaar;
+                        this.m_kental.EindJaarTypeMin = 1; // enmJaarType.nazorgjaar;
                         this.m_kental.EindjaarMin = this.txtEindjaarNazorgjaarMin.ValueInteger;
                     }
                     else if (this.radEindjaarEeuwigdurendMin.IsCheckedEx == true)
                     {
                         // Eeuwigdurend has no year, so the value is set to null.
-                        this.m_kental.EindJaarTypeMin = 3; // enmJaarType.Eeuwigdurend;
+                        this.m_kental.EindJaarTypeMin = 3; // enmJaarType.eeuwigdurend;
                         this.m_kental.EindjaarMin = null;
                     }
                     else
@@ -568,12 +566,12 @@ namespace RnB
                 {
                     if (this.radEindjaarNazorgjaarMax.IsCheckedEx == true)
                     {
-                        this.m_kental.EindJaarTypeMax = 1; // enmJaarType.NazorgJaar;
+                        this.m_kental.EindJaarTypeMax = 1; // enmJaarType.nazorgjaar;
                         this.m_kental.EindjaarMax = this.txtEindjaarNazorgjaarMax.ValueInteger;
                     }
                     else if (this.radEindjaarEeuwigdurendMax.IsCheckedEx == true)
                     {
-                        this.m_kental.EindJaarTypeMax = 3; // enmJaarType.Eeuwigdurend;
+                        this.m_kental.EindJaarTypeMax = 3; // enmJaarType.eeuwigdurend;
                         this.m_kental.EindjaarMax = null;
                     }
                     else

@@ -31,6 +31,10 @@ namespace RnB
     public event EventHandler EntityLoaded;
     public event EventHandler DirtyChanged;
     public event EventHandler KostenperiodeSelected;
+    /// <summary>
+    /// Sender is the kental chosen in an editor; the basiskentallen window selects it in its list.
+    /// </summary>
+    public event EventHandler KentalSelected;
     public event RnBApplyKentalRequested ApplyKentalRequested;
     public event RnBEditActieRequestedEventHandler EditActieRequested;
     public event EventHandler KostengroepTypeComplexRequested;
@@ -89,9 +93,9 @@ namespace RnB
       else
         m_editToolbarState = enmEditToolBarState.reading;
 
-      // The calculation warning is visible only when the result type is TeWeinig.
+      // The calculation warning is visible only when the result type is preCalculationError.
       if (m_displayEntity is INCWResult)
-        imgNCWCalcResult.Visibility = ((INCWResult)m_displayEntity).NcwCalcResultTypeST == enmNCWcalcResultType.TeWeinig ? Visibility.Visible : Visibility.Collapsed;
+        imgNCWCalcResult.Visibility = ((INCWResult)m_displayEntity).NcwCalcResultTypeST == enmNCWcalcResultType.preCalculationError ? Visibility.Visible : Visibility.Collapsed;
       else
         imgNCWCalcResult.Visibility = Visibility.Collapsed;
 
@@ -155,19 +159,19 @@ namespace RnB
       }
       else if (m_displayEntity is KostenPostEntity)
       {
-        // Only NCwerk, Indirect and Direct choose an editor. For any other type the current editor
-        // is kept.
-        switch (((KostenPostEntity)m_displayEntity).KostenpostType)
+        // The NCW post has its own editor; standard and aggregation posts share the kostenpost
+        // editor. For any other type the current editor is kept.
+        switch ((enmKostenpostType)((KostenPostEntity)m_displayEntity).KostenpostType)
         {
-          case enmKostenpostType.NCwerk:
+          case enmKostenpostType.ncwPost:
             if (m_detailControl == null || !(m_detailControl is UC_DetailKostenpostNCW))
             {
               m_detailControl = new UC_DetailKostenpostNCW();
               this.cctDetails.Content = m_detailControl;
             }
             break;
-          case enmKostenpostType.Indirect:
-          case enmKostenpostType.Direct:
+          case enmKostenpostType.aggregatiePost:
+          case enmKostenpostType.standaardPost:
             if (m_detailControl == null || !(m_detailControl is UC_DetailKostenpost))
             {
               m_detailControl = new UC_DetailKostenpost();
@@ -333,13 +337,13 @@ namespace RnB
         // The clicked button is matched by reference. Exceptions thrown by the subscribed handlers
         // are shown to the user instead of propagating.
         if (sender == btnCopy)
-          this.EditActieRequested(enmEditActie.Copy);
+          this.EditActieRequested(enmEditActie.copy);
         else if (sender == btnDelete)
-          this.EditActieRequested(enmEditActie.Delete);
+          this.EditActieRequested(enmEditActie.delete);
         else if (sender == btnUndo)
-          this.EditActieRequested(enmEditActie.Undo);
+          this.EditActieRequested(enmEditActie.undo);
         else if (sender == btnSave)
-          this.EditActieRequested(enmEditActie.Save);
+          this.EditActieRequested(enmEditActie.save);
       }
       catch (Exception ex)
       {

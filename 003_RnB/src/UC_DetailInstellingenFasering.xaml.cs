@@ -85,11 +85,11 @@ namespace RnB
                 this.EndGridEditState();
 
                 if (this.radFaseringVirtueel.IsCheckedEx.Value)
-                    m_setting.FaseringOptie = (int)SettingFasering.Virtueel;
+                    m_setting.FaseringOptie = (int)RnBCommon.enmFaseringsType.virtueel;
                 else if (this.radFaseringGeen.IsCheckedEx.Value)
-                    m_setting.FaseringOptie = (int)SettingFasering.GeenFasering;
+                    m_setting.FaseringOptie = (int)RnBCommon.enmFaseringsType.ongefaseerd;
                 else if (this.radFaseringConcreet.IsCheckedEx.Value)
-                    m_setting.FaseringOptie = (int)SettingFasering.Concreet;
+                    m_setting.FaseringOptie = (int)RnBCommon.enmFaseringsType.concreet;
                 else throw new NotImplementedException();
 
                 m_setting.Opmerking = this.txtOpmerking.Text;
@@ -115,13 +115,13 @@ namespace RnB
             }
             // All three buttons are set from the stored option. radFasering_Changed relies on this
             // to undo a rejected choice. The stored option only changes in UItoEntity.
-            this.radFaseringConcreet.IsCheckedEx = (m_setting.FaseringOptie == (int)SettingFasering.Concreet);
-            this.radFaseringGeen.IsCheckedEx = (m_setting.FaseringOptie == (int)SettingFasering.GeenFasering);
-            this.radFaseringVirtueel.IsCheckedEx = (m_setting.FaseringOptie == (int)SettingFasering.Virtueel);
+            this.radFaseringConcreet.IsCheckedEx = (m_setting.FaseringOptie == (int)RnBCommon.enmFaseringsType.concreet);
+            this.radFaseringGeen.IsCheckedEx = (m_setting.FaseringOptie == (int)RnBCommon.enmFaseringsType.ongefaseerd);
+            this.radFaseringVirtueel.IsCheckedEx = (m_setting.FaseringOptie == (int)RnBCommon.enmFaseringsType.virtueel);
 
             // Phases can only be edited with the Eigen fasering option. A locked project makes the
             // grid read-only regardless.
-            this.dataGridControl1.IsEnabled = (m_setting.FaseringOptie == (int)SettingFasering.Concreet);
+            this.dataGridControl1.IsEnabled = (m_setting.FaseringOptie == (int)RnBCommon.enmFaseringsType.concreet);
 
             this.dataGridControl1.ReadOnly = m_setting.GetProject().IsVergrendeld;
             this.EnableButtons();

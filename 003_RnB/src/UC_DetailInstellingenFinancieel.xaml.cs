@@ -8,7 +8,6 @@ using ORMRAMING.EntityClasses;
 using ORMRAMING.HelperClasses;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 using Tasks;
-using Tasks.UTILS;
 
 namespace RnB
 {

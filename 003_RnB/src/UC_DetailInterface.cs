@@ -7,15 +7,12 @@ using System.Windows.Media.Animation;
 using RnBCommon;
 
 using SD.LLBLGen.Pro.ORMSupportClasses;
-using SD.LLBLGen.Pro.QuerySpec;
-using SD.LLBLGen.Pro.LinqSupportClasses;
 
 
 using ORMRAMING;
 using ORMRAMING.EntityClasses;
 using ORMRAMING.HelperClasses;
 using ORMRAMING.FactoryClasses;
-using ORMRAMING.LinqMetaData;
 
 
 
@@ -71,11 +68,11 @@ namespace RnB
 
                switch ((enmKostenGroepType)this.m_entity.KostenGroepType)
                {
-                   case enmKostenGroepType.complex:
+                   case enmKostenGroepType.projectComplex:
                          lblKostengroepType.Content = "complex";
                          btnUpgradeComplex.Visibility = Visibility.Collapsed;
                        break;
-                   case enmKostenGroepType.eenvoudig:
+                   case enmKostenGroepType.projectEenvoudig:
                         lblKostengroepType.Content = "eenvoudig";
                         btnUpgradeComplex.Visibility = Visibility.Visible;
                        break;
@@ -101,11 +98,11 @@ namespace RnB
 
                switch ((enmKostenGroepType)this.m_entity.KostenGroepType)
                {
-                    case enmKostenGroepType.complex:
+                    case enmKostenGroepType.projectComplex:
                         lblKostengroepType.Content = "complex";
                         btnUpgradeComplex.Visibility = Visibility.Collapsed;
                        break;
-                    case enmKostenGroepType.eenvoudig:
+                    case enmKostenGroepType.projectEenvoudig:
                         lblKostengroepType.Content = "eenvoudig";
                         btnUpgradeComplex.Visibility = Visibility.Visible;
                        break;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 using RnBCommon;
 using ORMKENTALLEN.EntityClasses;
-using ORMKENTALLEN.DatabaseSpecific;
 using ORMKENTALLEN.HelperClasses;
 using ORMKENTALLEN.FactoryClasses;
 using ORMKENTALLEN.CollectionClasses;

@@ -9,7 +9,6 @@ using RnBCommon;
 using ORMRAMING.HelperClasses;
 using ORMRAMING.EntityClasses;
 using ORMRAMING.FactoryClasses;
-using ORMRAMING.InheritanceHierarchyInfo;
 using ORMRAMING.RelationClasses;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 
@@ -77,10 +76,10 @@ namespace RnB
 
             grpKostenPerKeer.Header = string.Format("Kosten per keer (prijspeil {0}), {1}", m_kostenPeriode.GetSettingFinancieel().JaarPrijspeil, "ex. BTW");
 
-            // Aggregatie and Kental get their own fields. Risicoanalyse is accepted but fills
+            // Aggregation and standard posts get their own fields. An NCW post is accepted but fills
             // nothing beyond the cleared defaults. Any other type throws NotSupportedException.
             // Each switch below also throws on an unknown stored enum value.
-            if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.Aggregatie)
+            if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost)
             {
                 pnlMainContentAggregatie.Visibility = Visibility.Visible;
                 pnlMainContentStandaard.Visibility = Visibility.Collapsed;
@@ -94,7 +93,7 @@ namespace RnB
                 btnAggrPostInzage.IsEnabled = true;
                 imgAggrFormuleResult.IsEnabled = true;
             }
-            else if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.Kental)
+            else if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.standaardPost)
             {
                 pnlMainContentAggregatie.Visibility = Visibility.Collapsed;
                 pnlMainContentStandaard.Visibility = Visibility.Visible;
@@ -102,15 +101,15 @@ namespace RnB
 
                 switch ((enmFreqType)m_kostenPeriode.FreqType)
                 {
-                    case enmFreqType.Frequentie:
+                    case enmFreqType.keerperjaar:
                         radKeerPerJaar.IsCheckedEx = true;
                         txtKeerPerJaar.Text = m_kostenPeriode.FreqValue.ToString();
                         break;
-                    case enmFreqType.FrequentieOmgekeerd:
+                    case enmFreqType.jaarperkeer:
                         radJaarPerKeer.IsCheckedEx = true;
                         txtJaarPerKeer.Text = m_kostenPeriode.FreqValue.ToString();
                         break;
-                    case enmFreqType.Eenmalig:
+                    case enmFreqType.eenmalig:
                         radEenmalig.IsCheckedEx = true;
                         break;
                     default:
@@ -119,7 +118,7 @@ namespace RnB
 
                 switch ((enmBedragType)m_kostenPeriode.BedragType)
                 {
-                    case enmBedragType.PerEenheid:
+                    case enmBedragType.pereenheid:
                         radPerEenheid.IsCheckedEx = true;
                         // "{0:#.00}" always shows two decimals and drops a leading zero: 1234.5
                         // gives "1234.50", 0.5 gives ".50" and 0 gives ".00". The separator
@@ -128,12 +127,12 @@ namespace RnB
                         txtBedragAantalPerEenheid.Text = m_kostenPeriode.BedragAantal.ToString();
                         txtBedragEenheid.Text = m_kostenPeriode.BedragEenheid.ToString();
                         break;
-                    case enmBedragType.Percentage:
+                    case enmBedragType.alsPerc:
                         radAlsPerc.IsCheckedEx = true;
                         txtBedragAantalAlsPerc.Text = m_kostenPeriode.BedragAantal.ToString();
                         txtBedragEuroAlsPerc.Text = string.Format("{0:#.00}", m_kostenPeriode.BedragEuro);
                         break;
-                    case enmBedragType.Vast:
+                    case enmBedragType.vastbedrag:
                         radVastbedrag.IsCheckedEx = true;
                         txtBedragEuroVastbedrag.Text = string.Format("{0:#.00}", m_kostenPeriode.BedragEuro);
                         break;
@@ -143,11 +142,11 @@ namespace RnB
 
                 switch ((enmJaarType)m_kostenPeriode.StartjaarType)
                 {
-                    case enmJaarType.Nazorg:
+                    case enmJaarType.nazorgjaar:
                         radStartjaarNazorgjaar.IsCheckedEx = true;
                         txtStartjaarNazorgjaar.Text = m_kostenPeriode.Startjaar.ToString();
                         break;
-                    case enmJaarType.Kalenderjaar:
+                    case enmJaarType.kalenderjaar:
                         radStartjaarKalenderjaar.IsCheckedEx = true;
                         txtStartjaarKalenderjaar.Text = m_kostenPeriode.Startjaar.ToString();
                         break;
@@ -157,15 +156,15 @@ namespace RnB
 
                 switch ((enmJaarType)m_kostenPeriode.EindJaarType)
                 {
-                    case enmJaarType.Nazorg:
+                    case enmJaarType.nazorgjaar:
                         radEindjaarNazorgjaar.IsCheckedEx = true;
                         txtEindjaarNazorgjaar.Text = m_kostenPeriode.Eindjaar.ToString();
                         break;
-                    case enmJaarType.Kalenderjaar:
+                    case enmJaarType.kalenderjaar:
                         radEindjaarKalenderjaar.IsCheckedEx = true;
                         txtEindjaarKalenderjaar.Text = m_kostenPeriode.Eindjaar.ToString();
                         break;
-                    case enmJaarType.EeuwigDuren:
+                    case enmJaarType.eeuwigdurend:
                         radEindjaarEeuwigdurend.IsCheckedEx = true;
                         break;
                     default:
@@ -174,7 +173,7 @@ namespace RnB
 
                 lblNCWresult.Content = string.Format("NCW: {0} ({1})", m_kostenPeriode.NCWCalcResultText, m_kostenPeriode.NcwCalcResultRelText);
             }
-            else if (m_kostenPeriode.KostenPost.KostenpostType != (int)enmKostenpostType.Risicoanalyse)
+            else if (m_kostenPeriode.KostenPost.KostenpostType != (int)enmKostenpostType.ncwPost)
             {
                 throw new NotSupportedException();
             }
@@ -214,33 +213,33 @@ namespace RnB
 
         /// <summary>
         /// Writes the UI back into the same entity instance that EntityToUI received and returns
-        /// it. For Aggregatie only the formula is taken. For Kental, each group needs exactly one
-        /// checked radio button, otherwise NotSupportedException is thrown. Fields belonging to an
+        /// it. For an aggregation post only the formula is taken. For a standard post, each group
+        /// needs exactly one checked radio button, otherwise NotSupportedException is thrown. Fields belonging to an
         /// unchecked option keep their previous values.
         /// </summary>
         public EntityBase UItoEntity
         {
             get
             {
-                if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.Aggregatie)
+                if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost)
                 {
                     m_kostenPeriode.AggregatieFormule = txtAggrFormule.GetRawFormulaFromText();
                 }
-                else if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.Kental)
+                else if (m_kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.standaardPost)
                 {
                     if (radKeerPerJaar.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.FreqType = (int)enmFreqType.Frequentie;
+                        m_kostenPeriode.FreqType = (int)enmFreqType.keerperjaar;
                         m_kostenPeriode.FreqValue = txtKeerPerJaar.ValueInteger;
                     }
                     else if (radJaarPerKeer.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.FreqType = (int)enmFreqType.FrequentieOmgekeerd;
+                        m_kostenPeriode.FreqType = (int)enmFreqType.jaarperkeer;
                         m_kostenPeriode.FreqValue = txtJaarPerKeer.ValueInteger;
                     }
                     else if (radEenmalig.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.FreqType = (int)enmFreqType.Eenmalig;
+                        m_kostenPeriode.FreqType = (int)enmFreqType.eenmalig;
                         // One-off cost has no frequency value, so it is stored as null.
                         m_kostenPeriode.FreqValue = null;
                     }
@@ -253,7 +252,7 @@ namespace RnB
 
                     if (radPerEenheid.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.BedragType = (int)enmBedragType.PerEenheid;
+                        m_kostenPeriode.BedragType = (int)enmBedragType.pereenheid;
                         // ValueSingle is a float, so the cast to decimal keeps about seven
                         // significant digits. For example, 12345.678 entered becomes 12345.68 on
                         // the entity.
@@ -263,13 +262,13 @@ namespace RnB
                     }
                     else if (radAlsPerc.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.BedragType = (int)enmBedragType.Percentage;
+                        m_kostenPeriode.BedragType = (int)enmBedragType.alsPerc;
                         m_kostenPeriode.BedragAantal = txtBedragAantalAlsPerc.ValueSingle;
                         m_kostenPeriode.BedragEuro = (decimal?)txtBedragEuroAlsPerc.ValueSingle;
                     }
                     else if (radVastbedrag.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.BedragType = (int)enmBedragType.Vast;
+                        m_kostenPeriode.BedragType = (int)enmBedragType.vastbedrag;
                         m_kostenPeriode.BedragEuro = (decimal?)txtBedragEuroVastbedrag.ValueSingle;
                     }
                     else
@@ -279,12 +278,12 @@ namespace RnB
 
                     if (radStartjaarNazorgjaar.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.StartjaarType = (int)enmJaarType.Nazorg;
+                        m_kostenPeriode.StartjaarType = (int)enmJaarType.nazorgjaar;
                         m_kostenPeriode.Startjaar = txtStartjaarNazorgjaar.ValueInteger;
                     }
                     else if (radStartjaarKalenderjaar.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.StartjaarType = (int)enmJaarType.Kalenderjaar;
+                        m_kostenPeriode.StartjaarType = (int)enmJaarType.kalenderjaar;
                         m_kostenPeriode.Startjaar = txtStartjaarKalenderjaar.ValueInteger;
                     }
                     else
@@ -294,17 +293,17 @@ namespace RnB
 
                     if (radEindjaarNazorgjaar.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.EindJaarType = (int)enmJaarType.Nazorg;
+                        m_kostenPeriode.EindJaarType = (int)enmJaarType.nazorgjaar;
                         m_kostenPeriode.Eindjaar = txtEindjaarNazorgjaar.ValueInteger;
                     }
                     else if (radEindjaarKalenderjaar.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.EindJaarType = (int)enmJaarType.Kalenderjaar;
+                        m_kostenPeriode.EindJaarType = (int)enmJaarType.kalenderjaar;
                         m_kostenPeriode.Eindjaar = txtEindjaarKalenderjaar.ValueInteger;
                     }
                     else if (radEindjaarEeuwigdurend.IsCheckedEx.Value)
                     {
-                        m_kostenPeriode.EindJaarType = (int)enmJaarType.EeuwigDuren;
+                        m_kostenPeriode.EindJaarType = (int)enmJaarType.eeuwigdurend;
                         // Perpetual has no end year, so Eindjaar is null.
                         m_kostenPeriode.Eindjaar = null;
                     }
@@ -373,7 +372,7 @@ namespace RnB
                 lbl.Text = "Details";
                 spnl.Children.Add(lbl);
             }
-            if (m_kostenPeriode.NcwCalcResultTypeST == enmNCWcalcResultType.CalcErrors)
+            if (m_kostenPeriode.NcwCalcResultTypeST == enmNCWcalcResultType.calculationError)
             {
                 Control imageNCWCalcResultIsValid = new Control();
                 imageNCWCalcResultIsValid.Margin = new Thickness(4, 0, 0, 0);

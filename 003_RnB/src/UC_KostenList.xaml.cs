@@ -8,7 +8,6 @@ using SD.LLBLGen.Pro.ORMSupportClasses;
 using Tasks;
 using ORMKENTALLEN.HelperClasses;
 using ORMRAMING.EntityClasses;
-using ORMRAMING.DatabaseSpecific;
 using ORMRAMING.HelperClasses;
 using ORMRAMING;
 

@@ -315,11 +315,11 @@ namespace RnB
         }
 
         /// <summary>
-        /// Visible only in UniFixedKosten mode. Every other cost-group mode collapses the field.
+        /// Visible only for a complex raming. Every other cost-group type collapses the field.
         /// </summary>
         public static System.Windows.Visibility GetComplexEenvoudigVisibility(ORMRAMING.IKostengroepChild ikostengroepChild) 
         {
-            if (ikostengroepChild.GetProject().KostenGroepType != (int)KostenPresentationModus.UniFixedKosten) 
+            if (ikostengroepChild.GetProject().KostenGroepType != (int)RnBCommon.enmKostenGroepType.projectComplex) 
             { 
                 return System.Windows.Visibility.Collapsed; 
             }

@@ -494,20 +494,20 @@ namespace RnB
             String message;
             switch (editActie)
             {
-                case enmEditActie.Opslaan:
+                case enmEditActie.save:
                     currentEntity = ucDetail1.GetDisplayEntity(true);  // resultaat bevat recies object dat op UI wordt getoond
                     // IsNew must be read before Save, because after a successful save the entity
                     // is no longer new and the insert and edit cases could not be told apart.
-                    editOutcome = (currentEntity.IsNew ? enmEditOperationOutcome.Ingevoegd : enmEditOperationOutcome.Bewerkt);
+                    editOutcome = (currentEntity.IsNew ? enmEditOperationOutcome.InsertPersisted : enmEditOperationOutcome.UpdatePersisted);
                     bool isValid = TaskMuteerData.Save(currentEntity, true, out message);
                     if (isValid)
                     {
-                        if (editOutcome == enmEditOperationOutcome.Ingevoegd)
+                        if (editOutcome == enmEditOperationOutcome.InsertPersisted)
                         {
                             ucTree1.UpdateTreeviewItem(currentEntity);
                             ucList1.Display(currentEntity);
                         }
-                        else if (editOutcome == enmEditOperationOutcome.Bewerkt)
+                        else if (editOutcome == enmEditOperationOutcome.UpdatePersisted)
                         {
                             ucTree1.UpdateTreeviewItem(currentEntity);
                         }
@@ -524,7 +524,7 @@ namespace RnB
                         System.Windows.MessageBox.Show(message, "Opslaan " + ((IGroupChild)currentEntity).UserFriendlyTypeName, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     }
                     break;
-                case enmEditActie.Ongedaan:
+                case enmEditActie.undo:
                     currentEntity = ucDetail1.GetDisplayEntity(false);
                     // An unsaved new entity is undone by removing it from its group and from the
                     // tree; an existing one is reloaded from the database, which drops the edits.
@@ -551,17 +551,17 @@ namespace RnB
                     }
                     ucDetail1.IsDirty = false;
                     break;
-                case enmEditActie.Copy:
+                case enmEditActie.copy:
                     currentEntity = ucDetail1.GetDisplayEntity(false);
                     RnbEntityClipboard.EntityOnClipboard = currentEntity;
                     RnbEntityClipboard.Copy = true;
                     break;
-                case enmEditActie.Cut:
+                case enmEditActie.cut:
                     currentEntity = ucDetail1.GetDisplayEntity(false);
                     RnbEntityClipboard.EntityOnClipboard = currentEntity;
                     RnbEntityClipboard.Copy = false;
                     break;
-                case enmEditActie.Nieuw:
+                case enmEditActie.add:
                     currentEntity = ucDetail1.GetDisplayEntity(false);
                     // A new ratio goes into the displayed group, or into the group of the
                     // displayed child; for any other entity nothing is added.
@@ -574,7 +574,7 @@ namespace RnB
                         AddKental(((IKentalgroepChild)currentEntity).KentalGroep);
                     }
                     break;
-                case enmEditActie.Delete:
+                case enmEditActie.delete:
                     currentEntity = ucDetail1.GetDisplayEntity(false);
                     if (TaskMuteerData.ValidateDeleteEntity(currentEntity, out message))
                     {
@@ -662,23 +662,23 @@ namespace RnB
             {
                 if (e.Command == ApplicationCommands.Save)
                 {
-                    DoEditActie(enmEditActie.Opslaan);
+                    DoEditActie(enmEditActie.save);
                 }
                 else if (e.Command == ApplicationCommands.Undo)
                 {
-                    DoEditActie(enmEditActie.Ongedaan);
+                    DoEditActie(enmEditActie.undo);
                 }
                 else if (e.Command == ApplicationCommands.Delete)
                 {
-                    DoEditActie(enmEditActie.Delete);
+                    DoEditActie(enmEditActie.delete);
                 }
                 else if (e.Command == ApplicationCommands.Copy)
                 {
-                    DoEditActie(enmEditActie.Copy);
+                    DoEditActie(enmEditActie.copy);
                 }
                 else if (e.Command == ApplicationCommands.New)
                 {
-                    DoEditActie(enmEditActie.Nieuw);
+                    DoEditActie(enmEditActie.add);
                 }
                 else
                 {
@@ -700,7 +700,7 @@ namespace RnB
         {
             if (ucDetail1.CanCommandExecute(ApplicationCommands.Undo))
             {
-                DoEditActie(enmEditActie.Ongedaan);
+                DoEditActie(enmEditActie.undo);
             }
         }
 

@@ -42,11 +42,12 @@ namespace RnB
       {
          get
          {
-            // Neither radio button starts checked, so this throws until the user picks one.
+            // Eenvoudig starts checked (a raming can later be made complex, not back), so one of
+            // the two is always chosen.
             if (this.radComplex.IsChecked.Value == true)
-               return enmKostenGroepType.Complex;
+               return enmKostenGroepType.projectComplex;
             else  if (this.radEenvoudig.IsChecked.Value == true)
-               return enmKostenGroepType.Eenvoudig;
+               return enmKostenGroepType.projectEenvoudig;
             else
                throw new InvalidOperationException("Er is geen kostengroeptype gekozen.");
          }

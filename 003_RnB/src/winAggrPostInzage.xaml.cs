@@ -1,6 +1,5 @@
 using ORMRAMING.CollectionClasses;
 using ORMRAMING.EntityClasses;
-using RnB_InUit;
 using SD.LLBLGen.Pro.ORMSupportClasses;
 using System;
 using System.ComponentModel;

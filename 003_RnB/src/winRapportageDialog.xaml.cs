@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using RnBCommon;
 using ORMKENTALLEN.CollectionClasses;
-using ORMKENTALLEN.DatabaseSpecific;
 using ORMKENTALLEN.EntityClasses;
 using ORMKENTALLEN.FactoryClasses;
 using ORMKENTALLEN.HelperClasses;
@@ -36,7 +35,8 @@ namespace RnB
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-         
+            // Now that the window is loaded, the options follow the two report check boxes.
+            EnableControls();
         }
 
         /// <summary>
@@ -97,17 +97,17 @@ namespace RnB
                 // the getter throws instead of returning a default.
                 if (radPrijspeilInvoer.IsChecked.Value)
                 {
-                    return enmPrijsPeiltype.Invoer;
+                    return enmPrijsPeiltype.invoer;
                 }
                 else
                 {
                     if (radPrijspeilJaaruitgave.IsChecked.Value)
                     {
-                        return enmPrijsPeiltype.Actueel;
+                        return enmPrijsPeiltype.jaaruitgave;
                     }
                     else if (radPrijspeilJaarAanvangNazorg.IsChecked.Value)
                     {
-                        return enmPrijsPeiltype.Nazorgaanvang;
+                        return enmPrijsPeiltype.aanvangnazorg;
                     }
                     else
                     {
@@ -125,19 +125,19 @@ namespace RnB
                 // make sure one is checked.
                 if (radJarenDisplayInvoerformat.IsChecked.Value)
                 {
-                    return enmJaarTypeRapportage.Invoerformat;
+                    return enmJaarTypeRapportage.conformInvoer;
                 }
                 else if (radJarenDisplayKalenderjaar.IsChecked.Value)
                 {
-                    return enmJaarTypeRapportage.Kalenderjaar;
+                    return enmJaarTypeRapportage.kalenderjaar;
                 }
                 else if (radJarenDisplayNazENkaljaar.IsChecked.Value)
                 {
-                    return enmJaarTypeRapportage.NazorgjaarGevolgdDoorKalenderjaar;
+                    return enmJaarTypeRapportage.zowelNazJrAlsKalJr;
                 }
                 else if (radJarenDisplayNazorgjaar.IsChecked.Value)
                 {
-                    return enmJaarTypeRapportage.Nazorgjaar;
+                    return enmJaarTypeRapportage.nazorgjaar;
                 }
                 else
                 {
@@ -230,6 +230,7 @@ namespace RnB
             radJarenDisplayInvoerformat.IsEnabled = chkIncludeNCWrap.IsChecked.Value;
             radJarenDisplayKalenderjaar.IsEnabled = chkIncludeNCWrap.IsChecked.Value;
             radJarenDisplayNazorgjaar.IsEnabled = chkIncludeNCWrap.IsChecked.Value;
+            radJarenDisplayNazENkaljaar.IsEnabled = chkIncludeNCWrap.IsChecked.Value;
 
             txtAantalJaar.IsEnabled = chkIncludeBegrotingsrap.IsChecked.Value;
             txtStartNazorgjaar.IsEnabled = chkIncludeBegrotingsrap.IsChecked.Value;

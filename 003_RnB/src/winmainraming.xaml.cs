@@ -316,6 +316,11 @@ namespace RnB
                 {
                     this.OpenBeheerRamingen(true);
                 }
+                else if (hoofdmenu.Header.ToString() == "Help")
+                {
+                    // Help toont het infovenster met de website van de applicatie.
+                    this.btnShowAbout_Click(sender, e);
+                }
             }
             catch (Exception ex)
             {
@@ -457,9 +462,9 @@ namespace RnB
                 case "AddKostenGroep":
                     omschrijving = "Nieuwe kostengroep";
                     
-                    // A new child kostengroep is simple by default, has no price level of its own,
-                    // and is not saved here.
-                    KostenGroepEntity child = TaskMuteerData.AddKostenGroep(huidigeKostengroep, omschrijving, enmKostenGroepType.Eenvoudig, null);
+                    // A new child kostengroep is a plain subgroup (not a raming), has no price level
+                    // of its own, and is not saved here.
+                    KostenGroepEntity child = TaskMuteerData.AddKostenGroep(huidigeKostengroep, omschrijving, enmKostenGroepType.kostengroep, null);
                     
                     this.ucTree1.AddKostenGroepNode2(huidigeKostengroep, child, true);
                     ucList1.Display(this.ucTree1.SelectedEntity);
@@ -476,7 +481,7 @@ namespace RnB
                     omschrijving = "Nieuwe aggregatiepost";
                     try
                     {
-                        KostenPostEntity child2 = TaskMuteerData.AddKostenpost(huidigeKostengroep, omschrijving, enmKostenpostType.StandaardAggregatie);
+                        KostenPostEntity child2 = TaskMuteerData.AddKostenpost(huidigeKostengroep, omschrijving, enmKostenpostType.aggregatiePost);
                         this.ucTree1.AddKostenpostNode(huidigeKostengroep, child2, true);
                         ucList1.Display(this.ucTree1.SelectedEntity);
                         ucDetail1.EntityToUI(this.ucTree1.SelectedEntity);
@@ -492,7 +497,7 @@ namespace RnB
                     omschrijving = "risico";
                     try
                     {
-                        KostenPostEntity child3 = TaskMuteerData.AddKostenpost(huidigeKostengroep, omschrijving, enmKostenpostType.NietCalculabel);
+                        KostenPostEntity child3 = TaskMuteerData.AddKostenpost(huidigeKostengroep, omschrijving, enmKostenpostType.ncwPost);
                         this.ucTree1.AddKostenpostNode(huidigeKostengroep, child3, true);
                         ucList1.Display(this.ucTree1.SelectedEntity);
                         ucDetail1.EntityToUI(this.ucTree1.SelectedEntity);
@@ -784,7 +789,7 @@ namespace RnB
                 #endregion
                 #region Delete
                 case "Delete":
-                    this.DoEditActie(enmEditActie.Delete);
+                    this.DoEditActie(enmEditActie.delete);
                     break;
                 #endregion
                 #region ThrowError
@@ -886,7 +891,7 @@ namespace RnB
         {
             try
             {
-                KostenPostEntity kp = TaskMuteerData.AddKostenpost(kostenGroep, "Nieuwe kostenpost", enmKostenpostType.Normaal);
+                KostenPostEntity kp = TaskMuteerData.AddKostenpost(kostenGroep, "Nieuwe kostenpost", enmKostenpostType.standaardPost);
                 // The new kostenpost is not saved here. List and detail show the tree's selection
                 // once the node is added.
                 this.ucTree1.AddKostenpostNode(kostenGroep, kp, true);
@@ -1000,24 +1005,24 @@ namespace RnB
             EntityBase entity = null;
             switch (editActie)
             {
-                case enmEditActie.Save:
+                case enmEditActie.save:
                     entity = this.ucDetail1.GetDisplayEntity(true);
                     // The outcome is fixed before saving, because IsNew no longer reflects an
                     // insert once the save has run.
-                    enmEditOperationOutcome editOutcome = (entity.IsNew ? enmEditOperationOutcome.InsertSuccess : enmEditOperationOutcome.UpdateSuccess);
+                    enmEditOperationOutcome editOutcome = (entity.IsNew ? enmEditOperationOutcome.InsertPersisted : enmEditOperationOutcome.UpdatePersisted);
 
                     // entity opslaan.
                     string errorString;
                     bool success = TaskMuteerData.Save(entity, true, out errorString);
                     if (success)
                     {
-                        if (editOutcome == enmEditOperationOutcome.InsertSuccess)
+                        if (editOutcome == enmEditOperationOutcome.InsertPersisted)
                         {
                             // Entity insert gelukt dus nav opnieuw opbouwen.
                             this.ucTree1.UpdateTreeviewItem(entity);
                             ucList1.Display(entity);
                         }
-                        else if (editOutcome == enmEditOperationOutcome.UpdateSuccess)
+                        else if (editOutcome == enmEditOperationOutcome.UpdatePersisted)
                         {
                             // Entity Update gelukt
                             this.ucTree1.UpdateTreeviewItem(entity);
@@ -1044,7 +1049,7 @@ namespace RnB
 
                     break;
 
-                case enmEditActie.Undo:
+                case enmEditActie.undo:
                     entity = this.ucDetail1.GetDisplayEntity(false);
 
                     if (entity is KostenPostEntity) 
@@ -1110,17 +1115,17 @@ namespace RnB
                     }
                     this.ucDetail1.IsDirty = false;
                     break;
-                case enmEditActie.Cut:
+                case enmEditActie.cut:
                     entity = this.ucDetail1.GetDisplayEntity(false);
                     RnbEntityClipboard.EntityOnClipboard = entity;
                     RnbEntityClipboard.Copy = false;
                     break;
-                case enmEditActie.Copy:
+                case enmEditActie.copy:
                     entity = this.ucDetail1.GetDisplayEntity(false);
                     RnbEntityClipboard.EntityOnClipboard = entity;
                     RnbEntityClipboard.Copy = true;
                     break;
-                case enmEditActie.New:
+                case enmEditActie.add:
                     entity = this.ucDetail1.GetDisplayEntity(false);
 
                     // New always adds a kostenpost, either to the shown kostengroep or to the
@@ -1134,7 +1139,7 @@ namespace RnB
                         this.AddKostenPost(((IKostengroepChild)entity).KostenGroep);
                     }
                     break;
-                case enmEditActie.Delete:
+                case enmEditActie.delete:
                     entity = this.ucDetail1.GetDisplayEntity(false);
                     // Deleting from a period always deletes the whole kostenpost that owns it.
                     if (entity is KostenPeriodeEntity)
@@ -1443,7 +1448,7 @@ namespace RnB
 
                 if (MessageBox.Show(bericht, "Toepassen basiskental", MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.OK)
                 {
-                    KostenPostEntity kostenpost = TaskMuteerData.AddKostenpost(kostenGroep, "post o.b.v." + kental.Naam, enmKostenpostType.Normaal);
+                    KostenPostEntity kostenpost = TaskMuteerData.AddKostenpost(kostenGroep, "post o.b.v." + kental.Naam, enmKostenpostType.standaardPost);
 
                     TaskMuteerData.ApplyBasisKental(kostenpost, kental, kentalbestand, prijspeilCorrectiefactor);
                     this.ucTree1.AddKostenpostNode(kostenGroep, kostenpost, true);
@@ -1452,7 +1457,7 @@ namespace RnB
                     // Save always stores the entity the detail view is showing. It therefore has
                     // to come after EntityToUI has shown the new kostenpost; otherwise the
                     // previously displayed item would be saved instead.
-                    this.DoEditActie(enmEditActie.Save);
+                    this.DoEditActie(enmEditActie.save);
                 }
             }
             #endregion
@@ -1480,23 +1485,23 @@ namespace RnB
             {
                 if (e.Command == ApplicationCommands.Save)
                 {
-                    this.DoEditActie(enmEditActie.Save);
+                    this.DoEditActie(enmEditActie.save);
                 }
                 else if (e.Command == ApplicationCommands.Undo)
                 {
-                    this.DoEditActie(enmEditActie.Undo);
+                    this.DoEditActie(enmEditActie.undo);
                 }
                 else if (e.Command == ApplicationCommands.Delete)
                 {
-                    this.DoEditActie(enmEditActie.Delete);
+                    this.DoEditActie(enmEditActie.delete);
                 }
                 else if (e.Command == ApplicationCommands.Copy)
                 {
-                    this.DoEditActie(enmEditActie.Copy);
+                    this.DoEditActie(enmEditActie.copy);
                 }
                 else if (e.Command == ApplicationCommands.New)
                 {
-                    this.DoEditActie(enmEditActie.New);
+                    this.DoEditActie(enmEditActie.add);
                 }
                 else
                 {
@@ -1520,7 +1525,7 @@ namespace RnB
             // when the detail cannot undo.
             if (ucDetail1.CanCommandExecute(ApplicationCommands.Undo))
             {
-                DoEditActie(enmEditActie.Undo);
+                DoEditActie(enmEditActie.undo);
             }
         }
         #endregion
@@ -1557,7 +1562,10 @@ namespace RnB
                 {
                     if (myCallback == null) { myCallback = new TaskThreadedRunCallbackDeleg( (bool ok) => { this.UpdateUIonMainThread(); } ); }
                     TaskOpstellenExcelRap  o = new TaskOpstellenExcelRap(myCallback, null);
-                    o.Run(this.ucTree1.SelectedKostengroep.GetProject(), string.Empty, string.Empty, w.IncludeNCWRap, w.IncludeBegrotingsrap,
+                    // The report is saved to the chosen file. Without one (Annuleren) the task
+                    // leaves the workbook open in a visible Excel instead.
+                    string bestand = UIMain.BrowseDataFileSave("Opslaan rapportage", "Excel-rapportage (*.xls)|*.xls");
+                    o.Run(this.ucTree1.SelectedKostengroep.GetProject(), System.IO.Path.GetFileName(bestand), (bestand == "") ? "" : System.IO.Path.GetDirectoryName(bestand), w.IncludeNCWRap, w.IncludeBegrotingsrap,
                                             w.StartNazorgjaar, w.AantalJaar, w.PrijsPeiltype, w.JaarTypeRapportage);
                 }
             }

@@ -81,10 +81,10 @@ namespace RnB
       // Cleared first because this dictionary is static and is filled once per instance. Adding
       // the keys a second time would throw on duplicate keys.
       m_extraMessageColor.Clear();
-      m_extraMessageColor.Add((Int32)RnB.enmUIMessageType.Info, Colors.Black);
-      m_extraMessageColor.Add((Int32)RnB.enmUIMessageType.Waarschuwing, Colors.Orange);
-      m_extraMessageColor.Add((Int32)RnB.enmUIMessageType.Fout, Colors.Red);
-      m_extraMessageColor.Add((Int32)RnB.enmUIMessageType.TreeItemNietOpslaanbaar, Colors.DarkGray);
+      m_extraMessageColor.Add((Int32)TaskMsgType.Normal, Colors.Black);
+      m_extraMessageColor.Add((Int32)TaskMsgType.Warning, Colors.Orange);
+      m_extraMessageColor.Add((Int32)TaskMsgType.Error, Colors.Red);
+      m_extraMessageColor.Add((Int32)TaskMsgType.TreeItemNietOpslaanbaar, Colors.DarkGray);
 
       if (mdiParent == null)
       {
@@ -239,7 +239,7 @@ namespace RnB
     public void SetExtraMessage(String message, Int32 soort)
     {
       // Warnings and errors keep the tab open at the end and turn the final line red.
-      if (soort == (Int32)enmUIMessageType.Waarschuwing || soort == (Int32)enmUIMessageType.Fout)
+      if (soort == (Int32)TaskMsgType.Warning || soort == (Int32)TaskMsgType.Error)
       {
         this.TaskUrgentMessagesReported = true;
       }
@@ -269,7 +269,7 @@ namespace RnB
         return;
       }
 
-      this.SetExtraMessage(ex.GetType().Name + ": " + ex.Message + "\n\n", (Int32)enmUIMessageType.Fout);
+      this.SetExtraMessage(ex.GetType().Name + ": " + ex.Message + "\n\n", (Int32)TaskMsgType.Error);
       Int32 taskThreadId = this.CurrentThreadId;
       this.TaskUrgentMessagesReported = true;
       this.EnableCloseButton(taskThreadId);

@@ -132,7 +132,7 @@ namespace Tasks
         /// </summary>
         public void DetermineDeelkostenposten(KostenPeriodeEntity aggrPostPeriode)
         {
-            if (aggrPostPeriode.KostenPost.KostenpostType != (byte)KostenPostTypeEnum.AggregatiePost)
+            if (aggrPostPeriode.KostenPost.KostenpostType != (int)enmKostenpostType.aggregatiePost)
             {
                 throw new RnBExceptionOverig("Vastellen van gerelateerde kostenposten van post '" + aggrPostPeriode.KostenPost.Naam + "' kan niet worden uitgevoerd, want die kostenpost is niet van het type 'aggregatiepost'");
             }
@@ -160,7 +160,7 @@ namespace Tasks
                     {
                         throw new RnBExceptionOverig("Geen kostenpost met id " + standaardPostGuid.ToString() + " gevonden in kostengroep " + aggrPostPeriode.KostenPost.KostenGroep.Naam);
                     }
-                    if (refPost.KostenpostType != (byte)KostenPostTypeEnum.StandaardPost)
+                    if (refPost.KostenpostType != (int)enmKostenpostType.standaardPost)
                     {
                         throw new RnBExceptionOverig("Kostenpost '" + refPost.Naam + "' is niet van het goede kostenpost-type. Alleen standaard kostenposten mogen worden gebruikt in aggregatieposten.'");
                     }
@@ -174,12 +174,12 @@ namespace Tasks
         /// </summary>
         public static bool IsGekoppeld(KostenPostEntity aggrPost, KostenPostEntity standaardPost)
         {
-            if (aggrPost.KostenpostType != (byte)KostenPostTypeEnum.AggregatiePost)
+            if (aggrPost.KostenpostType != (int)enmKostenpostType.aggregatiePost)
             {
                 throw new RnBExceptionOverig("post '" + aggrPost.Naam + "' moet van type 'aggregatiepost' zijn");
             }
 
-            if (standaardPost.KostenpostType != (byte)KostenPostTypeEnum.StandaardPost)
+            if (standaardPost.KostenpostType != (int)enmKostenpostType.standaardPost)
             {
                 throw new RnBExceptionOverig("post '" + standaardPost.Naam + "' moet van type 'standaardpost' zijn");
             }

@@ -12,7 +12,7 @@ namespace Tasks
         private Dictionary<int, float> m_inflatieFracties;
         private GevAnaInfo? m_gevAnaInfo;
 
-        public InflatieCorrectieCalculator(SettingFinancieelEntity settingFinan, GevAnaInfo? gevAnaInfo)
+        public InflatieCorrectieCalculator(SettingFinancieelEntity settingFinan, GevAnaInfo? gevAnaInfo = null)
         {
             m_settingFinancieel = settingFinan;
             m_gevAnaInfo = gevAnaInfo;

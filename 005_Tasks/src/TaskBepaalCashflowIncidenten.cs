@@ -95,7 +95,7 @@ namespace Tasks
         /// <summary>
         /// runmethode bij de post
         /// </summary>
-        public bool Run(KostenPostEntity kostenPost, InflatieCorrectieCalculator inflCorrCalc, GevAnaInfo? gevAnaInfo)
+        public bool Run(KostenPostEntity kostenPost, InflatieCorrectieCalculator inflCorrCalc, GevAnaInfo? gevAnaInfo = null)
         {
             SetRunMethodOverload(2);
             m_inflCorrCalc = inflCorrCalc;
@@ -160,18 +160,18 @@ namespace Tasks
             int jaarEersteUitgave = kostenPeriode.NazorgjaarEersteUitgave();
             int jaarLaatsteUitgave = kostenPeriode.NazorgjaarLaatsteUitgave();
 
-            // Aggregate items (plus_minus_min_max) get their amounts from their sub-items.
+            // Aggregate items (aggregatiePost) get their amounts from their sub-items.
             // Composite items get no incidents of their own.
             switch ((enmKostenpostType)kostenPeriode.KostenPost.KostenpostType)
             {
-                case enmKostenpostType.Uitgave:
+                case enmKostenpostType.standaardPost:
                     {
                         CashflowIncident cf = null;
                         // Haal parameters uit het periode-object
                         enmFreqType freqType = (enmFreqType)kostenPeriode.FreqType;
                         // FreqValue is only read when the type uses it. For a one-off moment it
                         // can stay unset and 0 is used.
-                        int freqValue = (freqType != enmFreqType.EenmaligMomentInNazorg ? kostenPeriode.FreqValue.Value : 0);
+                        int freqValue = (freqType != enmFreqType.eenmalig ? kostenPeriode.FreqValue.Value : 0);
 
                         // Bepaal frequentie/momenten  invloed van gevoeligheidsanalyse
                         if (m_gevAnaInfo?.factorFreq != null)
@@ -180,7 +180,7 @@ namespace Tasks
                         {
                             // One spending in the first year, repeated every freqValue years up to
                             // the last spending year.
-                            case enmFreqType.EenmaligInDePeriode: // eenmalige uitgave in aanvang/begin periode
+                            case enmFreqType.jaarperkeer: // eenmalige uitgave in aanvang/begin periode
                                 // freqValue is the step in years. Example: first year 1, last year
                                 // 10, step 3 gives years 1, 4, 7 and 10.
                                 for (int t = jaarEersteUitgave; t <= jaarLaatsteUitgave; t += freqValue)
@@ -196,10 +196,11 @@ namespace Tasks
                                     // calendar year of spending turns it into that year's price
                                     // level.
                                     cf.JaarBedragPPjaarVanUitgave = cf.JaarBedragPPinvoer * (decimal)m_inflCorrCalc.GetInflatiefactorInclHalfjaarcorr(cf.KalJaar);
+                                    cf.JaarBedragPPaanvangNazorg = cf.JaarBedragPPinvoer * (decimal)m_inflCorrCalc.GetInflCorrFactorJaarPPnaarJaarAN();
                                     kostenPeriode.CashflowIncidenten.Add(cf);
                                 }
                                 break;
-                            case enmFreqType.KeerInJaar: // x keer in jaar
+                            case enmFreqType.keerperjaar: // x keer in jaar
                                 for (int t = jaarEersteUitgave; t <= jaarLaatsteUitgave; t++)
                                 {
                                     cf = new CashflowIncident();
@@ -210,16 +211,18 @@ namespace Tasks
                                     // number of times. Example: 3 times at 200 gives 600.
                                     cf.JaarBedragPPinvoer = freqValue * kostenPeriode.PrijsPerKeerInclSamenloop;
                                     cf.JaarBedragPPjaarVanUitgave = cf.JaarBedragPPinvoer * (decimal)m_inflCorrCalc.GetInflatiefactorInclHalfjaarcorr(cf.KalJaar);
+                                    cf.JaarBedragPPaanvangNazorg = cf.JaarBedragPPinvoer * (decimal)m_inflCorrCalc.GetInflCorrFactorJaarPPnaarJaarAN();
                                     kostenPeriode.CashflowIncidenten.Add(cf);
                                 }
                                 break;
-                            case enmFreqType.EenmaligMomentInNazorg: // eenmalige uitgave in nazorgperiode
+                            case enmFreqType.eenmalig: // eenmalige uitgave in nazorgperiode
                                 cf = new CashflowIncident();
                                 cf.NazorgJaar = jaarEersteUitgave;
                                 cf.KalJaar = aanvangsjaarNCWCalc + jaarEersteUitgave - 1;
                                 cf.AantalKeerInJaar = 1; // hoeft niet ingevuld te zijn
                                 cf.JaarBedragPPinvoer = kostenPeriode.PrijsPerKeerInclSamenloop;
                                 cf.JaarBedragPPjaarVanUitgave = cf.JaarBedragPPinvoer * (decimal)m_inflCorrCalc.GetInflatiefactorInclHalfjaarcorr(cf.KalJaar);
+                                cf.JaarBedragPPaanvangNazorg = cf.JaarBedragPPinvoer * (decimal)m_inflCorrCalc.GetInflCorrFactorJaarPPnaarJaarAN();
                                 kostenPeriode.CashflowIncidenten.Add(cf);
                                 break;
                             default:
@@ -227,7 +230,7 @@ namespace Tasks
                         }
                         break;
                     }
-                case enmKostenpostType.plus_minus_min_max:
+                case enmKostenpostType.aggregatiePost:
                     {
                         var aggrFormula = new AggrFormula();
                         // Fills kostenPeriode.DeelKostenposten, which the rest of this case reads.
@@ -300,6 +303,7 @@ namespace Tasks
                                 KalJaar = aanvangsjaarNCWCalc + t - 1,
                                 AantalKeerInJaar = 1,
                                 JaarBedragPPinvoer = eval,
+                                JaarBedragPPaanvangNazorg = eval * (decimal)m_inflCorrCalc.GetInflCorrFactorJaarPPnaarJaarAN(),
                                 JaarBedragPPjaarVanUitgave = eval *
                                                              (decimal)m_inflCorrCalc.GetInflatiefactorInclHalfjaarcorr(t + aanvangsjaarNCWCalc - 1)
                             };
@@ -307,7 +311,7 @@ namespace Tasks
                         }
                         break;
                     }
-                case enmKostenpostType.samengesteldeKostenpost:
+                case enmKostenpostType.ncwPost:
                     // Geen actie nodig
                     break;
                 default:
@@ -318,7 +322,7 @@ namespace Tasks
         /// <summary>
         /// Rescales the frequency for a sensitivity analysis and may switch between "once every n
         /// years" and "n times a year". The result is rounded with Math.Round's default, which
-        /// rounds a midpoint to the even number, so 2.5 becomes 2. EenmaligMomentInNazorg is left
+        /// rounds a midpoint to the even number, so 2.5 becomes 2. eenmalig is left
         /// unchanged.
         /// </summary>
         private void ApplyFreqFactor(KostenPeriodeEntity kostenPeriode, ref enmFreqType freqType, ref int freqValue)
@@ -326,14 +330,14 @@ namespace Tasks
             float f = m_gevAnaInfo.Value.factorFreq.Value;
             switch (freqType)
             {
-                case enmFreqType.EenmaligInDePeriode:
+                case enmFreqType.jaarperkeer:
                     ExtraMessage("   #  " + kostenPeriode.Naam + " gevoeligheidsanalyse frequentie:", 3);
                     // freqValue is an int and f a float, so this is float division. Example: once
                     // every 5 years with f = 10 gives 0.5, which is below 1. It switches to
                     // round(10 / 5) = 2 times a year.
                     if (freqValue / f < 1)
                     {
-                        freqType = enmFreqType.KeerInJaar;
+                        freqType = enmFreqType.keerperjaar;
                         freqValue = (int)Math.Round((f / freqValue), 0);
                         ExtraMessage("   #  " + string.Format("      {0}jr/keer / {1} = {2}keer/jr -> afronden -> {3}keer/jr ",
                             kostenPeriode.FreqValue, f, (f / kostenPeriode.FreqValue), freqValue), 3);
@@ -348,12 +352,12 @@ namespace Tasks
                             kostenPeriode.FreqValue, f, (kostenPeriode.FreqValue / f), freqValue), 3);
                     }
                     break;
-                case enmFreqType.KeerInJaar:
+                case enmFreqType.keerperjaar:
                     // Example: 4 times a year with f = 0.1 gives 0.4, which is below 1. It
                     // switches to once every round(1 / 0.4) = round(2.5) = 2 years.
                     if (freqValue * f < 1)
                     {
-                        freqType = enmFreqType.EenmaligInDePeriode;
+                        freqType = enmFreqType.jaarperkeer;
                         freqValue = (int)Math.Round((1 / (freqValue * f)), 0);
                         ExtraMessage("   #  " + string.Format("      {0}keer/jr * {1} = {2}jr/keer -> afronden -> {3}jr/keer ",
                             kostenPeriode.FreqValue, f, (1 / (kostenPeriode.FreqValue * f)), freqValue), 3);
@@ -366,7 +370,7 @@ namespace Tasks
                             kostenPeriode.FreqValue, f, (kostenPeriode.FreqValue * f), freqValue), 3);
                     }
                     break;
-                case enmFreqType.EenmaligMomentInNazorg:
+                case enmFreqType.eenmalig:
                     break;
                 default:
                     throw new NotImplementedException();

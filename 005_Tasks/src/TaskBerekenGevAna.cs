@@ -58,7 +58,7 @@ namespace Tasks
 
         protected override bool OnExecute()
         {
-            ExtraMessage("\n\nDefault NCW-berekening uitvoeren:\n\n", enmProgressState.Busy);
+            ExtraMessage("\n\nDefault NCW-berekening uitvoeren:\n\n", (byte)TaskMsgType.Normal);
             // The default run has no sensitivity parameters (null). Its cost list is the baseline
             // that every scenario is compared with.
             m_taskBerekenNCW = new TaskBerekenenNCW(true, null, null);
@@ -74,21 +74,21 @@ namespace Tasks
             // and frequency are varied one at a time and never combined.
             if (m_gevAnaInfo.deltaRente != null)
             {
-                ExtraMessage("\n\nNCW-berekening uitvoeren voor gevoeligheidsanalyse op rente:\n\n", enmProgressState.Busy);
+                ExtraMessage("\n\nNCW-berekening uitvoeren voor gevoeligheidsanalyse op rente:\n\n", (byte)TaskMsgType.Normal);
                 GevAnaInfo localInfo = new GevAnaInfo();
                 localInfo.deltaRente = m_gevAnaInfo.deltaRente;
                 ExecuteScenario(localInfo);
             }
             if (m_gevAnaInfo.deltaInfl != null)
             {
-                ExtraMessage("\n\nNCW-berekening uitvoeren voor gevoeligheidsanalyse op inflatie:\n\n", enmProgressState.Busy);
+                ExtraMessage("\n\nNCW-berekening uitvoeren voor gevoeligheidsanalyse op inflatie:\n\n", (byte)TaskMsgType.Normal);
                 GevAnaInfo localInfo = new GevAnaInfo();
                 localInfo.deltaInfl = m_gevAnaInfo.deltaInfl;
                 ExecuteScenario(localInfo);
             }
             if (m_gevAnaInfo.factorFreq != null)
             {
-                ExtraMessage("\n\nNCW-berekening uitvoeren voor gevoeligheidsanalyse op frequentie:\n\n", enmProgressState.Busy);
+                ExtraMessage("\n\nNCW-berekening uitvoeren voor gevoeligheidsanalyse op frequentie:\n\n", (byte)TaskMsgType.Normal);
                 GevAnaInfo localInfo = new GevAnaInfo();
                 localInfo.factorFreq = m_gevAnaInfo.factorFreq;
                 ExecuteScenario(localInfo);

@@ -71,7 +71,7 @@ namespace Tasks
             return Validate() && Execute();
         }
 
-        public bool Run(KostenGroepEntity kostenGroep, bool recurse, bool save, GevAnaInfo? gevAnaInfo)
+        public bool Run(KostenGroepEntity kostenGroep, bool recurse, bool save, GevAnaInfo? gevAnaInfo = null)
         {
             SetRunMethodOverload(3);
             m_kostenGroep = kostenGroep;
@@ -155,13 +155,13 @@ namespace Tasks
         private void RefreshKostenperiode(KostenPeriodeEntity kostenPeriode)
         {
             // Items of this type take their NCW straight from the entered value. No interest or
-            // inflation is applied. A missing value gives NietDoorgerekend with a result of 0.
-            if (kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.TonenOfInvoerenBedrag)
+            // inflation is applied. A missing value gives preCalculationError with a result of 0.
+            if (kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
             {
                 decimal? ncwResultaatBijInvoer = kostenPeriode.KostenPost.Ncwinvoer;
                 if (ncwResultaatBijInvoer == null)
                 {
-                    kostenPeriode.NcwcalcResultType = (int)RnBCommon.enmNcwCalcResult.NietDoorgerekend;
+                    kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
                     kostenPeriode.NcwcalcResult = 0M;
                     kostenPeriode.NcwRunId = m_ncwRunId;
                     ExtraMessage("    > " + kostenPeriode.Naam + ": geen NCW ingevuld", 1);
@@ -170,15 +170,15 @@ namespace Tasks
                 {
                     kostenPeriode.NcwcalcResult = kostenPeriode.KostenPost.Ncwinvoer.Value;
                     kostenPeriode.NcwRunId = m_ncwRunId;
-                    kostenPeriode.NcwcalcResultType = (int)enmNcwCalcResult.BerekendOK;
+                    kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.calculatieSuccesvol;
                     ExtraMessage("    > " + kostenPeriode.Naam + ": geen berekening nodig want van type " + kostenPeriode.KostenPost.UserFriendlyTypeName, 0);
                 }
                 return;
             }
             // consistentiecheck voor overige kostenposten, anders loop je het gevaar dat de inflatiecorrectie verkeerd doorwerkt. Ook bij verwijst naar elders gedefinieerde aggregaten met range van Nazorgjaar bijr
-            else if (RunMethodOverload != 3 && kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.ManueelInvoerenBedrag)
+            else if (RunMethodOverload != 3 && kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.standaardPost)
             {
-                foreach (KostenPostEntity rekenwaardePost in kostenPeriode.KostenPost.KostenGroep.KostenPost.GetKostenPostenByType(enmKostenpostType.RekenenAggregaat))
+                foreach (KostenPostEntity rekenwaardePost in kostenPeriode.KostenPost.KostenGroep.KostenPost.GetKostenPostenByType(enmKostenpostType.aggregatiePost))
                 {
                     if (AggrFormula.IsGekoppeld(rekenwaardePost, kostenPeriode.KostenPost))
                     {
@@ -186,7 +186,7 @@ namespace Tasks
                         foreach (KostenPeriodeEntity k in rekenwaardePost.KostenPeriode)
                         {
                             // This call can recurse into linked items. It relies on an aggregate
-                            // item not being of type ManueelInvoerenBedrag, so the loop does not
+                            // item not being of type standaardPost, so the loop does not
                             // run back into itself.
                             RefreshKostenperiode(k);
                         }
@@ -196,7 +196,7 @@ namespace Tasks
 
             if (!kostenPeriode.ValideerInvoer())
             {
-                kostenPeriode.NcwcalcResultType = (int)RnBCommon.enmNcwCalcResult.NietDoorgerekend;
+                kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
                 kostenPeriode.NcwcalcResult = 0M;
                 kostenPeriode.NcwRunId = m_ncwRunId;
                 ExtraMessage("    > " + kostenPeriode.Naam + ": validatie invoer niet geslaagd, NCW-berekening niet uitgevoerd.", 1);
@@ -219,7 +219,7 @@ namespace Tasks
             try
             {
                 // These calls are made only to check that the first and last aftercare years can
-                // be determined. If either throws, the period gets BerekeningNietUitgevoerd
+                // be determined. If either throws, the period gets calculationError
                 // instead of continuing with a bad range.
                 kostenPeriode.NazorgjaarEersteUitgave();
                 kostenPeriode.NazorgjaarLaatsteUitgave();
@@ -228,7 +228,7 @@ namespace Tasks
             {
                 kostenPeriode.NcwcalcResult = 0M;
                 kostenPeriode.NcwRunId = m_ncwRunId;
-                kostenPeriode.NcwcalcResultType = (int)RnBCommon.enmNcwCalcResult.BerekeningNietUitgevoerd;
+                kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.calculationError;
                 ExtraMessage("    > " + kostenPeriode.Naam + ": fouten bij bepalen financiële parameters", 2);
                 return;
             }
@@ -256,7 +256,7 @@ namespace Tasks
                     ExtraMessage("    >  Fout bij '" + t.TaskDescription + "' aan '" + kostenPeriode.ToString() + "'.", 2);
                     kostenPeriode.NcwcalcResult = 0M;
                     kostenPeriode.NcwRunId = m_ncwRunId;
-                    kostenPeriode.NcwcalcResultType = (int)enmNcwCalcResult.NietDoorgerekend;
+                    kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
                     return;
                 }
 
@@ -264,7 +264,7 @@ namespace Tasks
                 foreach (CashflowIncident ci in kostenPeriode.CashflowIncidenten)
                 {
                     // Only incidents inside the aftercare period count towards the NCW. An empty
-                    // list gives an NCW of 0 with status BerekendOK.
+                    // list gives an NCW of 0 with status calculatieSuccesvol.
                     if (ci.ValtInNazorgperiode)
                     {
                         decimal deltaKapitaal;
@@ -279,14 +279,14 @@ namespace Tasks
                 }
                 kostenPeriode.NcwcalcResult = ncw;
                 kostenPeriode.NcwRunId = m_ncwRunId;
-                kostenPeriode.NcwcalcResultType = (int)enmNcwCalcResult.BerekendOK;
+                kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.calculatieSuccesvol;
                 ExtraMessage("    > " + kostenPeriode.Naam + ": berekening NCW OK, resultaat: " + kostenPeriode.NCWCalcResultText, 0);
             }
             catch (Exception e)
             {
                 kostenPeriode.NcwcalcResult = 0M;
                 kostenPeriode.NcwRunId = m_ncwRunId;
-                kostenPeriode.NcwcalcResultType = (int)enmNcwCalcResult.NietDoorgerekend;
+                kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
                 ExtraMessage("    > " + kostenPeriode.Naam + ": fouten bij berekenen kapitalisatie: " + e.Message, 2);
             }
         }

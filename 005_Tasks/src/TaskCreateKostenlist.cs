@@ -73,21 +73,12 @@ namespace Tasks
                             NCWcalcResult = kostenGroep.NcwcalcResult,
                             NCWcalcResultText = kostenGroep.NCWCalcResultText,
                             NCWcalcResultRelText = kostenGroep.NcwCalcResultRelText,
-                            NCWCalcResultIsValid = (kostenGroep.NcwCalcResultTypeST == enmNCWcalcResultType.Bedrag),
+                            NCWCalcResultIsValid = (kostenGroep.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol),
                             SamenloopText = ""
                         });
                     }
                 }
                 AddKostenposten(m_displayedKostenGroep);
-                // The image is built on the dispatcher's thread because WPF objects belong to the
-                // thread that makes them.
-                CallingThreadDispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
-                    {
-                        System.Windows.Media.Imaging.BitmapImage b = TaskTMP.GetBitmapImage("cross.png");
-                        System.Windows.Controls.Image c = new System.Windows.Controls.Image();
-                        c.Source = b;
-                       
-                    }));
                 // The total row is always added last.
                 m_kostenlist.Add(new KostenListRow()
                 {
@@ -100,7 +91,7 @@ namespace Tasks
                     NCWcalcResult = m_displayedKostenGroep.NcwcalcResult,
                     NCWcalcResultText = m_displayedKostenGroep.NCWCalcResultText,
                     NCWcalcResultRelText = m_displayedKostenGroep.NcwCalcResultRelText,
-                    NCWCalcResultIsValid = (m_displayedKostenGroep.NcwCalcResultTypeST == enmNCWcalcResultType.Bedrag),
+                    NCWCalcResultIsValid = (m_displayedKostenGroep.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol),
                     SamenloopText = ""
                 });
             }
@@ -110,13 +101,22 @@ namespace Tasks
             // total row sorted among the others.
             if (m_sortOnNCW)
             {
-                System.ComponentModel.ICollectionView view = System.Windows.Data.CollectionViewSource.GetDefaultView(m_kostenlist);
-                view.SortDescriptions.Clear();
-                System.ComponentModel.SortDescription s = new System.ComponentModel.SortDescription("NCWcalcResult", System.ComponentModel.ListSortDirection.Descending);
-                view.SortDescriptions.Add(s);
-                view.Refresh();
+                SortDefaultView();
             }
             return true;
+        }
+
+        /// <summary>
+        /// Kept apart from OnExecute: it is the only WPF (PresentationFramework) call, so the rows are
+        /// built first even where WPF can't load.
+        /// </summary>
+        private void SortDefaultView()
+        {
+            System.ComponentModel.ICollectionView view = System.Windows.Data.CollectionViewSource.GetDefaultView(m_kostenlist);
+            view.SortDescriptions.Clear();
+            System.ComponentModel.SortDescription s = new System.ComponentModel.SortDescription("NCWcalcResult", System.ComponentModel.ListSortDirection.Descending);
+            view.SortDescriptions.Add(s);
+            view.Refresh();
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace Tasks
             {
                 switch ((enmKostenpostType)kostenpost.KostenpostType)
                 {
-                    case enmKostenpostType.Aggregaat:
+                    case enmKostenpostType.aggregatiePost:
                         kostenpost.KostenPeriode.SortOnSortNr();
                         for (int i = 0; i < kostenpost.KostenPeriode.Count; i++)
                         {
@@ -144,12 +144,12 @@ namespace Tasks
                                 NCWcalcResult = kostenPeriode.NcwcalcResult,
                                 NCWcalcResultText = kostenPeriode.NCWCalcResultText,
                                 NCWcalcResultRelText = kostenPeriode.NcwCalcResultRelText,
-                                NCWCalcResultIsValid = (kostenPeriode.NcwCalcResultTypeST == enmNCWcalcResultType.Bedrag),
+                                NCWCalcResultIsValid = (kostenPeriode.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol),
                                 SamenloopText = kostenPeriode.KostenPost.SamenloopText
                             });
                         };
                         break;
-                    case enmKostenpostType.Normaal:
+                    case enmKostenpostType.standaardPost:
                         kostenpost.KostenPeriode.SortOnSortNr();
                         for (int i = 0; i < kostenpost.KostenPeriode.Count; i++)
                         {
@@ -164,12 +164,12 @@ namespace Tasks
                                 NCWcalcResult = kostenPeriode.NcwcalcResult,
                                 NCWcalcResultText = kostenPeriode.NCWCalcResultText,
                                 NCWcalcResultRelText = kostenPeriode.NcwCalcResultRelText,
-                                NCWCalcResultIsValid = (kostenPeriode.NcwCalcResultTypeST == enmNCWcalcResultType.Bedrag),
+                                NCWCalcResultIsValid = (kostenPeriode.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol),
                                 SamenloopText = kostenPeriode.KostenPost.SamenloopText
                             });
                         };
                         break;
-                    case enmKostenpostType.NCW:
+                    case enmKostenpostType.ncwPost:
                         m_kostenlist.Add(new KostenListRow()
                         {
                             Entity = kostenpost,
@@ -180,7 +180,7 @@ namespace Tasks
                             NCWcalcResult = kostenpost.NcwcalcResult,
                             NCWcalcResultText = kostenpost.NCWCalcResultText,
                             NCWcalcResultRelText = kostenpost.NcwCalcResultRelText,
-                            NCWCalcResultIsValid = (kostenpost.NcwCalcResultTypeST == enmNCWcalcResultType.Bedrag),
+                            NCWCalcResultIsValid = (kostenpost.NcwCalcResultTypeST == enmNCWcalcResultType.calculatieSuccesvol),
                             SamenloopText = kostenpost.SamenloopText
                         });
                         break;

@@ -162,24 +162,21 @@ namespace Tasks
                 kental.BedragEuroMin = null; // euro-min- en max-bedragen worden initieel altijd gecleared
                 switch (bedragTypeMin)
                 {
-                    case enmBedragType.Kostposten:
+                    case enmBedragType.pereenheid:
                         if (rdrChecklistItems["sngPrijsPEmin"] != DBNull.Value)
                         {
-                            // Unlike the other two cases, this unboxes the field straight to
-                            // decimal. That only succeeds if the provider returns this column as
-                            // decimal; a boxed float would throw InvalidCastException here.
-                            kental.BedragEuroMin = (decimal?)(decimal)rdrChecklistItems["sngPrijsPEmin"];
+                            kental.BedragEuroMin = (decimal?)(decimal)((float)rdrChecklistItems["sngPrijsPEmin"]);
                         }
                         break;
 
-                    case enmBedragType.Investering:
+                    case enmBedragType.alsPerc:
                         if (rdrChecklistItems["sngKostenInvestMIN"] != DBNull.Value)
                         {
                             kental.BedragEuroMin = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenInvestMIN"]);
                         }
                         break;
 
-                    case enmBedragType.Totaal:
+                    case enmBedragType.vastbedrag:
                         if (rdrChecklistItems["sngKostenTotaalMIN"] != DBNull.Value)
                         {
                             kental.BedragEuroMin = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenTotaalMIN"]);
@@ -219,21 +216,21 @@ namespace Tasks
                 // option per item. Min and max therefore always share a BedragType.
                 switch (bedragTypeMin)
                 {
-                    case enmBedragType.Kostposten:
+                    case enmBedragType.pereenheid:
                         if (rdrChecklistItems["sngPrijsPEmax"] != DBNull.Value)
                         {
-                            kental.BedragEuroMax = (decimal?)(decimal)rdrChecklistItems["sngPrijsPEmax"];
+                            kental.BedragEuroMax = (decimal?)(decimal)((float)rdrChecklistItems["sngPrijsPEmax"]);
                         }
                         break;
 
-                    case enmBedragType.Investering:
+                    case enmBedragType.alsPerc:
                         if (rdrChecklistItems["sngKostenInvestMAX"] != DBNull.Value)
                         {
                             kental.BedragEuroMax = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenInvestMAX"]);
                         }
                         break;
 
-                    case enmBedragType.Totaal:
+                    case enmBedragType.vastbedrag:
                         if (rdrChecklistItems["sngKostenTotaalMAX"] != DBNull.Value)
                         {
                             kental.BedragEuroMax = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenTotaalMAX"]);
@@ -251,13 +248,13 @@ namespace Tasks
                 {
                     // Both start types are set even when no start year is given, because the Has
                     // flags stay false from the reset above or from a new entity.
-                    kental.StartjaarTypeMin = (int)enmJaarType.OpBasisvanMaand;
-                    kental.StartjaarTypeMax = (int)enmJaarType.OpBasisvanMaand;
+                    kental.StartjaarTypeMin = (int)enmJaarType.nazorgjaar;
+                    kental.StartjaarTypeMax = (int)enmJaarType.nazorgjaar;
                 }
                 else
                 {
                     kental.HasStartjaarMin = true;
-                    kental.StartjaarTypeMin = (int)enmJaarType.OpBasisvanMaand;
+                    kental.StartjaarTypeMin = (int)enmJaarType.nazorgjaar;
                     kental.StartjaarMin = (int)(short)rdrChecklistItems["intStartJaar"];
                     kental.StartjaarTypeMax = kental.StartjaarTypeMin;
                     if ((byte)rdrChecklistItems["bytStartBA"] == 1)
@@ -286,9 +283,9 @@ namespace Tasks
                 {
                     kental.EindjaarMin = null;
                     // With no end year, the min bound only counts as present when the type is
-                    // GeenEindjaar, which needs no year. Every other type is marked as having no
+                    // eeuwigdurend, which needs no year. Every other type is marked as having no
                     // end year.
-                    if ((enmJaarType)kental.EindJaarTypeMin != enmJaarType.GeenEindjaar)
+                    if ((enmJaarType)kental.EindJaarTypeMin != enmJaarType.eeuwigdurend)
                     {
                         kental.HasEindjaarMin = false;
                     }
@@ -310,11 +307,11 @@ namespace Tasks
 
 
                 // FREQUENTIE ----------------------------
-				enmFreqType ft = enmFreqType.PunctEvent;
+				enmFreqType ft = enmFreqType.eenmalig;
                 kental.FreqTypeMin = (int)ft;
                 kental.FreqTypeMax = (int)ft;
                 // The frequency type is read from bytOptieFreq only when at least one frequency
-                // bound is present. Otherwise the item stays PunctEvent and GetFreqtype is never
+                // bound is present. Otherwise the item stays eenmalig and GetFreqtype is never
                 // called, so an unmapped code there does no harm.
                 if ((rdrChecklistItems["sngFreqXMin"] != DBNull.Value) || (rdrChecklistItems["sngFreqXMax"] != DBNull.Value))
                 {
@@ -325,10 +322,10 @@ namespace Tasks
                 // type and value set above. The comparison is on the string form of the value.
                 if ((rdrChecklistItems["sngFreqXMin"] != DBNull.Value) && (rdrChecklistItems["sngFreqXMin"].ToString() != "0"))
                 {
-                    // For EveryXYears the min and max swap: a smaller number of years means more
+                    // For jaarperkeer the min and max swap: a smaller number of years means more
                     // frequent, so the checklist minimum goes into FreqValueMax and its maximum
                     // into FreqValueMin.
-                    if (ft == enmFreqType.EveryXYears)
+                    if (ft == enmFreqType.jaarperkeer)
                     {
                         kental.FreqTypeMax = (int)ft;
                         kental.FreqValueMax = (int?)(float?)rdrChecklistItems["sngFreqXMin"];
@@ -343,7 +340,7 @@ namespace Tasks
                 }
                 else
                 {
-                    if (ft == enmFreqType.EveryXYears)
+                    if (ft == enmFreqType.jaarperkeer)
                     {
                         kental.FreqValueMax = null;
                     }
@@ -355,7 +352,7 @@ namespace Tasks
                 }
                 if ((rdrChecklistItems["sngFreqXMax"] != DBNull.Value) && (rdrChecklistItems["sngFreqXMax"].ToString() != "0"))
                 {
-                    if (ft == enmFreqType.EveryXYears)
+                    if (ft == enmFreqType.jaarperkeer)
                     {
                         kental.FreqTypeMin = (int)ft;
                         kental.FreqValueMin = (int?)(float?)rdrChecklistItems["sngFreqXMax"];
@@ -370,7 +367,7 @@ namespace Tasks
                 }
                 else
                 {
-                    if (ft == enmFreqType.EveryXYears)
+                    if (ft == enmFreqType.jaarperkeer)
                     {
                         kental.FreqValueMin = null;
                     }
@@ -402,7 +399,7 @@ namespace Tasks
                     kental.Omstandigheden += "- IPO-Checklist referentiedocument: " + rdrChecklistItems["strRefDeelonderz"].ToString() + ";\n";
                 }
 
-                ExtraMessage("Bezig met " + kental.Naam + " (checklistitemID " + rdrChecklistItems["lngCLitem_ID"].ToString() + ")", enmProgressState.Busy);
+                ExtraMessage("Bezig met " + kental.Naam + " (checklistitemID " + rdrChecklistItems["lngCLitem_ID"].ToString() + ")", (byte)TaskMsgType.Normal);
                 kental.Save();
 			}
 			// The connection is closed only on the normal path. Any exception thrown in the loop
@@ -420,11 +417,11 @@ namespace Tasks
             switch (clOptieFreqType)
             {
                 case 1:
-                    return enmFreqType.petNClusters; // i.e. iedere keer
+                    return enmFreqType.keerperjaar; // i.e. iedere keer
                 case 2:
-                    return enmFreqType.PunctEvent;   // i.e. eenmalige post
+                    return enmFreqType.eenmalig;   // i.e. eenmalige post
                 case 3:
-                    return enmFreqType.EveryXYears;  // i.e. per X jaar
+                    return enmFreqType.jaarperkeer;  // i.e. per X jaar
                 default:
                     throw new NotImplementedException();
             }
@@ -435,11 +432,11 @@ namespace Tasks
             switch (clOptieStartEind)
             {
                 case 1:
-                    return enmJaarType.VanafBegindatum;  // i.e. op basis van afsluiten baggercontract
+                    return enmJaarType.nazorgjaar;  // i.e. op basis van afsluiten baggercontract
                 case 2:
-                    return enmJaarType.OpBasisvanMaand;  // i.e. op basis van maand afsluiten baggercontract
+                    return enmJaarType.nazorgjaar;  // i.e. op basis van maand afsluiten baggercontract
                 case 3:
-                    return enmJaarType.GeenEindjaar;     // i.e. stopt niet
+                    return enmJaarType.eeuwigdurend;     // i.e. stopt niet
                 default:
                     throw new NotImplementedException();
             }
@@ -450,11 +447,11 @@ namespace Tasks
             switch (clOptieKosten)
             {
                 case 1:
-                    return enmBedragType.Investering; 
+                    return enmBedragType.alsPerc; 
                 case 2:
-                    return enmBedragType.Totaal;
+                    return enmBedragType.vastbedrag;
                 case 3:
-                    return enmBedragType.Kostposten;  
+                    return enmBedragType.pereenheid;  
                 default:
                     throw new NotImplementedException();
             }
@@ -463,10 +460,9 @@ namespace Tasks
         private void MarkeerLegeGroepen(KentalGroepEntity groep)
         {
             string lgMarker = "De checklist bevat geen kentallen voor deze kentalgroep.";
-            // Only groups with no child groups get the marker, and only when the text differs, so
-            // a repeat import does not save unchanged groups. Child kentallen are not checked
-            // here.
-            if (groep.KentalGroepChildren.Count == 0 && groep.Opmerking != lgMarker)
+            // Only groups with no child groups and no kentallen get the marker, and only when the
+            // text differs, so a repeat import does not save unchanged groups.
+            if (groep.KentalGroepChildren.Count == 0 && groep.Kental.Count == 0 && groep.Opmerking != lgMarker)
             {
                 groep.Opmerking = lgMarker;
                 groep.Save();

@@ -112,13 +112,12 @@ namespace Tasks
             }
 
             // The item is removed before the target index is used; if it stood before the target,
-            // the target has shifted one place down, so the item lands after the entity that
-            // preceded the target.
+            // the target has shifted one place up, so the item lands right after the target.
             collectie.Remove(entityToMove);
             collectie.Insert(entityBeforeIndex, entityToMove);
             
             // normalize sorting afterwards            
-            for (int i = entityBeforeIndex; i < collectie.Count; i++)
+            for (int i = 0; i < collectie.Count; i++)
             {
                 Tentity entity = collectie[i];
                 entity.SortNr = i;
@@ -321,9 +320,7 @@ namespace Tasks
         {
             AlgParticipantEntity nieuweEntity = new AlgParticipantEntity();
             nieuweEntity.AlgParticipantId = Guid.NewGuid();
-            // The participant is linked through the KostenGroepId of the settings, not through
-            // SettingAlgemeenId.
-            nieuweEntity.SettingAlgemeenId = parentSettingAlgemeen.KostenGroepId;
+            nieuweEntity.SettingAlgemeenId = parentSettingAlgemeen.SettingAlgemeenId;
 
             parentSettingAlgemeen.AlgParticipant.Add(nieuweEntity);
 
@@ -337,10 +334,10 @@ namespace Tasks
             nieuweEntity.KostenPostId = parentKostenpost.KostenPostId;
             // A new period defaults to an amount in euros, running in the first project year with
             // simple periodicity.
-            nieuweEntity.BedragType = (int)RnBCommon.enmBedragType.Euro;
-            nieuweEntity.StartjaarType = (int)RnBCommon.enmJaarType.EersteProjectJaar;
-            nieuweEntity.EindJaarType = (int)RnBCommon.enmJaarType.EersteProjectJaar;
-            nieuweEntity.FreqType = (int)RnBCommon.enmFreqType.EenvoudigePeriodiciteit;
+            nieuweEntity.BedragType = (int)RnBCommon.enmBedragType.vastbedrag;
+            nieuweEntity.StartjaarType = (int)RnBCommon.enmJaarType.nazorgjaar;
+            nieuweEntity.EindJaarType = (int)RnBCommon.enmJaarType.nazorgjaar;
+            nieuweEntity.FreqType = (int)RnBCommon.enmFreqType.keerperjaar;
 
             parentKostenpost.KostenPeriode.Add(nieuweEntity);
 
@@ -366,7 +363,7 @@ namespace Tasks
             nieuweEntity.SettingFaseringId = Guid.NewGuid();
             // Projects default to phasing with an ending split, regular groups to continuous
             // phasing.
-            nieuweEntity.FaseringOptie = (int)(parentKostengroep.IsProject ? RnBCommon.enmFaseringsType.EindeScheiding : RnBCommon.enmFaseringsType.Doorlopend);
+            nieuweEntity.FaseringOptie = (int)(parentKostengroep.IsProject ? RnBCommon.enmFaseringsType.concreet : RnBCommon.enmFaseringsType.virtueel);
             return nieuweEntity;
         }
 
@@ -387,9 +384,9 @@ namespace Tasks
             // The first period is reused as the single unphased period; its phase link is cleared
             // and it is stretched from project year 1 to the end of the estimate period.
             KostenPeriodeEntity kostenperiodeOngefaseerd = kostenpost.KostenPeriode[0];
-            kostenperiodeOngefaseerd.StartjaarType = (int)(RnBCommon.enmJaarType.EersteProjectJaar);
+            kostenperiodeOngefaseerd.StartjaarType = (int)(RnBCommon.enmJaarType.nazorgjaar);
             kostenperiodeOngefaseerd.Startjaar = 1; // eerste projectjaar
-            kostenperiodeOngefaseerd.EindJaarType = (int)(RnBCommon.enmJaarType.EindeRaamPeriode);
+            kostenperiodeOngefaseerd.EindJaarType = (int)(RnBCommon.enmJaarType.eeuwigdurend);
             kostenperiodeOngefaseerd.FaseId = (Guid?)null;
 
             // The flag is cleared before removing the other periods; removal itself does not
@@ -492,11 +489,11 @@ namespace Tasks
             if (kental.HasFrequentieMin && kental.HasFrequentieMax)
             {
                 // 'Once' must be chosen on both bounds or on neither.
-                if (kental.FreqTypeMin == (int)RnBCommon.enmFreqType.Eenmalig && kental.FreqTypeMax != (int)RnBCommon.enmFreqType.Eenmalig ||
-                    kental.FreqTypeMin != (int)RnBCommon.enmFreqType.Eenmalig && kental.FreqTypeMax == (int)RnBCommon.enmFreqType.Eenmalig)
+                if (kental.FreqTypeMin == (int)RnBCommon.enmFreqType.eenmalig && kental.FreqTypeMax != (int)RnBCommon.enmFreqType.eenmalig ||
+                    kental.FreqTypeMin != (int)RnBCommon.enmFreqType.eenmalig && kental.FreqTypeMax == (int)RnBCommon.enmFreqType.eenmalig)
                 { error = "Als frequentie 'eenmalig' wordt gekozen, moet dit bij zowel min als max worden ingevuld."; }
                 else
-                if (kental.PeriodiciteitMin < kental.PeriodiciteitMax) 
+                if (kental.PeriodiciteitMin > kental.PeriodiciteitMax) 
                 { error = "De minimale frequentie mag niet hoger zijn dan de maximale frequentie"; }
             }
             else
@@ -527,7 +524,7 @@ namespace Tasks
 
             switch ((RnBCommon.enmFaseringsType)settingFasering.FaseringOptie)
             {
-                case RnBCommon.enmFaseringsType.EindeScheiding:
+                case RnBCommon.enmFaseringsType.concreet:
                     #region maak zeker voor de eind-scheiding faseringstype...
                     int aantalEuwigdurend = 0;
                     foreach (FaseEntity fe in settingFasering.Fase)
@@ -553,13 +550,13 @@ namespace Tasks
                     #endregion
                     break;
 
-                case RnBCommon.enmFaseringsType.N_A:
+                case RnBCommon.enmFaseringsType.onbekend:
                     // An unset phasing type is an error; an unknown enum value throws.
                     error = "onbekend faseringstype";
                     break;
-                case RnBCommon.enmFaseringsType.Doorlopend:
+                case RnBCommon.enmFaseringsType.virtueel:
                     break;
-                case RnBCommon.enmFaseringsType.Afsluitend:
+                case RnBCommon.enmFaseringsType.ongefaseerd:
                     break;
                 default:
                     throw new NotImplementedException();
@@ -703,11 +700,10 @@ namespace Tasks
                     {
                         foreach (FaseEntity fe in (FaseCollection)fasenRemoved)
                         {
-                            // The error for a phase still in use is overwritten by the next call,
-                            // because DeleteFromDb assigns its out parameter; the phase is deleted
-                            // regardless.
-                            if (ClassCurr.GetPeriodenRelated(fe.FaseId).Count > 0) { error = error + "Fase " + fe.ToString() + " kan niet worden verwijderd want wordt toegepast in een of meerdere kostenposten"; }
-                            TaskMuteerData.DeleteFromDb(fe, out error, false);
+                            // A phase still in use is kept and reported; the save then returns false.
+                            if (ClassCurr.GetPeriodenRelated(fe.FaseId).Count > 0) { error = error + "Fase " + fe.ToString() + " kan niet worden verwijderd want wordt toegepast in een of meerdere kostenposten"; continue; }
+                            string deleteError;
+                            TaskMuteerData.DeleteFromDb(fe, out deleteError, false);
                         }
                     }
                 } else
@@ -1023,7 +1019,7 @@ namespace Tasks
         public static bool RamingMaakComplex(ORMRAMING.EntityClasses.KostenGroepEntity raming)
         {
             // The type change is saved at once, without recalculating present values.
-            raming.KostenGroepType = (int)RnBCommon.enmKostenGroepType.Complex;
+            raming.KostenGroepType = (int)RnBCommon.enmKostenGroepType.projectComplex;
 
             string error;
             return TaskMuteerData.Save(raming, false, out error);

@@ -161,7 +161,7 @@ namespace Tasks
                 // after them shifts left.
                 m_iColstartJaar1 = iCol_ini + 2;
 
-                if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.NazJaar_KalJaar)
+                if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.zowelNazJrAlsKalJr)
                 {
                     m_iColstartJaar2 = m_iColstartJaar1 + 1;
                     m_iColeindjaar1 = m_iColstartJaar2.Value + 1;
@@ -346,7 +346,7 @@ namespace Tasks
 
             if (m_includeNCWrap)
             {
-                if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.NazJaar_KalJaar)
+                if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.zowelNazJrAlsKalJr)
                 {
                     m_excelSheet.Cells[iRij, m_iColstartJaar1] = "Start (nzjr)";
                     m_excelSheet.Cells[iRij, m_iColstartJaar2] = "Start (kaljr)";
@@ -397,13 +397,13 @@ namespace Tasks
             
                 switch (m_prijspeilTypeBegrotingsRap)
                 {
-                    case RnBCommon.enmPrijsPeiltype.InvoerPrijsPeil:
+                    case RnBCommon.enmPrijsPeiltype.invoer:
                         sPrijsPeilInfoText = "Bedragen zijn gerapporteerd in prijspeil invoer (" + m_rappKostengroep.SettingFinancieel[0].JaarPrijspeil.ToString() + "), ex. BTW";
                         break;
-                    case RnBCommon.enmPrijsPeiltype.NazorgPrijsPeil:
+                    case RnBCommon.enmPrijsPeiltype.aanvangnazorg:
                         sPrijsPeilInfoText = "Bedragen zijn gerapporteerd in prijspeil aanvang nazorg (" + m_rappKostengroep.SettingFinancieel[0].AanvangsjaarNcwcalc.ToString() + "), ex. BTW";
                         break;
-                    case RnBCommon.enmPrijsPeiltype.UitgaveJaarPrijsPeil:
+                    case RnBCommon.enmPrijsPeiltype.jaaruitgave:
                         sPrijsPeilInfoText = "Bedragen zijn gerapporteerd in prijspeil van het jaar van uitgave, ex. BTW";
                         break;
                 }
@@ -470,8 +470,8 @@ namespace Tasks
             //Kostenpost heeft nog geen periodes
             if (kostenPost.KostenPeriode.Count == 0)
             {
-                // Without periods there is nothing to budget, so only the NCW columns are
-                // attempted and the item ends after its name row.
+                // Without periods there is nothing to report, so the item ends after its name
+                // row.
                 WriteNCWkolommen(ref iRij, kostenPost, null);
                 return;
             }
@@ -519,29 +519,29 @@ namespace Tasks
 
         private void WriteNCWkolommen(ref int iRij, ORMRAMING.EntityClasses.KostenPostEntity kostenPost, ORMRAMING.EntityClasses.KostenPeriodeEntity periode)
         {
-            if (m_includeNCWrap == false)
+            if (m_includeNCWrap == false || periode == null)
             {
                 return;
             }
 
             switch ((RnBCommon.enmKostenpostType)kostenPost.KostenpostType)
             {
-                case RnBCommon.enmKostenpostType.Instand:
-                    if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.NazJaar_KalJaar)
+                case RnBCommon.enmKostenpostType.standaardPost:
+                    if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.zowelNazJrAlsKalJr)
                     {
-                        m_excelSheet.Cells[iRij, m_iColstartJaar1] = periode.StartjaarTextRap(RnBCommon.enmJaarTypeRapportage.NazorgJaar);
-                        m_excelSheet.Cells[iRij, m_iColstartJaar2] = periode.StartjaarTextRap(RnBCommon.enmJaarTypeRapportage.KalenderJaar);
+                        m_excelSheet.Cells[iRij, m_iColstartJaar1] = periode.StartjaarTextRap(RnBCommon.enmJaarTypeRapportage.nazorgjaar);
+                        m_excelSheet.Cells[iRij, m_iColstartJaar2] = periode.StartjaarTextRap(RnBCommon.enmJaarTypeRapportage.kalenderjaar);
                         // A one-off cost has only a start year, so the end year cells stay empty.
-                        if (periode.FreqType != (int)RnBCommon.enmFrequentieType.Eenmalig)
+                        if (periode.FreqType != (int)RnBCommon.enmFreqType.eenmalig)
                         {
-                            m_excelSheet.Cells[iRij, m_iColeindjaar1] = periode.EindjaarTextRap(enmJaarTypeRapportage.NazorgJaar);
-                            m_excelSheet.Cells[iRij, m_iColeindjaar2] = periode.EindjaarTextRap(enmJaarTypeRapportage.KalenderJaar);
+                            m_excelSheet.Cells[iRij, m_iColeindjaar1] = periode.EindjaarTextRap(enmJaarTypeRapportage.nazorgjaar);
+                            m_excelSheet.Cells[iRij, m_iColeindjaar2] = periode.EindjaarTextRap(enmJaarTypeRapportage.kalenderjaar);
                         }
                     }
                     else
                     {
                         m_excelSheet.Cells[iRij, m_iColstartJaar1] = periode.StartjaarTextRap(m_jaarTypeNCWrap);
-                        if (periode.FreqType != (int)RnBCommon.enmFrequentieType.Eenmalig)
+                        if (periode.FreqType != (int)RnBCommon.enmFreqType.eenmalig)
                         {
                             m_excelSheet.Cells[iRij, m_iColeindjaar1] = periode.EindjaarTextRap(m_jaarTypeNCWrap);
                         }
@@ -552,16 +552,16 @@ namespace Tasks
                     m_excelSheet.Cells[iRij, m_iColNCW] = periode.NCWCalcResultText;
                     m_excelSheet.Cells[iRij, m_iColNCWrel] = periode.NcwCalcResultRelText;
 
-                    if (periode.NcwCalcResultTypeST != enmNCWcalcResultType.Ok)
+                    if (periode.NcwCalcResultTypeST != enmNCWcalcResultType.calculatieSuccesvol)
                     {
                         // Red marks an NCW result that did not calculate as Ok.
-                        m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = Color.Red.ToArgb();
+                        m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = ColorTranslator.ToOle(Color.Red);
                     }
                     break;
                 // Income shows only overlap and NCW figures. The year and cost columns are
                 // cleared.
-                case RnBCommon.enmKostenpostType.Inkomst:
-                    if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.NazJaar_KalJaar)
+                case RnBCommon.enmKostenpostType.aggregatiePost:
+                    if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.zowelNazJrAlsKalJr)
                     {
                         m_excelSheet.Cells[iRij, m_iColstartJaar1] = "";
                         m_excelSheet.Cells[iRij, m_iColstartJaar2] = "";
@@ -580,14 +580,14 @@ namespace Tasks
                     m_excelSheet.Cells[iRij, m_iColNCW] = periode.NCWCalcResultText;
                     m_excelSheet.Cells[iRij, m_iColNCWrel] = periode.NcwCalcResultRelText;
 
-                    if (periode.NcwCalcResultTypeST != enmNCWcalcResultType.Ok)
+                    if (periode.NcwCalcResultTypeST != enmNCWcalcResultType.calculatieSuccesvol)
                     {
-                        m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = Color.Red.ToArgb();
+                        m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = ColorTranslator.ToOle(Color.Red);
                     }
                     break;
                 // For a deposit, the NCW figures come from the cost item as a whole, not from the
                 // single period.
-                case RnBCommon.enmKostenpostType.Storting:
+                case RnBCommon.enmKostenpostType.ncwPost:
                     m_excelSheet.Cells[iRij, m_iColstartJaar1] = "";
                     m_excelSheet.Cells[iRij, m_iColeindjaar1] = "";
                     m_excelSheet.Cells[iRij, m_iColkostenPerKeer] = "";
@@ -596,9 +596,9 @@ namespace Tasks
                     m_excelSheet.Cells[iRij, m_iColNCW] = kostenPost.NCWCalcResultText;
                     m_excelSheet.Cells[iRij, m_iColNCWrel] = kostenPost.NcwCalcResultRelText;
 
-                    if (kostenPost.NcwCalcResultTypeST != enmNCWcalcResultType.Ok)
+                    if (kostenPost.NcwCalcResultTypeST != enmNCWcalcResultType.calculatieSuccesvol)
                     {
-                        m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = Color.Red.ToArgb();
+                        m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = ColorTranslator.ToOle(Color.Red);
                     }
                     break;
             }
@@ -629,13 +629,13 @@ namespace Tasks
 
                         switch (m_prijspeilTypeBegrotingsRap)
                         {
-                            case RnBCommon.enmPrijsPeiltype.InvoerPrijsPeil:
+                            case RnBCommon.enmPrijsPeiltype.invoer:
                                 rCell.Value2 = string.Format("€ {0:#,##0.00}", bedragInvoerpeil);
                                 break;
-                            case RnBCommon.enmPrijsPeiltype.NazorgPrijsPeil:
+                            case RnBCommon.enmPrijsPeiltype.aanvangnazorg:
                                 rCell.Value2 = string.Format("€ {0:#,##0.00}", bedragAanvangNzPeil);
                                 break;
-                            case RnBCommon.enmPrijsPeiltype.UitgaveJaarPrijsPeil:
+                            case RnBCommon.enmPrijsPeiltype.jaaruitgave:
                                 rCell.Value2 = string.Format("€ {0:#,##0.00}", bedragJaarvanUitgave);
                                 break;
                         }
@@ -658,7 +658,7 @@ namespace Tasks
             // block.
             var iKol = Math.Max(m_iColLaatsteKentalColumn, m_iColLaatsteBegrotingsColumn);
             var border = m_excelSheet.Range[m_excelSheet.Cells[iRij, kolomIndex], m_excelSheet.Cells[iRij, iKol]].Borders[Excel.XlBordersIndex.xlEdgeTop];
-            border.Color = System.Drawing.Color.Black.ToArgb();
+            border.Color = ColorTranslator.ToOle(System.Drawing.Color.Black);
 
             // A cost item total only appears for phased items and sums its phases.
             if (incwResult is ORMRAMING.EntityClasses.KostenPostEntity)
@@ -692,9 +692,9 @@ namespace Tasks
                 m_excelSheet.Cells[iRij, m_iColNCW] = incwResult.NCWCalcResultText;
                 m_excelSheet.Cells[iRij, m_iColNCWrel] = incwResult.NcwCalcResultRelText;
 
-                if (incwResult.NcwCalcResultTypeST != enmNCWcalcResultType.Ok)
+                if (incwResult.NcwCalcResultTypeST != enmNCWcalcResultType.calculatieSuccesvol)
                 {
-                    m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = Color.Red.ToArgb();
+                    m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = ColorTranslator.ToOle(Color.Red);
                 }
             }
 

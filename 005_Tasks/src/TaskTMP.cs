@@ -43,11 +43,11 @@ namespace Tasks
             {
                 switch ((RnBCommon.enmKostenpostType)((ORMRAMING.EntityClasses.KostenPostEntity)entity).KostenpostType)
                 {
-                    case enmKostenpostType.Aggregaat: return locatie + "TypeKostenpostAggr.png";
-                    case enmKostenpostType.NCW: return locatie + "TypeKostenpostNCW.png";
+                    case enmKostenpostType.aggregatiePost: return locatie + "TypeKostenpostAggr.png";
+                    case enmKostenpostType.ncwPost: return locatie + "TypeKostenpostNCW.png";
                     // An item of an unknown type falls through all checks and reaches the final
                     // throw.
-                    case enmKostenpostType.Normaal:
+                    case enmKostenpostType.standaardPost:
                         if (((ORMRAMING.EntityClasses.KostenPostEntity)entity).IsGefaseerd)
                         {
                             return locatie + "TypeKostenpostGefaseerd.png";

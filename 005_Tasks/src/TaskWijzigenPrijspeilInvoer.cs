@@ -59,7 +59,7 @@ namespace Tasks {
                 RefreshKostenpostenInGroep(m_project);
             }
 
-            ExtraMessage("Opslaan nieuwe prijspeil " + m_nieuwPrijspeilJaar, TaskMsgType.Normal);
+            ExtraMessage("Opslaan nieuwe prijspeil " + m_nieuwPrijspeilJaar, (byte)TaskMsgType.Normal);
             // The year is set even when some periods failed to correct.
             m_project.SettingFinancieel[0].JaarPrijspeil = m_nieuwPrijspeilJaar;
 
@@ -77,7 +77,7 @@ namespace Tasks {
         }
 
         private void RefreshKostenpostenInGroep(KostenGroepEntity kg) {
-            ExtraMessage("- " + kg.ToString().ToUpper(), TaskMsgType.Normal);
+            ExtraMessage("- " + kg.ToString().ToUpper(), (byte)TaskMsgType.Normal);
 
             foreach (KostenPostEntity post in kg.KostenPost) {
                 foreach (KostenPeriodeEntity k in post.KostenPeriode) {
@@ -96,25 +96,25 @@ namespace Tasks {
         /// the whole run.
         /// </summary>
         private void RefreshKostenperiode(KostenPeriodeEntity kostenPeriode) {
-            if (kostenPeriode.KostenPost.KostenpostType == (byte)KostenPostTypeEnum.Tekst) {
-                ExtraMessage("    > " + kostenPeriode + ": is van type " + kostenPeriode.KostenPost.UserFriendlyTypeName + ": geen automatische prijspeilcorrectie doorgevoerd. Pas de invoer zonodig zelf aan.", TaskMsgType.Warning);
+            if (kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost) {
+                ExtraMessage("    > " + kostenPeriode + ": is van type " + kostenPeriode.KostenPost.UserFriendlyTypeName + ": geen automatische prijspeilcorrectie doorgevoerd. Pas de invoer zonodig zelf aan.", (byte)TaskMsgType.Warning);
                 return;
             }
 
-            if (kostenPeriode.KostenPost.KostenpostType == (byte)KostenPostTypeEnum.AggregatiePost) {
-                ExtraMessage("    > " + kostenPeriode + ": is van type " + kostenPeriode.KostenPost.UserFriendlyTypeName + ": controleer zelf of uw formule prijspeil-afhankelijke constanten bevat.", TaskMsgType.Warning);
+            if (kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost) {
+                ExtraMessage("    > " + kostenPeriode + ": is van type " + kostenPeriode.KostenPost.UserFriendlyTypeName + ": controleer zelf of uw formule prijspeil-afhankelijke constanten bevat.", (byte)TaskMsgType.Warning);
                 return;
             }
 
-            if (kostenPeriode.KostenPost.KostenpostType == (byte)KostenPostTypeEnum.StandaardPost) {
+            if (kostenPeriode.KostenPost.KostenpostType == (int)enmKostenpostType.standaardPost) {
                 if (!kostenPeriode.ValideerInvoer()) {
-                    ExtraMessage("    > " + kostenPeriode + ": fouten in ingevoerde gegevens, wordt overgeslagen.", TaskMsgType.Warning);
+                    ExtraMessage("    > " + kostenPeriode + ": fouten in ingevoerde gegevens, wordt overgeslagen.", (byte)TaskMsgType.Warning);
                     return;
                 }
 
                 string oudeBedrag;
                 if (kostenPeriode.BedragEuro == null) {
-                    ExtraMessage("    > " + kostenPeriode + ": geen bedrag ingevuld. Er is geen automatische prijspeilcorrectie doorgevoerd.", TaskMsgType.Warning);
+                    ExtraMessage("    > " + kostenPeriode + ": geen bedrag ingevuld. Er is geen automatische prijspeilcorrectie doorgevoerd.", (byte)TaskMsgType.Warning);
                     return;
                 }
                 else {
@@ -125,12 +125,12 @@ namespace Tasks {
                         // The double-to-decimal cast throws OverflowException for NaN, infinity or
                         // out-of-range values. The catch below handles it.
                         kostenPeriode.BedragEuro = (decimal)m_correctieFactor * kostenPeriode.BedragEuro.Value;
-                        ExtraMessage("'{0}': oud bedrag: {1}, nieuw bedrag: {2}", TaskMsgType.Normal, kostenPeriode.Naam, oudeBedrag, kostenPeriode.PrijsPerKeerText);
+                        ExtraMessage("'{0}': oud bedrag: {1}, nieuw bedrag: {2}", (byte)TaskMsgType.Normal, kostenPeriode.Naam, oudeBedrag, kostenPeriode.PrijsPerKeerText);
                     }
                     catch (Exception e) {
                         // The failure is recorded and the remaining periods are still corrected.
                         m_ok = false;
-                        ExtraMessage("Fout bij berekenen prijspeilcorrectie '" + kostenPeriode + "': " + e.Message, TaskMsgType.Error);
+                        ExtraMessage("Fout bij berekenen prijspeilcorrectie '" + kostenPeriode + "': " + e.Message, (byte)TaskMsgType.Error);
                     }
                 }
             }

@@ -69,7 +69,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			List<IEntityField> toInsert = new List<IEntityField>();
 			for(int i = 0; i < fields.Count; i++)
 			{
-				if(fields[i].PersistenceInfo.IsIdentity) identity = fields[i];
+				if(IsIdentity(fields[i])) identity = fields[i];
 				else if(fields[i].IsChanged) toInsert.Add(fields[i]);
 			}
 			return Run(containingTransaction, (cmd, qp) =>
@@ -250,7 +250,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			List<IEntityField> changed = new List<IEntityField>();
 			for(int i = 0; i < fields.Count; i++)
 			{
-				if(fields[i].IsChanged && !fields[i].PersistenceInfo.IsIdentity) changed.Add(fields[i]);
+				if(fields[i].IsChanged && !IsIdentity(fields[i])) changed.Add(fields[i]);
 			}
 			if(changed.Count == 0) return 1;
 			return Run(containingTransaction, (cmd, qp) =>
@@ -305,6 +305,11 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			{
 				if(ownConnection) connection.Dispose();
 			}
+		}
+
+		private static bool IsIdentity(IEntityField field)
+		{
+			return field.PersistenceInfo != null && field.PersistenceInfo.IsIdentity;
 		}
 
 		private static void ReadRow(IDataReader reader, IEntityFields fields)

@@ -187,8 +187,11 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			return _items.FindIndex(e => ReferenceEquals(e, entity));
 		}
 
+		/// <summary>An entity added (back) is no longer removed: it leaves RemovedEntitiesTracker, and is linked to the containing entity.</summary>
 		private void LinkToContainingEntity(TEntity entity)
 		{
+			IContainedCollection tracker = RemovedEntitiesTracker as IContainedCollection;
+			if(tracker != null) tracker.RemoveUntracked(entity);
 			if(_containingEntity != null && _containingEntityFieldName != null)
 			{
 				entity.SetRelatedEntity(_containingEntity, _containingEntityFieldName);

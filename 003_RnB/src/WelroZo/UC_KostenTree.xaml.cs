@@ -12,9 +12,9 @@ using ORMRAMING.EntityClasses;
 using System.Windows.Media;
 using ORMRAMING.CollectionClasses;
 using ORMRAMING.HelperClasses;
-using WelroZoCommon;
+using RnBCommon;
 
-namespace WelroZo
+namespace RnB
 {
     /// <summary>
     /// Een treeview die is bedoeld om kostenposten en -groepen te tonen
@@ -24,21 +24,21 @@ namespace WelroZo
         /// <summary>
         /// Raised when a new entity was selected in the treeview.
         /// </summary>
-        public event WelroZoEntityEventHandler SelectedEntityChanged;
+        public event RnBEntityEventHandler SelectedEntityChangedByUI;
 
         /// <summary>
         /// Raised after the user requested to do something with a specific node.
         /// </summary>
-        public event WelroZoMutatieRequestedEventHandler1 MutatieRequested;
+        public event RnBMutatieRequestedEventHandler1 MutatieRequested;
 
         /// <summary>
         /// Raised after the user requested to apply a kental to the indicated node.
         /// </summary>
-        public event WelroZoApplyKentalRequested1 ApplyKentalRequested;
+        public event RnBApplyKentalRequested1 ApplyKentalRequested;
         /// <summary>
         /// Raised with the node dropped on first and the dragged group or post second.
         /// </summary>
-        public event WelroZoMoveSortRequested MoveSortRequested;
+        public event RnBMoveSortRequested MoveSortRequested;
 
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         private static extern void mouse_event(uint dwFlags, uint dx, uint dy, uint dwData, IntPtr dwExtraInfo);
@@ -182,7 +182,7 @@ namespace WelroZo
         public void DisplayEntity(KostenGroepEntity raming)
         {
             // The group becomes a top-level node and is selected without raising
-            // SelectedEntityChanged.
+            // SelectedEntityChangedByUI.
             AddKostenGroepNode(null, raming, false);
             SelectEntity(raming);
         }
@@ -203,12 +203,12 @@ namespace WelroZo
         }
 
         /// <summary>
-        /// Selecteert het gewenste item zonder de SelectedEntityChanged-event te raisen
+        /// Selecteert het gewenste item zonder de SelectedEntityChangedByUI-event te raisen
         /// </summary>
         public void SelectEntity(EntityBase entity)
         {
             // The flag is set before IsSelected changes, so tvw1_SelectedItemChanged returns
-            // without raising SelectedEntityChanged.
+            // without raising SelectedEntityChangedByUI.
             m_skipEvents = true;
             TreeViewItem selectedNode = null;
             // The subtree under the current selection's parent is searched first. Targets such as
@@ -225,7 +225,7 @@ namespace WelroZo
 
             // Callers must pass an entity that is shown in the tree; otherwise this throws.
             if (selectedNode == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig(entity.ToString() + " is niet gevonden in de boomstructuur");
+                throw new RnBExceptionOverig(entity.ToString() + " is niet gevonden in de boomstructuur");
 
             selectedNode.IsSelected = true;
             selectedNode.IsExpanded = true;
@@ -260,7 +260,7 @@ namespace WelroZo
             if (m_skipEvents)
                 return;
 
-            // The horizontal offset is recorded here, before SelectedEntityChanged runs, so that
+            // The horizontal offset is recorded here, before SelectedEntityChangedByUI runs, so that
             // tvw1_LayoutUpdated can restore it after the layout change that follows the
             // selection.
             try
@@ -272,16 +272,16 @@ namespace WelroZo
                 //http://sdn.microsoft.com/nl-nl/netframework_forum/default.aspx?ThreadID=0e99ab46-764b-421f-a362-61871eb2c80c 
                 m_horizontalOffsetBeforeUserClick = Tvw1ScrollViewer.HorizontalOffset;
 
-                if (SelectedEntityChanged != null)
+                if (SelectedEntityChangedByUI != null)
                 {
                     if (tvw1.SelectedItem == null)
                     {
-                        SelectedEntityChanged(null);
+                        SelectedEntityChangedByUI(null);
                     }
                     else
                     {
                         EntityBase entity = (EntityBase)((TreeViewItem)tvw1.SelectedItem).Tag;
-                        SelectedEntityChanged(entity);
+                        SelectedEntityChangedByUI(entity);
                     }
                 }
             }
@@ -355,8 +355,8 @@ namespace WelroZo
 
                     // On empty space only a whole project can be pasted. A project on the
                     // clipboard is never pastable onto a node (see below).
-                    bool isProject = WelrozoEntityClipboard.HasData && WelrozoEntityClipboard.EntityOnClipboard is KostenGroepEntity && 
-                        ((KostenGroepEntity)WelrozoEntityClipboard.EntityOnClipboard).IsProject;
+                    bool isProject = RnbEntityClipboard.HasData && RnbEntityClipboard.EntityOnClipboard is KostenGroepEntity && 
+                        ((KostenGroepEntity)RnbEntityClipboard.EntityOnClipboard).IsProject;
 
                     miPaste.IsEnabled = isProject;
                 }
@@ -366,7 +366,7 @@ namespace WelroZo
                     EntityBase entity = (EntityBase)tvi.Tag;
 
                     cm.Tag = tvi.Tag;
-                    // Selecting here raises SelectedEntityChanged, because m_skipEvents is not
+                    // Selecting here raises SelectedEntityChangedByUI, because m_skipEvents is not
                     // set.
                     tvi.IsSelected = true;
 
@@ -417,9 +417,9 @@ namespace WelroZo
                         UIMain.GetMenuItem(cm, "NodeKlapIn").IsEnabled = true;
                     }
 
-                    if (WelrozoEntityClipboard.HasData)
+                    if (RnbEntityClipboard.HasData)
                     {
-                        EntityBase entityOnClipboard = WelrozoEntityClipboard.EntityOnClipboard;
+                        EntityBase entityOnClipboard = RnbEntityClipboard.EntityOnClipboard;
 
                         bool cbIsProject = entityOnClipboard is KostenGroepEntity && ((KostenGroepEntity)entityOnClipboard).IsProject;
                         if (cbIsProject) //alle projecten inplakken IN een bestaande node
@@ -456,11 +456,11 @@ namespace WelroZo
                 else
                 {
                     // Any other sender ends in the catch and is shown as a message.
-                    throw new WelroZoCommon.WelroZoExceptionOverig("onbekende conditie");
+                    throw new RnBExceptionOverig("onbekende conditie");
                 }
 
-                if (WelrozoEntityClipboard.HasData)
-                    miPaste.Header = "Plak '" + WelrozoEntityClipboard.EntityDescription + "'";
+                if (RnbEntityClipboard.HasData)
+                    miPaste.Header = "Plak '" + RnbEntityClipboard.EntityDescription + "'";
 
                 // Handled stops the enclosing TreeViewItems and the TreeView from running this
                 // handler again for the same click. Otherwise each ancestor would reset cm.Tag to
@@ -627,7 +627,7 @@ namespace WelroZo
             // A project may have no parent node; curr is then null and the group becomes a
             // top-level node.
             if (!kostenGroepToAdd.IsProject && curr == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Treeview-item niet gevonden");
+                throw new RnBExceptionOverig("Treeview-item niet gevonden");
 
             AddKostenGroepNode(curr, kostenGroepToAdd, select);
         }
@@ -643,7 +643,7 @@ namespace WelroZo
         {
             TreeViewItem curr = this.FindNode(parentKostengroep);
             if (curr == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Treeview-item niet gevonden");
+                throw new RnBExceptionOverig("Treeview-item niet gevonden");
             
             AddKostenpostNode(curr, kostenPostToAdd, setSelected);
         }
@@ -657,7 +657,7 @@ namespace WelroZo
         {
             TreeViewItem curr = this.FindNode(parentKostengroep);
             if (curr == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Treeview-item niet gevonden");
+                throw new RnBExceptionOverig("Treeview-item niet gevonden");
             
             AddSettingFinancieelNode(curr, settingToAdd, true);
         }
@@ -671,7 +671,7 @@ namespace WelroZo
         {
             TreeViewItem curr = this.FindNode(parentKostengroep);
             if (curr == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Treeview-item niet gevonden");
+                throw new RnBExceptionOverig("Treeview-item niet gevonden");
             
             AddSettingAlgemeenNode(curr, settingToAdd, true);
         }
@@ -686,7 +686,7 @@ namespace WelroZo
         {
             TreeViewItem curr = this.FindNode(parentKostengroep);
             if (curr == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Treeview-item niet gevonden");
+                throw new RnBExceptionOverig("Treeview-item niet gevonden");
             
             AddSettingFaseringNode(curr, settingToAdd, true);
         }
@@ -704,7 +704,7 @@ namespace WelroZo
         {
             try
             {
-                // Suppresses SelectedEntityChanged when setSelected selects the new node. The
+                // Suppresses SelectedEntityChangedByUI when setSelected selects the new node. The
                 // finally block clears the flag even if the image URI fails.
                 m_skipEvents = true;
 
@@ -799,7 +799,7 @@ namespace WelroZo
         {
             TreeViewItem item = FindNode(entity);
             if (item == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Geen item gevonden in boomstructuur voor entiteit " + entity.ToString());
+                throw new RnBExceptionOverig("Geen item gevonden in boomstructuur voor entiteit " + entity.ToString());
 
             if (newText != null)
             {
@@ -892,7 +892,7 @@ namespace WelroZo
         {
             TreeViewItem node = FindNode(entity);
             if (node == null)
-                throw new WelroZoCommon.WelroZoExceptionOverig("Treeview-item niet gevonden");
+                throw new RnBExceptionOverig("Treeview-item niet gevonden");
 
             if (entity is KostenPeriodeEntity)
             {
