@@ -1562,10 +1562,7 @@ namespace RnB
                 {
                     if (myCallback == null) { myCallback = new TaskThreadedRunCallbackDeleg( (bool ok) => { this.UpdateUIonMainThread(); } ); }
                     TaskOpstellenExcelRap  o = new TaskOpstellenExcelRap(myCallback, null);
-                    // The report is saved to the chosen file. Without one (Annuleren) the task
-                    // leaves the workbook open in a visible Excel instead.
-                    string bestand = UIMain.BrowseDataFileSave("Opslaan rapportage", "Excel-rapportage (*.xls)|*.xls");
-                    o.Run(this.ucTree1.SelectedKostengroep.GetProject(), System.IO.Path.GetFileName(bestand), (bestand == "") ? "" : System.IO.Path.GetDirectoryName(bestand), w.IncludeNCWRap, w.IncludeBegrotingsrap,
+                    o.Run(this.ucTree1.SelectedKostengroep.GetProject(), string.Empty, string.Empty, w.IncludeNCWRap, w.IncludeBegrotingsrap,
                                             w.StartNazorgjaar, w.AantalJaar, w.PrijsPeiltype, w.JaarTypeRapportage);
                 }
             }
