@@ -48,7 +48,9 @@ namespace RnB
             // Ids of the open lists, used to flag matching rows in the list view.
             List<Guid> unloadable = new List<Guid>();
 
-            m_unloadableKentallenlijsten = (KentalGroepCollection)exclude_Lijst;
+            // Null (exchange-file and import refreshes) keeps the open lists given by the caller.
+            if (exclude_Lijst != null)
+                m_unloadableKentallenlijsten = (KentalGroepCollection)exclude_Lijst;
 
             if (this.WisselenDatafileToegestaan)
             {

@@ -59,7 +59,9 @@ namespace RnB
 
       // Holds the estimates that are already open in the application. Null counts as none open.
       // WisselenDatafileToegestaan reads this field, so it must be set before the check below.
-      m_unloadableRamingen = (KostenGroepCollection)exclude_Lijst;
+      // Null (exchange-file and import refreshes) keeps the open estimates given by the caller.
+      if (exclude_Lijst != null)
+        m_unloadableRamingen = (KostenGroepCollection)exclude_Lijst;
 
       if (WisselenDatafileToegestaan)
       {

@@ -117,6 +117,9 @@ namespace RnB
                 m_winBasisKentalInstance.rowSplitter.Height = new GridLength(3);
                 m_winBasisKentalInstance.rowDetail.Height = GridLength.Auto;
             }
+            // A reused window keeps its detail control, so the (new) mode is passed on here too,
+            // not only on the next selection (e.g. the kental found by the lookup above).
+            m_winBasisKentalInstance.SetDetailcontrolApplyMode();
         }
 
         public static void CloseForm()
@@ -413,6 +416,9 @@ namespace RnB
                     if (RnbEntityClipboard.EntityOnClipboard is KentalGroepEntity)
                     {
                         KentalGroepEntity kg = (KentalGroepEntity)RnbEntityClipboard.EntityOnClipboard;
+                        // A list is only pasted on the empty tree area: it becomes a new list, not a
+                        // group under the node that happens to be selected.
+                        if (kg.IsProject) kentalGroep = null;
                         if (kg.IsProject && RnbEntityClipboard.Copy == false)
                         {
                             MessageBox.Show("Kentallenlijsten kunnen niet verplaatst worden in deze versie van het rekenmodel.", "Verplaatsen lijst", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -432,7 +438,10 @@ namespace RnB
                                 kg.KentalGroepParentId = kentalGroep.KentalGroepId;
                             }
                         }
-                        ucTree1.AddKentalGroepNode2(kentalGroep, kg, true);
+                        if (kentalGroep == null)
+                            ucTree1.AddKentalGroepNode((TreeViewItem)null, kg, true);
+                        else
+                            ucTree1.AddKentalGroepNode2(kentalGroep, kg, true);
                     }
                     else if (RnbEntityClipboard.EntityOnClipboard is KentalEntity)
                     {
