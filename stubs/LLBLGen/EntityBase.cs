@@ -276,6 +276,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				if(_isNew)
 				{
 					result = InsertEntity();
+					// A saved entity is read back (SelfServicing refetches it), so the column defaults the insert left out show.
+					if(result) CreateDAOInstance().FetchExisting(this, _transaction, null, null, null);
 				}
 				else
 				{

@@ -416,6 +416,16 @@ namespace RnB.Tests
         }
 
         [Fact]
+        public void Plakken_KopieVanEenNetToegevoegdePost()
+        {
+            // As 003's Paste: the copy of a post added and saved in this session (its defaulted columns read back).
+            KostenPostEntity kopie = m_maaien.GetClone(null, true);
+            TaskMuteerData.AddKostenpost(m_raming, kopie);
+            Opslaan(kopie);
+            Assert.False(Opnieuw().KostenPost.GetKostenPostByNaam("Maaien (kopie)").IsGefaseerd);
+        }
+
+        [Fact]
         public void Sorteren_OmhoogOmlaagEnVoorEenAnder()
         {
             KostenPostEntity c = Post(m_raming, "C", enmFreqType.eenmalig, null, 1, 1, 1m);
