@@ -60,7 +60,7 @@ namespace Tasks
                     }
                     else
                     {
-                        rawFormula = rawFormula.Replace(guidStr, kostenPost.KostenPostId.ToString());
+                        rawFormula = rawFormula.Replace(match.Value, "{" + kostenPost.KostenPostId + "}");
                     }
                 }
             }

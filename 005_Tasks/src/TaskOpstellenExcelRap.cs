@@ -558,7 +558,7 @@ namespace Tasks
                         m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = ColorTranslator.ToOle(Color.Red);
                     }
                     break;
-                // Income shows only overlap and NCW figures. The year and cost columns are
+                // An aggregation post shows only overlap and NCW figures. The year and cost columns are
                 // cleared.
                 case RnBCommon.enmKostenpostType.aggregatiePost:
                     if (m_jaarTypeNCWrap == RnBCommon.enmJaarTypeRapportage.zowelNazJrAlsKalJr)
@@ -585,7 +585,7 @@ namespace Tasks
                         m_excelSheet.Cells[iRij, m_iColNCW].Font.Color = ColorTranslator.ToOle(Color.Red);
                     }
                     break;
-                // For a deposit, the NCW figures come from the cost item as a whole, not from the
+                // For an NCW post, the NCW figures come from the cost item as a whole, not from the
                 // single period.
                 case RnBCommon.enmKostenpostType.ncwPost:
                     m_excelSheet.Cells[iRij, m_iColstartJaar1] = "";

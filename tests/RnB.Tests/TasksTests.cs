@@ -270,6 +270,9 @@ namespace RnB.Tests
             formule.KostenPostRequestedByNaam += naam => m_raming.KostenPost.GetKostenPostByNaam(naam);
             RnBExceptionOverig fout = Assert.Throws<RnBExceptionOverig>(() => formule.GetRawFormulaFromText("{Maaien} + {Bestaat niet}"));
             Assert.Contains("'Bestaat niet'", fout.Message);
+            // A name inside another name: only the {name} itself becomes the id.
+            KostenPostEntity maai = Post(m_raming, "Maai", enmFreqType.eenmalig, null, 1, 1, 1m);
+            Assert.Equal("{" + maai.KostenPostId + "} + {" + m_maaien.KostenPostId + "}", formule.GetRawFormulaFromText("{Maai} + {Maaien}"));
 
             decimal resultaat;
             string melding;

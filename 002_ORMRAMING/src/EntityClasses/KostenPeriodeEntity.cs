@@ -1094,7 +1094,7 @@ namespace ORMRAMING.EntityClasses
 			{
 				jaarType = (enmJaarType)EindJaarType;
 				// Eindjaar is read only for a period that ends; it throws when the end year type
-				// is not Eeuwig and Eindjaar is null, which ValideerEindJaar reports as invalid
+				// is not eeuwigdurend and Eindjaar is null, which ValideerEindJaar reports as invalid
 				// beforehand.
 				if (jaarType != enmJaarType.eeuwigdurend)
 					jaarWaarde = Eindjaar.Value;
@@ -1130,7 +1130,7 @@ namespace ORMRAMING.EntityClasses
 
 		public bool ValideerPrijsperkeer()
 		{
-			// Posts of type EI_post and NCW_Aanpassing have no amount of their own to check, so
+			// Posts of type aggregatiePost and ncwPost have no amount of their own to check, so
 			// they always pass.
 			if (KostenPost.KostenpostType == (int)enmKostenpostType.aggregatiePost || KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 				return true;
@@ -1490,7 +1490,7 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				// A post of type NCW_Aanpassing has no period of its own, so only the post name is
+				// A post of type ncwPost has no period of its own, so only the post name is
 				// used.
 				if (KostenPost.KostenpostType == (int)enmKostenpostType.ncwPost)
 					return KostenPost.Naam;
