@@ -80,17 +80,15 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Count => m_sheets.Count;
 
-        /// <summary>A sheet by its number (from 1) or by its name.</summary>
-        public dynamic this[object Index] => Index is string naam ? m_sheets.First(s => s.Name == naam) : m_sheets[Convert.ToInt32(Index) - 1];
+        /// <summary>A sheet by its number (from 1).</summary>
+        public dynamic this[object Index] => m_sheets[Convert.ToInt32(Index) - 1];
 
-        /// <summary>Adds a sheet before <paramref name="Before"/>, after <paramref name="After"/>, or else before the
-        /// active sheet; the new sheet becomes the active one.</summary>
+        /// <summary>Adds a sheet before <paramref name="Before"/>, or else before the active sheet; the new sheet
+        /// becomes the active one.</summary>
         public object Add(object Before, object After, object Count, object Type)
         {
             var sheet = new Worksheet(this, "Sheet" + ++m_aantalGemaakt);
-            int index = Before is Worksheet voor ? m_sheets.IndexOf(voor)
-                : After is Worksheet na ? m_sheets.IndexOf(na) + 1
-                : Math.Max(0, m_sheets.IndexOf(m_active));
+            int index = Before is Worksheet voor ? m_sheets.IndexOf(voor) : Math.Max(0, m_sheets.IndexOf(m_active));
             m_sheets.Insert(index, sheet);
             m_active = sheet;
             return sheet;
@@ -116,7 +114,6 @@ namespace Microsoft.Office.Interop.Excel
         public Range Cells => new Range(this, 1, 1, MaxRij, MaxKolom);
         /// <summary>Range[cell1, cell2]: the indexer of Range.</summary>
         public Range Range => Cells;
-        public Range get_Range(object Cell1, object Cell2) => Cells.Blok(Cell1, Cell2);
         public PageSetup PageSetup { get; } = new PageSetup();
 
         /// <summary>The block from the first to the last cell holding a value (A1 on an empty sheet).</summary>

@@ -2,7 +2,6 @@
 // in memory (see Application.cs).
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 
 namespace Microsoft.Office.Interop.Excel
@@ -33,11 +32,11 @@ namespace Microsoft.Office.Interop.Excel
             set => Blok(RowIndex, ColumnIndex).Value2 = value;
         }
 
-        internal Range Blok(object a, object b)
+        private Range Blok(object a, object b)
         {
             if (a is Range van)
             {
-                var tot = b as Range ?? van;
+                var tot = (Range)b;
                 return new Range(m_sheet, Math.Min(van.m_r1, tot.m_r1), Math.Min(van.m_c1, tot.m_c1), Math.Max(van.m_r2, tot.m_r2), Math.Max(van.m_c2, tot.m_c2));
             }
             int rij = m_r1 + Convert.ToInt32(a) - 1, kolom = m_c1 + Convert.ToInt32(b) - 1;
@@ -66,7 +65,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public object RowHeight { get => Get(nameof(RowHeight), 12.75); set => Set(nameof(RowHeight), value); }
         public object ColumnWidth { get => Get(nameof(ColumnWidth), 8.43); set => Set(nameof(ColumnWidth), value); }
-        public object HorizontalAlignment { get => Get(nameof(HorizontalAlignment)); set => Set(nameof(HorizontalAlignment), value); }
+        public object HorizontalAlignment { set => Set(nameof(HorizontalAlignment), value); }
         public Font Font => new Font(this);
         public Borders Borders => new Borders(this);
 
@@ -94,10 +93,10 @@ namespace Microsoft.Office.Interop.Excel
             return comment;
         }
 
-        /// <summary>The A1 address, e.g. "A1:N20"; a part is absolute ("$A$1") when its argument is true or Missing.</summary>
+        /// <summary>The A1 address, e.g. "A1:N20"; a part is absolute ("$A$1") when its argument is true.</summary>
         public string get_Address(object RowAbsolute, object ColumnAbsolute, XlReferenceStyle ReferenceStyle, object External, object RelativeTo)
         {
-            string rij = RowAbsolute is true || RowAbsolute is Missing ? "$" : "", kolom = ColumnAbsolute is true || ColumnAbsolute is Missing ? "$" : "";
+            string rij = RowAbsolute is true ? "$" : "", kolom = ColumnAbsolute is true ? "$" : "";
             string Cel(int r, int c)
             {
                 string letters = "";
@@ -107,7 +106,7 @@ namespace Microsoft.Office.Interop.Excel
             return m_r1 == m_r2 && m_c1 == m_c2 ? Cel(m_r1, m_c1) : Cel(m_r1, m_c1) + ":" + Cel(m_r2, m_c2);
         }
 
-        internal object Get(string naam, object standaard = null)
+        private object Get(string naam, object standaard)
         {
             for (int i = m_sheet.m_formats.Count - 1; i >= 0; i--)
             {
@@ -125,13 +124,12 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Range m_range;
         internal Font(Range range) { m_range = range; }
 
-        public object Name { get => Get(); set => Set(value); }
-        public object Size { get => Get(); set => Set(value); }
-        public object Bold { get => Get(); set => Set(value); }
-        public object Italic { get => Get(); set => Set(value); }
-        public object Color { get => Get(); set => Set(value); }
+        public object Name { set => Set(value); }
+        public object Size { set => Set(value); }
+        public object Bold { set => Set(value); }
+        public object Italic { set => Set(value); }
+        public object Color { set => Set(value); }
 
-        private object Get([CallerMemberName] string naam = null) => m_range.Get("Font." + naam);
         private void Set(object waarde, [CallerMemberName] string naam = null) => m_range.Set("Font." + naam, waarde);
     }
 
@@ -148,8 +146,8 @@ namespace Microsoft.Office.Interop.Excel
         private readonly XlBordersIndex m_index;
         internal Border(Range range, XlBordersIndex index) { m_range = range; m_index = index; }
 
-        public object Color { get => m_range.Get(m_index + ".Color"); set => m_range.Set(m_index + ".Color", value); }
-        public object LineStyle { get => m_range.Get(m_index + ".LineStyle"); set => m_range.Set(m_index + ".LineStyle", value); }
+        public object Color { set => m_range.Set(m_index + ".Color", value); }
+        public object LineStyle { set => m_range.Set(m_index + ".LineStyle", value); }
     }
 
     public class Comment

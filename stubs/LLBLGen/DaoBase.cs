@@ -62,15 +62,13 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			}
 		}
 
-		/// <summary>INSERT of the changed fields; an identity field gets the new value.</summary>
+		/// <summary>INSERT of the changed fields.</summary>
 		public bool AddNew(IEntityFields fields, ITransaction containingTransaction)
 		{
-			IEntityField identity = null;
 			List<IEntityField> toInsert = new List<IEntityField>();
 			for(int i = 0; i < fields.Count; i++)
 			{
-				if(IsIdentity(fields[i])) identity = fields[i];
-				else if(fields[i].IsChanged) toInsert.Add(fields[i]);
+				if(fields[i].IsChanged) toInsert.Add(fields[i]);
 			}
 			return Run(containingTransaction, (cmd, qp) =>
 			{
@@ -85,20 +83,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				}
 				return "INSERT INTO " + table + " (" + string.Join(", ", columns.ToArray()) + ") VALUES (" + string.Join(", ", values.ToArray()) + ")";
 			},
-			cmd =>
-			{
-				int affected = cmd.ExecuteNonQuery();
-				if(identity != null)
-				{
-					using(IDbCommand idCommand = cmd.Connection.CreateCommand())
-					{
-						idCommand.Transaction = cmd.Transaction;
-						idCommand.CommandText = "SELECT @@IDENTITY";
-						identity.ForcedCurrentValueWrite(ConvertValue(idCommand.ExecuteScalar(), identity.DataType));
-					}
-				}
-				return affected > 0;
-			});
+			cmd => cmd.ExecuteNonQuery() > 0);
 		}
 
 		public bool UpdateExisting(IEntityFields fields, ITransaction containingTransaction)
@@ -162,10 +147,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 					}
 					return rows;
 				});
-			IContainedCollection contained = collectionToFill as IContainedCollection;
 			foreach(IEntity entity in fetched)
 			{
-				if(contained != null) contained.AddFetched(entity); else collectionToFill.Add(entity);
+				((IContainedCollection)collectionToFill).AddFetched(entity);
 			}
 			return true;
 		}
@@ -238,8 +222,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				for(int i = 0; i < sortClauses.Count; i++)
 				{
 					if(i > 0) sb.Append(", ");
-					sb.Append(QueryParameters.Field(sortClauses[i].FieldToSortCore, sortClauses[i].ObjectAlias));
-					sb.Append(sortClauses[i].SortOperatorToUse == SortOperator.Descending ? " DESC" : " ASC");
+					sb.Append(QueryParameters.Field(sortClauses[i].FieldToSortCore, null)).Append(" ASC");
 				}
 			}
 			return sb.ToString();
@@ -250,7 +233,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			List<IEntityField> changed = new List<IEntityField>();
 			for(int i = 0; i < fields.Count; i++)
 			{
-				if(fields[i].IsChanged && !IsIdentity(fields[i])) changed.Add(fields[i]);
+				if(fields[i].IsChanged) changed.Add(fields[i]);
 			}
 			if(changed.Count == 0) return 1;
 			return Run(containingTransaction, (cmd, qp) =>
@@ -297,7 +280,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 					}
 					catch(Exception ex)
 					{
-						throw new ORMQueryExecutionException("An exception was caught during the execution of a query: " + ex.Message + ". Check InnerException, QueryExecuted and Parameters of this exception to examine the cause of this exception.", command.CommandText, ex);
+						throw new ORMQueryExecutionException("An exception was caught during the execution of a query: " + ex.Message + ". Check InnerException of this exception to examine the cause of this exception.", ex);
 					}
 				}
 			}
@@ -305,11 +288,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			{
 				if(ownConnection) connection.Dispose();
 			}
-		}
-
-		private static bool IsIdentity(IEntityField field)
-		{
-			return field.PersistenceInfo != null && field.PersistenceInfo.IsIdentity;
 		}
 
 		private static void ReadRow(IDataReader reader, IEntityFields fields)
@@ -321,13 +299,12 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		}
 
 		/// <summary>The value read from the database as the field's .NET type.</summary>
-		internal static object ConvertValue(object value, Type type)
+		private static object ConvertValue(object value, Type type)
 		{
 			if(value == null || value is DBNull) return null;
 			Type target = Nullable.GetUnderlyingType(type) ?? type;
 			if(target.IsInstanceOfType(value)) return value;
 			if(target == typeof(Guid)) return value is byte[] ? new Guid((byte[])value) : new Guid(value.ToString());
-			if(target.IsEnum) return Enum.ToObject(target, value);
 			if(target == typeof(DateTime) && value is string) return DateTime.Parse((string)value, CultureInfo.InvariantCulture);
 			return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
 		}

@@ -18,12 +18,10 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		private bool _isNew;
 		private bool _markedForDeletion;
 		private bool _isDeserializing;
-		[NonSerialized] private ITransaction _transaction;
-		[NonSerialized] private ITypeDefaultValue _typeDefaultValue;
-		[NonSerialized] private List<RelatedEntitySync> _syncs;
-		[NonSerialized] private object[] _snapshot;	// state before a save inside a transaction, restored on rollback
-		[NonSerialized] private EventHandler _afterSave;
-		[NonSerialized] private PropertyChangedEventHandler _propertyChanged;
+		private ITransaction _transaction;
+		private ITypeDefaultValue _typeDefaultValue;
+		private List<RelatedEntitySync> _syncs;
+		private object[] _snapshot;	// state before a save inside a transaction, restored on rollback
 		#endregion
 
 		/// <summary>A related entity this entity holds the foreign key to, with the handlers set up for it.</summary>
@@ -47,15 +45,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 
 		#region Events
 		/// <summary>Raised after this entity was saved.</summary>
-		public event EventHandler AfterSave { add { _afterSave += value; } remove { _afterSave -= value; } }
+		public event EventHandler AfterSave;
 		/// <summary>Raised when a field value changes (the field name is the property name).</summary>
-		public event PropertyChangedEventHandler PropertyChanged { add { _propertyChanged += value; } remove { _propertyChanged -= value; } }
-
-		protected virtual void OnPropertyChanged(string propertyName)
-		{
-			PropertyChangedEventHandler handler = _propertyChanged;
-			if(handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
-		}
+		public event PropertyChangedEventHandler PropertyChanged;
 		#endregion
 
 		#region Public state
@@ -185,7 +177,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			{
 				PerformDesyncSetupFKFieldChange(fieldIndex);
 			}
-			OnPropertyChanged(field.Name);
+			PropertyChangedEventHandler handler = PropertyChanged;
+			if(handler != null) handler(this, new PropertyChangedEventArgs(field.Name));
 			return true;
 		}
 
@@ -226,17 +219,12 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		#region Save, Delete, Fetch
 		public bool Save()
 		{
-			return Save(null, false);
-		}
-
-		public bool Save(bool recurse)
-		{
-			return Save(null, recurse);
+			return Save(false);
 		}
 
 		/// <summary>Saves the entity; recursive: the related entities it depends on first, then this entity, then the entities in
 		/// its member collections and the ones depending on it, in one transaction.</summary>
-		public bool Save(IPredicate updateRestriction, bool recurse)
+		public bool Save(bool recurse)
 		{
 			ITransaction own = null;
 			if(recurse && !ParticipatesInTransaction)
@@ -246,7 +234,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			}
 			try
 			{
-				bool result = SaveGraph(new HashSet<EntityBase>(ReferenceComparer.Instance), updateRestriction, recurse);
+				bool result = SaveGraph(new HashSet<EntityBase>(ReferenceComparer.Instance), recurse);
 				if(own != null) own.Commit();
 				return result;
 			}
@@ -261,7 +249,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			}
 		}
 
-		internal bool SaveGraph(HashSet<EntityBase> visited, IPredicate updateRestriction, bool recurse)
+		internal bool SaveGraph(HashSet<EntityBase> visited, bool recurse)
 		{
 			if(!visited.Add(this)) return true;
 			if(recurse)
@@ -281,12 +269,12 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				}
 				else
 				{
-					result = updateRestriction == null ? UpdateEntity() : UpdateEntity(updateRestriction);
+					result = UpdateEntity();
 				}
 				if(result)
 				{
 					MarkAsFetched();
-					EventHandler handler = _afterSave;
+					EventHandler handler = AfterSave;
 					if(handler != null) handler(this, EventArgs.Empty);
 				}
 			}
@@ -309,7 +297,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			EntityBase related = entity as EntityBase;
 			if(related == null || visited.Contains(related)) return;
 			if(ParticipatesInTransaction && !related.ParticipatesInTransaction) _transaction.Add(related);
-			related.SaveGraph(visited, null, true);
+			related.SaveGraph(visited, true);
 		}
 
 		/// <summary>Deletes the entity's row (a new entity has none).</summary>
@@ -319,7 +307,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			TakeSnapshot();
 			bool result = CreateDAOInstance().DeleteExisting(_fields, _transaction);
 			_markedForDeletion = true;
-			_fields.State = EntityState.Deleted;
 			return result;
 		}
 
@@ -340,6 +327,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			return CreateDAOInstance().UpdateExisting(_fields, _transaction);
 		}
 
+		/// <summary>Overridden by the generated entities; not called by this stand-in.</summary>
 		protected virtual bool UpdateEntity(IPredicate updateRestriction)
 		{
 			return CreateDAOInstance().UpdateExisting(_fields, _transaction, updateRestriction);
@@ -539,14 +527,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	}
 
 	/// <summary>Thrown when a query fails; the database's exception is the InnerException.</summary>
-	[Serializable]
 	public class ORMQueryExecutionException : Exception
 	{
-		public ORMQueryExecutionException(string message, string queryExecuted, Exception innerException) : base(message, innerException)
-		{
-			QueryExecuted = queryExecuted;
-		}
-		protected ORMQueryExecutionException(SerializationInfo info, StreamingContext context) : base(info, context) { }
-		public string QueryExecuted { get; private set; }
+		public ORMQueryExecutionException(string message, Exception innerException) : base(message, innerException) { }
 	}
 }

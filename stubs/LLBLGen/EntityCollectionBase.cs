@@ -20,8 +20,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		private readonly List<TEntity> _items = new List<TEntity>();
 		private IEntity _containingEntity;
 		private string _containingEntityFieldName;
-		[NonSerialized] private ITransaction _transaction;
-		[NonSerialized] private readonly SynchronizationContext _context = SynchronizationContext.Current;
+		private ITransaction _transaction;
+		private readonly SynchronizationContext _context = SynchronizationContext.Current;
 
 		protected EntityCollectionBase(IEntityFactory entityFactoryToUse)
 		{
@@ -34,13 +34,12 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			_items.AddRange((TEntity[])info.GetValue("_items", typeof(TEntity[])));
 		}
 
-		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			info.AddValue("_entityFactory", EntityFactoryToUse);
 			info.AddValue("_items", _items.ToArray());
 		}
 
-		[field: NonSerialized]
 		public event NotifyCollectionChangedEventHandler CollectionChanged;
 
 		/// <summary>Tells bound lists the collection changed; from another thread through the creating thread's context (the UI's).</summary>
@@ -64,11 +63,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		public ITransaction Transaction { get { return _transaction; } }
 		public bool ParticipatesInTransaction { get { return _transaction != null; } }
 		public int Count { get { return _items.Count; } }
-		public TEntity this[int index]
-		{
-			get { return _items[index]; }
-			set { _items[index] = value; OnChanged(); }
-		}
+		public TEntity this[int index] { get { return _items[index]; } }
 		#endregion
 
 		#region Transactions
@@ -146,7 +141,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		}
 
 		public int IndexOf(TEntity entity) { return _items.IndexOf(entity); }
-		public bool Contains(TEntity entity) { return _items.Contains(entity); }
 
 		/// <summary>Empties the collection (the entities are not tracked as removed).</summary>
 		public void Clear()
@@ -257,7 +251,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				{
 					if(_transaction != null) _transaction.Add(e);
 					bool dirty = e.IsDirty;
-					if(e.SaveGraph(visited, null, recurse) && dirty) saved++;
+					if(e.SaveGraph(visited, recurse) && dirty) saved++;
 				}
 				if(own != null) own.Commit();
 				return saved;
@@ -276,12 +270,11 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 
 		#region IEntityCollection / IList
 		IEntity IEntityCollection.this[int index] { get { return _items[index]; } }
-		bool IEntityCollection.Contains(IEntity entity) { return entity is TEntity && Contains((TEntity)entity); }
+		bool IEntityCollection.Contains(IEntity entity) { return entity is TEntity && _items.Contains((TEntity)entity); }
 		bool IEntityCollection.Remove(IEntity entity) { return entity is TEntity && Remove((TEntity)entity); }
-		int IEntityCollection.IndexOf(IEntity entity) { return entity is TEntity ? IndexOf((TEntity)entity) : -1; }
-		object IList.this[int index] { get { return _items[index]; } set { this[index] = (TEntity)value; } }
+		object IList.this[int index] { get { return _items[index]; } set { _items[index] = (TEntity)value; OnChanged(); } }
 		int IList.Add(object value) { return Add((TEntity)value); }
-		bool IList.Contains(object value) { return value is TEntity && Contains((TEntity)value); }
+		bool IList.Contains(object value) { return value is TEntity && _items.Contains((TEntity)value); }
 		int IList.IndexOf(object value) { return value is TEntity ? IndexOf((TEntity)value) : -1; }
 		void IList.Insert(int index, object value) { Insert(index, (TEntity)value); }
 		void IList.Remove(object value) { if(value is TEntity) Remove((TEntity)value); }

@@ -1,6 +1,5 @@
 // Stand-in for the LLBLGen Pro runtime library: fields, field sets and the field/persistence info providers, written from the callers in this repo.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -9,77 +8,54 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 {
 	/// <summary>Static information of a field.</summary>
 	[Serializable]
-	public class FieldInfo : IFieldInfo
+	internal class FieldInfo : IFieldInfo
 	{
-		public FieldInfo(string name, string containingObjectName, Type dataType, bool isPrimaryKey, bool isForeignKey, bool isReadOnly, bool isNullable, int fieldIndex, int maxLength, int scale, int precision)
+		public FieldInfo(string name, Type dataType, bool isPrimaryKey, bool isForeignKey, int fieldIndex)
 		{
-			Name = name; ContainingObjectName = containingObjectName; DataType = dataType; IsPrimaryKey = isPrimaryKey; IsForeignKey = isForeignKey;
-			IsReadOnly = isReadOnly; IsNullable = isNullable; FieldIndex = fieldIndex; MaxLength = maxLength; Scale = scale; Precision = precision;
+			Name = name; DataType = dataType; IsPrimaryKey = isPrimaryKey; IsForeignKey = isForeignKey; FieldIndex = fieldIndex;
 		}
 		public string Name { get; private set; }
-		public string ContainingObjectName { get; private set; }
 		public Type DataType { get; private set; }
 		public bool IsPrimaryKey { get; private set; }
 		public bool IsForeignKey { get; private set; }
-		public bool IsReadOnly { get; private set; }
-		public bool IsNullable { get; private set; }
 		public int FieldIndex { get; private set; }
-		public int MaxLength { get; private set; }
-		public int Scale { get; private set; }
-		public int Precision { get; private set; }
 	}
 
 	/// <summary>Mapping of a field onto a table column.</summary>
 	[Serializable]
-	public class FieldPersistenceInfo : IFieldPersistenceInfo
+	internal class FieldPersistenceInfo : IFieldPersistenceInfo
 	{
-		public FieldPersistenceInfo(string catalogName, string schemaName, string objectName, string columnName, bool isNullable, SqlDbType dbType, bool isIdentity, Type actualDotNetType)
+		public FieldPersistenceInfo(string objectName, string columnName)
 		{
-			SourceCatalogName = catalogName; SourceSchemaName = schemaName; SourceObjectName = objectName; SourceColumnName = columnName;
-			SourceColumnIsNullable = isNullable; SourceColumnDbType = dbType; IsIdentity = isIdentity; ActualDotNetType = actualDotNetType;
+			SourceObjectName = objectName; SourceColumnName = columnName;
 		}
-		public string SourceCatalogName { get; private set; }
-		public string SourceSchemaName { get; private set; }
 		public string SourceObjectName { get; private set; }
 		public string SourceColumnName { get; private set; }
-		public bool SourceColumnIsNullable { get; private set; }
-		public SqlDbType SourceColumnDbType { get; private set; }
-		public bool IsIdentity { get; private set; }
-		public Type ActualDotNetType { get; private set; }
 	}
 
 	/// <summary>A field of an entity: its info, mapping, current and database value.</summary>
 	[Serializable]
 	public class EntityField : IEntityField
 	{
-		private readonly IFieldInfo _info;
-		private IFieldPersistenceInfo _persistenceInfo;
+		internal readonly IFieldInfo _info;
 
 		public EntityField(IFieldInfo fieldInfo, IFieldPersistenceInfo persistenceInfo)
 		{
 			_info = fieldInfo;
-			_persistenceInfo = persistenceInfo;
+			PersistenceInfo = persistenceInfo;
 		}
 
-		public IFieldInfo FieldInfo { get { return _info; } }
-		/// <summary>The column mapping; looked up in the registered persistence info when the factory gave none.</summary>
-		public IFieldPersistenceInfo PersistenceInfo
-		{
-			get { return _persistenceInfo ?? (_persistenceInfo = PersistenceInfoProviderBase.Lookup(_info.ContainingObjectName, _info.FieldIndex)); }
-		}
+		public IFieldPersistenceInfo PersistenceInfo { get; private set; }
 		public string Name { get { return _info.Name; } }
 		public int FieldIndex { get { return _info.FieldIndex; } }
-		public string ContainingObjectName { get { return _info.ContainingObjectName; } }
 		public Type DataType { get { return _info.DataType; } }
 		public bool IsPrimaryKey { get { return _info.IsPrimaryKey; } }
 		public bool IsForeignKey { get { return _info.IsForeignKey; } }
-		public bool IsNullable { get { return _info.IsNullable; } }
 		public object CurrentValue { get; set; }
 		public object DbValue { get; internal set; }
 		public bool IsChanged { get; set; }
 		/// <summary>True when the value read from the database (the original value) is null.</summary>
 		public bool IsNull { get { return DbValue == null; } }
-		public string ObjectAlias { get; set; }
 		public IExpression ExpressionToApply { get; set; }
 		public AggregateFunction AggregateFunctionToApply { get; set; }
 
@@ -97,24 +73,15 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			IsChanged = false;
 		}
 
-		internal EntityField CloneField()
-		{
-			EntityField f = new EntityField(_info, _persistenceInfo);
-			f.CurrentValue = CurrentValue; f.DbValue = DbValue; f.IsChanged = IsChanged; f.ObjectAlias = ObjectAlias;
-			return f;
-		}
-
-		/// <summary>field == value: a compare-value predicate, or a null predicate for null.</summary>
+		/// <summary>field == value: a compare-value predicate (IS NULL for null).</summary>
 		public static IPredicate operator ==(EntityField field, object value)
 		{
-			if(value == null || value == DBNull.Value) return new FieldCompareNullPredicate(field);
 			return new FieldCompareValuePredicate(field, ComparisonOperator.Equal, value);
 		}
 
 		/// <summary>field != value.</summary>
 		public static IPredicate operator !=(EntityField field, object value)
 		{
-			if(value == null || value == DBNull.Value) return new FieldCompareNullPredicate(field, true);
 			return new FieldCompareValuePredicate(field, ComparisonOperator.NotEqual, value);
 		}
 
@@ -123,9 +90,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		{
 			return new SortClause(field, op);
 		}
-
-		public override bool Equals(object obj) { return ReferenceEquals(this, obj); }
-		public override int GetHashCode() { return base.GetHashCode(); }
 	}
 
 	/// <summary>The field set of an entity, with its state.</summary>
@@ -143,7 +107,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		{
 		}
 
-		public EntityFields(IEntityField[] fields)
+		internal EntityFields(IEntityField[] fields)
 		{
 			_fields = fields;
 		}
@@ -176,8 +140,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			IEntityField[] copy = new IEntityField[_fields.Length];
 			for(int i = 0; i < _fields.Length; i++)
 			{
-				EntityField f = ((EntityField)_fields[i]).CloneField();
-				f.DbValue = null;
+				EntityField f = new EntityField(((EntityField)_fields[i])._info, _fields[i].PersistenceInfo);
+				f.CurrentValue = _fields[i].CurrentValue;
 				f.IsChanged = true;
 				copy[i] = f;
 			}
@@ -190,11 +154,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		public IEntityFieldCore[] GetAsEntityFieldCoreArray()
 		{
 			return (IEntityFieldCore[])_fields.Clone();
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return _fields.GetEnumerator();
 		}
 	}
 
@@ -215,7 +174,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				infos = new SortedList<int, IFieldInfo>();
 				_infos.Add(elementName, infos);
 			}
-			infos[fieldIndex] = new FieldInfo(elementFieldName, elementName, dataType, isPrimaryKey, isForeignKey, isReadOnly, isNullable, fieldIndex, maxLength, scale, precision);
+			infos[fieldIndex] = new FieldInfo(elementFieldName, dataType, isPrimaryKey, isForeignKey, fieldIndex);
 		}
 
 		protected void ConstructElementFieldStructures(IInheritanceInfoProvider inheritanceInfoProvider) { }
@@ -225,23 +184,13 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			return _infos[elementName][fieldIndex];
 		}
 
-		public IFieldInfo[] GetFieldInfos(string elementName)
-		{
-			SortedList<int, IFieldInfo> infos;
-			if(!_infos.TryGetValue(elementName, out infos)) return null;
-			IFieldInfo[] toReturn = new IFieldInfo[infos.Count];
-			infos.Values.CopyTo(toReturn, 0);
-			return toReturn;
-		}
-
 		public IEntityFields GetEntityFields(IInheritanceInfoProvider inheritanceInfoProvider, IFieldPersistenceInfo[] persistenceInfos, string elementName)
 		{
-			IFieldInfo[] infos = GetFieldInfos(elementName);
-			if(infos == null) return null;
-			IEntityField[] fields = new IEntityField[infos.Length];
-			for(int i = 0; i < infos.Length; i++)
+			IList<IFieldInfo> infos = _infos[elementName].Values;
+			IEntityField[] fields = new IEntityField[infos.Count];
+			for(int i = 0; i < infos.Count; i++)
 			{
-				fields[i] = new EntityField(infos[i], (persistenceInfos != null && i < persistenceInfos.Length) ? persistenceInfos[i] : null);
+				fields[i] = new EntityField(infos[i], persistenceInfos[i]);
 			}
 			EntityFields toReturn = new EntityFields(fields);
 			toReturn.State = EntityState.New;
@@ -252,10 +201,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	/// <summary>Base of the generated persistence info provider: table and column per element and field.</summary>
 	public abstract class PersistenceInfoProviderBase : IPersistenceInfoProvider
 	{
-		// every mapping that any provider registered, so a field made without its mapping still finds its column
-		private static readonly Dictionary<string, IFieldPersistenceInfo[]> _registry = new Dictionary<string, IFieldPersistenceInfo[]>();
 		private readonly Dictionary<string, IFieldPersistenceInfo[]> _mappings = new Dictionary<string, IFieldPersistenceInfo[]>();
-		private readonly Dictionary<string, string[]> _tables = new Dictionary<string, string[]>();
+		private readonly Dictionary<string, string> _tables = new Dictionary<string, string>();
 
 		protected PersistenceInfoProviderBase() { }
 
@@ -263,15 +210,13 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 
 		protected void AddElementMapping(string elementName, string catalogName, string schemaName, string tableName, int amountOfFields)
 		{
-			_tables[elementName] = new[] { catalogName, schemaName, tableName };
+			_tables[elementName] = tableName;
 			_mappings[elementName] = new IFieldPersistenceInfo[amountOfFields];
-			lock(_registry) { _registry[elementName] = _mappings[elementName]; }
 		}
 
 		protected void AddElementFieldMapping(string elementName, string elementFieldName, string sourceColumnName, bool isSourceColumnNullable, SqlDbType sourceColumnDbType, int sourceColumnMaxLength, int sourceColumnScale, int sourceColumnPrecision, bool isIdentity, string identityValueSequenceName, TypeConverter typeConverterToUse, Type actualDotNetType, int fieldIndex)
 		{
-			string[] table = _tables[elementName];
-			_mappings[elementName][fieldIndex] = new FieldPersistenceInfo(table[0], table[1], table[2], sourceColumnName, isSourceColumnNullable, sourceColumnDbType, isIdentity, actualDotNetType);
+			_mappings[elementName][fieldIndex] = new FieldPersistenceInfo(_tables[elementName], sourceColumnName);
 		}
 
 		public IFieldPersistenceInfo GetFieldPersistenceInfo(string elementName, int fieldIndex)
@@ -281,18 +226,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 
 		public IFieldPersistenceInfo[] GetAllFieldPersistenceInfos(string elementName)
 		{
-			IFieldPersistenceInfo[] infos;
-			return _mappings.TryGetValue(elementName, out infos) ? (IFieldPersistenceInfo[])infos.Clone() : null;
-		}
-
-		internal static IFieldPersistenceInfo Lookup(string elementName, int fieldIndex)
-		{
-			IFieldPersistenceInfo[] infos;
-			lock(_registry)
-			{
-				if(elementName == null || !_registry.TryGetValue(elementName, out infos) || fieldIndex >= infos.Length) return null;
-			}
-			return infos[fieldIndex];
+			return _mappings[elementName];
 		}
 	}
 
@@ -308,6 +242,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			return null;
 		}
 
+		/// <summary>Overridden by the generated provider; not called by this stand-in.</summary>
 		public virtual IEntityFieldCore[] GetEntityFields(string entityName)
 		{
 			return null;

@@ -7,7 +7,7 @@ using System.Data;
 namespace SD.LLBLGen.Pro.ORMSupportClasses
 {
 	/// <summary>State of an entity's field set.</summary>
-	public enum EntityState { New, Fetched, Deleted }
+	public enum EntityState { New, Fetched }
 	/// <summary>Inheritance type of an entity (only None is generated here).</summary>
 	public enum InheritanceHierarchyType { None }
 	/// <summary>Type of a relation between two entities.</summary>
@@ -17,7 +17,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	/// <summary>Comparison operator of a value predicate.</summary>
 	public enum ComparisonOperator { Equal, NotEqual }
 	/// <summary>Sort direction of a sort clause.</summary>
-	public enum SortOperator { Ascending, Descending }
+	public enum SortOperator { Ascending }
 	/// <summary>Aggregate applied to a field in a scalar query.</summary>
 	public enum AggregateFunction { None }
 	/// <summary>SQL Server flavour the generated code targets.</summary>
@@ -26,8 +26,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	/// <summary>An object that can take part in a transaction.</summary>
 	public interface ITransactionalElement
 	{
-		ITransaction Transaction { get; }
-		bool ParticipatesInTransaction { get; }
 		/// <summary>Called by the transaction when the element joins (tx) or leaves (null) it.</summary>
 		void Enlist(ITransaction transaction);
 		/// <summary>Called by the transaction after commit (true) or rollback (false).</summary>
@@ -43,44 +41,30 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		void Rollback();
 		IDbConnection ConnectionToUse { get; }
 		IDbTransaction PhysicalTransaction { get; }
-		IsolationLevel TransactionIsolationLevel { get; }
-		string Name { get; }
 	}
 
 	/// <summary>Static information of a field (from the generated field info provider).</summary>
 	public interface IFieldInfo
 	{
 		string Name { get; }
-		string ContainingObjectName { get; }
 		Type DataType { get; }
 		bool IsPrimaryKey { get; }
 		bool IsForeignKey { get; }
-		bool IsReadOnly { get; }
-		bool IsNullable { get; }
 		int FieldIndex { get; }
-		int MaxLength { get; }
-		int Scale { get; }
-		int Precision { get; }
 	}
 
 	/// <summary>Mapping of a field onto its table column (from the generated persistence info provider).</summary>
 	public interface IFieldPersistenceInfo
 	{
-		string SourceCatalogName { get; }
-		string SourceSchemaName { get; }
 		string SourceObjectName { get; }
 		string SourceColumnName { get; }
-		bool SourceColumnIsNullable { get; }
-		SqlDbType SourceColumnDbType { get; }
-		bool IsIdentity { get; }
-		Type ActualDotNetType { get; }
 	}
 
 	/// <summary>Field infos per element (entity) name.</summary>
 	public interface IFieldInfoProvider
 	{
 		IFieldInfo GetFieldInfo(string elementName, int fieldIndex);
-		/// <summary>A new field set of the element, with the persistence infos given (may be null).</summary>
+		/// <summary>A new field set of the element, with the persistence infos given.</summary>
 		IEntityFields GetEntityFields(IInheritanceInfoProvider inheritanceInfoProvider, IFieldPersistenceInfo[] persistenceInfos, string elementName);
 	}
 
@@ -98,7 +82,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	public interface IInheritanceInfoProvider
 	{
 		IInheritanceInfo GetInheritanceInfo(string entityName, bool forPkSide);
-		IEntityFieldCore[] GetEntityFields(string entityName);
 	}
 
 	/// <summary>A field with its value and change state.</summary>
@@ -106,17 +89,13 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	{
 		string Name { get; }
 		int FieldIndex { get; }
-		string ContainingObjectName { get; }
 		Type DataType { get; }
 		bool IsPrimaryKey { get; }
 		bool IsForeignKey { get; }
-		bool IsNullable { get; }
 		object CurrentValue { get; set; }
 		object DbValue { get; }
 		bool IsChanged { get; set; }
 		bool IsNull { get; }
-		string ObjectAlias { get; set; }
-		IFieldInfo FieldInfo { get; }
 		IFieldPersistenceInfo PersistenceInfo { get; }
 		void ForcedCurrentValueWrite(object value);
 	}
@@ -129,9 +108,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	}
 
 	/// <summary>The field set of an entity.</summary>
-	public interface IEntityFields : IEnumerable
+	public interface IEntityFields
 	{
-		IEntityField this[int index] { get; set; }
+		IEntityField this[int index] { get; }
 		int Count { get; }
 		EntityState State { get; set; }
 		bool IsDirty { get; set; }
@@ -143,14 +122,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	/// <summary>An entity.</summary>
 	public interface IEntity : ITransactionalElement
 	{
-		IEntityFields Fields { get; set; }
-		bool IsNew { get; set; }
-		bool IsDirty { get; }
-		string LLBLGenProEntityName { get; }
+		IEntityFields Fields { get; }
 		void SetRelatedEntity(IEntity relatedEntity, string fieldName);
 		void UnsetRelatedEntity(IEntity relatedEntity, string fieldName, bool signalRelatedEntityManyToOne);
-		bool Save(bool recurse);
-		bool Delete();
 	}
 
 	/// <summary>A collection of entities.</summary>
@@ -159,9 +133,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		new IEntity this[int index] { get; }
 		bool Contains(IEntity entity);
 		bool Remove(IEntity entity);
-		int IndexOf(IEntity entity);
 		IEntityCollection RemovedEntitiesTracker { get; set; }
-		IEntityFactory EntityFactoryToUse { get; set; }
+		IEntityFactory EntityFactoryToUse { get; }
 		int SaveMulti(bool recurse);
 	}
 
@@ -169,7 +142,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	public interface IEntityFactory
 	{
 		IEntity Create();
-		IEntity Create(IEntityFields fields);
 	}
 
 	/// <summary>Data access object of one entity type.</summary>
@@ -186,20 +158,17 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	/// <summary>A filter.</summary>
 	public interface IPredicate { }
 
-	/// <summary>Predicates joined with AND/OR.</summary>
+	/// <summary>Predicates joined with AND.</summary>
 	public interface IPredicateExpression : IPredicate
 	{
 		IPredicateExpression Add(IPredicate predicateToAdd);
 		IPredicateExpression AddWithAnd(IPredicate predicateToAdd);
-		IPredicateExpression AddWithOr(IPredicate predicateToAdd);
 	}
 
 	/// <summary>One ORDER BY element.</summary>
 	public interface ISortClause
 	{
 		IEntityFieldCore FieldToSortCore { get; }
-		SortOperator SortOperatorToUse { get; }
-		string ObjectAlias { get; }
 	}
 
 	/// <summary>An ORDER BY list.</summary>
@@ -207,14 +176,11 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	{
 		int Count { get; }
 		ISortClause this[int index] { get; }
-		int Add(ISortClause clause);
 	}
 
 	/// <summary>A relation between two entities, used as a join.</summary>
 	public interface IEntityRelation
 	{
-		RelationType TypeOfRelation { get; }
-		string MappedFieldName { get; }
 		bool StartEntityIsPkSide { get; }
 		int AmountFields { get; }
 		IEntityFieldCore GetPKEntityFieldCore(int index);
@@ -230,11 +196,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	/// <summary>A list of relations (joins).</summary>
 	public interface IRelationCollection
 	{
-		int Count { get; }
-		IEntityRelation this[int index] { get; }
-		int Add(IEntityRelation relationToAdd);
-		int Add(IEntityRelation relationToAdd, string aliasRelationEndEntity);
-		int Add(IEntityRelation relationToAdd, string aliasRelationStartEntity, string aliasRelationEndEntity, JoinHint hint);
 	}
 
 	/// <summary>Prefetch path (only passed through; always null here).</summary>

@@ -1,6 +1,5 @@
 // Stand-in for the LLBLGen Pro runtime library: predicates, sort clauses and relations, written from the callers in this repo.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
@@ -34,22 +33,17 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 
 		internal static string Table(IEntityFieldCore field)
 		{
-			IFieldPersistenceInfo info = field.PersistenceInfo;
-			if(info == null) throw new InvalidOperationException("No persistence info for field " + field.ContainingObjectName + "." + field.Name);
-			return info.SourceObjectName;
+			return field.PersistenceInfo.SourceObjectName;
 		}
 
 		internal static string Column(IEntityFieldCore field)
 		{
-			IFieldPersistenceInfo info = field.PersistenceInfo;
-			if(info == null) throw new InvalidOperationException("No persistence info for field " + field.ContainingObjectName + "." + field.Name);
-			return Quote(info.SourceColumnName);
+			return Quote(field.PersistenceInfo.SourceColumnName);
 		}
 
 		/// <summary>[alias].[column], or [table].[column] without alias.</summary>
 		internal static string Field(IEntityFieldCore field, string alias)
 		{
-			if(string.IsNullOrEmpty(alias)) alias = field.ObjectAlias;
 			return Quote(string.IsNullOrEmpty(alias) ? Table(field) : alias) + "." + Column(field);
 		}
 	}
@@ -58,7 +52,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	[Serializable]
 	public abstract class Predicate : IPredicate
 	{
-		public bool Negate { get; set; }
 		/// <summary>SQL of the predicate with its values as parameters; null when it adds no condition.</summary>
 		internal abstract string ToQueryText(QueryParameters parameters);
 	}
@@ -82,24 +75,23 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		internal override string ToQueryText(QueryParameters parameters)
 		{
 			string field = QueryParameters.Field(_field, _objectAlias);
-			bool equal = (_operator == ComparisonOperator.Equal) != Negate;
+			bool equal = _operator == ComparisonOperator.Equal;
 			if(_value == null || _value == DBNull.Value) return field + (equal ? " IS NULL" : " IS NOT NULL");
 			return field + (equal ? " = " : " <> ") + parameters.Add(_value);
 		}
 	}
 
-	/// <summary>field IS NULL (or IS NOT NULL when negated).</summary>
+	/// <summary>field IS NULL.</summary>
 	[Serializable]
 	public class FieldCompareNullPredicate : Predicate
 	{
 		private readonly IEntityFieldCore _field;
 
-		public FieldCompareNullPredicate(IEntityFieldCore field) : this(field, false) { }
-		public FieldCompareNullPredicate(IEntityFieldCore field, bool negate) { _field = field; Negate = negate; }
+		public FieldCompareNullPredicate(IEntityFieldCore field) { _field = field; }
 
 		internal override string ToQueryText(QueryParameters parameters)
 		{
-			return QueryParameters.Field(_field, null) + (Negate ? " IS NOT NULL" : " IS NULL");
+			return QueryParameters.Field(_field, null) + " IS NULL";
 		}
 	}
 
@@ -108,39 +100,25 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	public class FieldCompareRangePredicate : Predicate
 	{
 		private readonly IEntityFieldCore _field;
-		private readonly List<object> _values = new List<object>();
+		private readonly object[] _values;
 
 		public FieldCompareRangePredicate(IEntityFieldCore field, params object[] values)
 		{
 			_field = field;
-			foreach(object v in values ?? new object[0])
-			{
-				// a single list argument is taken as the list of values
-				if(v is IEnumerable && !(v is string) && !(v is byte[]))
-				{
-					foreach(object w in (IEnumerable)v) _values.Add(w);
-				}
-				else
-				{
-					_values.Add(v);
-				}
-			}
+			_values = values;
 		}
 
 		internal override string ToQueryText(QueryParameters parameters)
 		{
-			if(_values.Count == 0) return Negate ? "1=1" : "1=0";
-			List<string> names = new List<string>();
-			foreach(object v in _values) names.Add(parameters.Add(v));
-			return QueryParameters.Field(_field, null) + (Negate ? " NOT IN (" : " IN (") + string.Join(", ", names.ToArray()) + ")";
+			return QueryParameters.Field(_field, null) + " IN (" + string.Join(", ", Array.ConvertAll(_values, parameters.Add)) + ")";
 		}
 	}
 
-	/// <summary>Predicates joined with AND / OR.</summary>
+	/// <summary>Predicates joined with AND.</summary>
 	[Serializable]
 	public class PredicateExpression : Predicate, IPredicateExpression
 	{
-		private readonly List<KeyValuePair<bool, IPredicate>> _predicates = new List<KeyValuePair<bool, IPredicate>>();	// key: joined with OR
+		private readonly List<IPredicate> _predicates = new List<IPredicate>();
 
 		public PredicateExpression() { }
 		public PredicateExpression(IPredicate predicate) { Add(predicate); }
@@ -148,42 +126,33 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		public IPredicateExpression Add(IPredicate predicateToAdd) { return AddWithAnd(predicateToAdd); }
 		public IPredicateExpression AddWithAnd(IPredicate predicateToAdd)
 		{
-			if(predicateToAdd != null) _predicates.Add(new KeyValuePair<bool, IPredicate>(false, predicateToAdd));
-			return this;
-		}
-		public IPredicateExpression AddWithOr(IPredicate predicateToAdd)
-		{
-			if(predicateToAdd != null) _predicates.Add(new KeyValuePair<bool, IPredicate>(true, predicateToAdd));
+			if(predicateToAdd != null) _predicates.Add(predicateToAdd);
 			return this;
 		}
 
 		internal override string ToQueryText(QueryParameters parameters)
 		{
 			StringBuilder sb = new StringBuilder();
-			foreach(KeyValuePair<bool, IPredicate> p in _predicates)
+			foreach(IPredicate p in _predicates)
 			{
-				string text = ((Predicate)p.Value).ToQueryText(parameters);
+				string text = ((Predicate)p).ToQueryText(parameters);
 				if(string.IsNullOrEmpty(text)) continue;
-				if(sb.Length > 0) sb.Append(p.Key ? " OR " : " AND ");
+				if(sb.Length > 0) sb.Append(" AND ");
 				sb.Append("(").Append(text).Append(")");
 			}
-			if(sb.Length == 0) return null;
-			return Negate ? "NOT (" + sb + ")" : sb.ToString();
+			return sb.Length == 0 ? null : sb.ToString();
 		}
 	}
 
-	/// <summary>One ORDER BY element.</summary>
+	/// <summary>One ORDER BY element (ascending).</summary>
 	[Serializable]
 	public class SortClause : ISortClause
 	{
-		public SortClause(IEntityFieldCore fieldToSort, SortOperator operatorToUse) : this(fieldToSort, operatorToUse, null) { }
-		public SortClause(IEntityFieldCore fieldToSort, SortOperator operatorToUse, string objectAlias)
+		public SortClause(IEntityFieldCore fieldToSort, SortOperator operatorToUse)
 		{
-			FieldToSortCore = fieldToSort; SortOperatorToUse = operatorToUse; ObjectAlias = objectAlias;
+			FieldToSortCore = fieldToSort;
 		}
 		public IEntityFieldCore FieldToSortCore { get; private set; }
-		public SortOperator SortOperatorToUse { get; private set; }
-		public string ObjectAlias { get; private set; }
 	}
 
 	/// <summary>An ORDER BY list.</summary>
@@ -191,11 +160,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 	public class SortExpression : ISortExpression
 	{
 		private readonly List<ISortClause> _clauses = new List<ISortClause>();
-		public SortExpression() { }
-		public SortExpression(ISortClause clause) { Add(clause); }
+		public SortExpression(ISortClause clause) { _clauses.Add(clause); }
 		public int Count { get { return _clauses.Count; } }
 		public ISortClause this[int index] { get { return _clauses[index]; } }
-		public int Add(ISortClause clause) { _clauses.Add(clause); return _clauses.Count - 1; }
 	}
 
 	/// <summary>A relation between two entities: field pairs PK side - FK side.</summary>
@@ -207,11 +174,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 
 		public EntityRelation(RelationType typeOfRelation, string mappedFieldName, bool startEntityIsPkSide)
 		{
-			TypeOfRelation = typeOfRelation; MappedFieldName = mappedFieldName; StartEntityIsPkSide = startEntityIsPkSide;
+			StartEntityIsPkSide = startEntityIsPkSide;
 		}
 
-		public RelationType TypeOfRelation { get; private set; }
-		public string MappedFieldName { get; private set; }
 		public bool StartEntityIsPkSide { get; private set; }
 		public int AmountFields { get { return _pkFields.Count; } }
 		public IEntityFieldCore GetPKEntityFieldCore(int index) { return _pkFields[index]; }
@@ -239,7 +204,6 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		private readonly List<string[]> _aliases = new List<string[]>();
 
 		public RelationCollection() { }
-		public int Count { get { return _relations.Count; } }
 		public IEntityRelation this[int index] { get { return _relations[index]; } }
 		public int Add(IEntityRelation relationToAdd) { return Add(relationToAdd, relationToAdd.AliasStartEntity, relationToAdd.AliasEndEntity, JoinHint.None); }
 		public int Add(IEntityRelation relationToAdd, string aliasRelationEndEntity) { return Add(relationToAdd, relationToAdd.AliasStartEntity, aliasRelationEndEntity, JoinHint.None); }
@@ -253,15 +217,15 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		/// <summary>FROM clause: the start entity of the first relation, then each relation joined on the side not yet present.</summary>
 		internal static string ToFromClause(IRelationCollection relations, string targetTable)
 		{
-			if(relations == null || relations.Count == 0) return " FROM " + QueryParameters.Quote(targetTable);
-			RelationCollection rc = relations as RelationCollection;
+			RelationCollection rc = (RelationCollection)relations;
+			if(rc == null || rc._relations.Count == 0) return " FROM " + QueryParameters.Quote(targetTable);
 			StringBuilder sb = new StringBuilder(" FROM ");
 			HashSet<string> present = new HashSet<string>();
-			for(int i = 0; i < relations.Count; i++)
+			for(int i = 0; i < rc._relations.Count; i++)
 			{
-				IEntityRelation r = relations[i];
-				string startAlias = rc != null ? rc._aliases[i][0] : (r.AliasStartEntity ?? string.Empty);
-				string endAlias = rc != null ? rc._aliases[i][1] : (r.AliasEndEntity ?? string.Empty);
+				IEntityRelation r = rc._relations[i];
+				string startAlias = rc._aliases[i][0];
+				string endAlias = rc._aliases[i][1];
 				IEntityFieldCore startField = r.StartEntityIsPkSide ? r.GetPKEntityFieldCore(0) : r.GetFKEntityFieldCore(0);
 				IEntityFieldCore endField = r.StartEntityIsPkSide ? r.GetFKEntityFieldCore(0) : r.GetPKEntityFieldCore(0);
 				string startKey = QueryParameters.Table(startField) + "|" + startAlias;

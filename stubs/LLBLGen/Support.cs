@@ -47,8 +47,8 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			if(participant != null && _participants.RemoveAll(p => ReferenceEquals(p, participant)) > 0) participant.Enlist(null);
 		}
 
-		public virtual void Commit() { End(true); }
-		public virtual void Rollback() { End(false); }
+		public void Commit() { End(true); }
+		public void Rollback() { End(false); }
 
 		private void End(bool commit)
 		{
@@ -71,7 +71,7 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 				if(!commit) throw;
 				// a commit the database refuses (e.g. a deferred foreign key check) is undone as a whole
 				try { _physicalTransaction.Rollback(); } catch(Exception) { }
-				throw new ORMQueryExecutionException("An exception was caught during the commit of the transaction: " + ex.Message, "COMMIT", ex);
+				throw new ORMQueryExecutionException("An exception was caught during the commit of the transaction: " + ex.Message, ex);
 			}
 			finally
 			{
@@ -108,16 +108,9 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 		{
 		}
 
-		public virtual IEntity Create()
+		public IEntity Create()
 		{
 			return new TEntity();
-		}
-
-		public virtual IEntity Create(IEntityFields fields)
-		{
-			TEntity toReturn = new TEntity();
-			toReturn.Fields = fields;
-			return toReturn;
 		}
 	}
 

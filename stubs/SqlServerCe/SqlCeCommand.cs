@@ -33,8 +33,7 @@ namespace System.Data.SqlServerCe
         protected override DbTransaction DbTransaction { get { return Transaction; } set { Transaction = (SqlCeTransaction)value; } }
         protected override DbParameterCollection DbParameterCollection { get { return parameters; } }
 
-        public new SqlCeParameter CreateParameter() { return new SqlCeParameter(); }
-        protected override DbParameter CreateDbParameter() { return CreateParameter(); }
+        protected override DbParameter CreateDbParameter() { return new SqlCeParameter(); }
 
         public override void Cancel() { }
         public override void Prepare() { }
@@ -56,16 +55,6 @@ namespace System.Data.SqlServerCe
         {
             using (var reader = ExecuteReader())
                 return reader.Read() ? reader.GetValue(0) : null;
-        }
-
-        public new SqlCeDataReader ExecuteReader()
-        {
-            return ExecuteReader(CommandBehavior.Default);
-        }
-
-        public new SqlCeDataReader ExecuteReader(CommandBehavior behavior)
-        {
-            return (SqlCeDataReader)ExecuteDbDataReader(behavior);
         }
 
         /// <summary>Runs the statements before the last one, and reads the last one.</summary>

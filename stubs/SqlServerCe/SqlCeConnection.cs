@@ -9,14 +9,12 @@ namespace System.Data.SqlServerCe
     /// <summary>
     /// Connection to a data file. The connection string is the one SQL Server CE takes,
     /// "data source=&lt;file&gt;;password=...;encryption mode=...;": data source is the file; password and
-    /// encryption mode are read but not applied, because SQLite files carry no password.
+    /// encryption mode are accepted but not applied, because SQLite files carry no password.
     /// </summary>
     public sealed class SqlCeConnection : DbConnection
     {
         private string connectionString = "";
         private SqliteConnection inner;
-
-        public SqlCeConnection() { }
 
         public SqlCeConnection(string connectionString)
         {
@@ -31,7 +29,7 @@ namespace System.Data.SqlServerCe
 
         public override string Database { get { return ""; } }
 
-        public override string DataSource { get { return new SqlCeConnectionString(connectionString).DataSource; } }
+        public override string DataSource { get { return DataSourceOf(connectionString); } }
 
         public override string ServerVersion { get { return "3.5 (SQLite " + (inner != null ? inner.ServerVersion : "") + ")"; } }
 
@@ -47,7 +45,7 @@ namespace System.Data.SqlServerCe
                 throw new InvalidOperationException("The connection is already open.");
             string file = DataSource;
             if (!File.Exists(file))
-                throw new SqlCeException("The database file cannot be found. Check the path to the database. [ Data Source = " + file + " ]", SqlCeException.FileNotFound);
+                throw new SqlCeException("The database file cannot be found. Check the path to the database. [ Data Source = " + file + " ]");
             inner = OpenFile(file);
         }
 
@@ -84,12 +82,7 @@ namespace System.Data.SqlServerCe
 
         public new SqlCeTransaction BeginTransaction()
         {
-            return BeginTransaction(IsolationLevel.ReadCommitted);
-        }
-
-        public new SqlCeTransaction BeginTransaction(IsolationLevel isolationLevel)
-        {
-            return (SqlCeTransaction)BeginDbTransaction(isolationLevel);
+            return (SqlCeTransaction)BeginDbTransaction(IsolationLevel.ReadCommitted);
         }
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
@@ -124,22 +117,13 @@ namespace System.Data.SqlServerCe
                 Close();
             base.Dispose(disposing);
         }
-    }
 
-    /// <summary>The keys of a SQL Server CE connection string that this stand-in reads.</summary>
-    internal sealed class SqlCeConnectionString
-    {
-        internal readonly string DataSource = "";
-        internal readonly string Password = "";
-        internal readonly string EncryptionMode = "";
-
-        internal SqlCeConnectionString(string connectionString)
+        /// <summary>The file named by "data source" in a SQL Server CE connection string ("" when none).</summary>
+        internal static string DataSourceOf(string connectionString)
         {
             var b = new DbConnectionStringBuilder { ConnectionString = connectionString ?? "" };
             object v;
-            if (b.TryGetValue("data source", out v)) DataSource = Convert.ToString(v);
-            if (b.TryGetValue("password", out v)) Password = Convert.ToString(v);
-            if (b.TryGetValue("encryption mode", out v)) EncryptionMode = Convert.ToString(v);
+            return b.TryGetValue("data source", out v) ? Convert.ToString(v) : "";
         }
     }
 }

@@ -1,15 +1,9 @@
-// Stand-in for SQL Server CE (System.Data.SqlServerCe) over SQLite: fills DataTables through SqlCeCommand.
+// Stand-in for SQL Server CE (System.Data.SqlServerCe) over SQLite: the data adapter that the generated DbUtils.CreateDataAdapter makes.
 using System.Data.Common;
 
 namespace System.Data.SqlServerCe
 {
     public sealed class SqlCeDataAdapter : DbDataAdapter
     {
-        public SqlCeDataAdapter() { }
-
-        public SqlCeDataAdapter(SqlCeCommand selectCommand)
-        {
-            SelectCommand = selectCommand;
-        }
     }
 }

@@ -2,7 +2,6 @@
 // sends into SQLite, and carries out the ALTER TABLE forms that SQLite lacks.
 using System.Collections.Generic;
 using System.Globalization;
-using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -17,18 +16,12 @@ namespace System.Data.SqlServerCe
         private const RegexOptions Opt = RegexOptions.IgnoreCase | RegexOptions.Singleline;
         private const string Name = @"(?:\[_*\]|""_*""|\w+)";
 
-        private static readonly Regex NPrefix = new Regex(@"(?<![\w@#$])N(?=')", Opt);
-        private static readonly Regex Identity = new Regex(@"@@IDENTITY\b|\bSCOPE_IDENTITY\s*\(\s*\)", Opt);
-        private static readonly Regex Top = new Regex(@"\bSELECT(?:\s+DISTINCT)?\s+(?<top>TOP\s*(?:\(\s*(?<n>\d+|@\w+)\s*\)|(?<n>\d+)))", Opt);
+        private static readonly Regex Top = new Regex(@"\bSELECT\s+(?<top>TOP\s*\(\s*(?<n>\d+)\s*\))", Opt);
         private static readonly Regex CreateTable = new Regex(@"^\s*CREATE\s+TABLE\s+" + Name + @"\s*\(", Opt);
         private static readonly Regex AlterTable = new Regex(@"^\s*ALTER\s+TABLE\s+(?<t>" + Name + @")\s+(?<op>ADD|DROP\s+COLUMN)\s+(?<rest>.*)$", Opt);
-        private static readonly Regex ConstraintItem = new Regex(@"^\s*(?:CONSTRAINT\s+" + Name + @"\s+)?(?<kind>PRIMARY\s+KEY|FOREIGN\s+KEY|UNIQUE)\b", Opt);
-        private static readonly Regex TableConstraint = new Regex(@"^\s*(?:CONSTRAINT|PRIMARY|FOREIGN|UNIQUE|CHECK)\b", Opt);
+        private static readonly Regex ConstraintItem = new Regex(@"^\s*(?:CONSTRAINT\s+" + Name + @"\s+)?(?<kind>PRIMARY\s+KEY|FOREIGN\s+KEY)\b", Opt);
         private static readonly Regex ColumnType = new Regex(@"^\s*" + Name + @"\s+(?<type>\w+)(?<size>\s*\([^()]*\))?", Opt);
-        private static readonly Regex IdentitySpec = new Regex(@"\bIDENTITY\s*(?:\(\s*\d+\s*,\s*\d+\s*\))?", Opt);
-        private static readonly Regex PrimaryKey = new Regex(@"\bPRIMARY\s+KEY\b", Opt);
-        private static readonly Regex Clustered = new Regex(@"\b(?:NON)?CLUSTERED\b", Opt);
-        private static readonly Regex NumberDefault = new Regex(@"\bDEFAULT\s*(?:\(\s*\(?\s*(?<n>-?\d+)\s*\)?\s*\)|(?<n>-?\d+)\b)", Opt);
+        private static readonly Regex NumberDefault = new Regex(@"\bDEFAULT\s+(?<n>\d+)\b", Opt);
 
         #region splitting and masking
 
@@ -101,14 +94,11 @@ namespace System.Data.SqlServerCe
         #region translation of one statement
 
         /// <summary>
-        /// One T-SQL statement in SQLite: N'..' literals become '..', @@IDENTITY becomes last_insert_rowid(),
-        /// SELECT TOP (n) becomes LIMIT n at the end of that SELECT, and in CREATE TABLE the column
-        /// definitions are turned as in Column.
+        /// One T-SQL statement in SQLite: SELECT TOP (n) becomes LIMIT n at the end of that SELECT, and in
+        /// CREATE TABLE the column definitions are turned as in Column.
         /// </summary>
         internal static string Translate(string sql)
         {
-            sql = Replace(sql, NPrefix, "");
-            sql = Replace(sql, Identity, "last_insert_rowid()");
             for (Match m = Top.Match(Mask(sql)); m.Success; m = Top.Match(Mask(sql)))
             {
                 Group top = m.Groups["top"];
@@ -121,31 +111,17 @@ namespace System.Data.SqlServerCe
             {
                 int end = ScopeEnd(Mask(sql), create.Length);
                 List<string> items = SplitTopLevel(sql.Substring(create.Length, end - create.Length), ',');
-                bool tablePk = items.Exists(item => TableConstraint.IsMatch(Mask(item)) && PrimaryKey.IsMatch(Mask(item)));
-                sql = sql.Substring(0, create.Length)
-                    + string.Join(",", items.ConvertAll(item => TableConstraint.IsMatch(Mask(item)) ? item : Column(item, tablePk)))
-                    + sql.Substring(end);
+                sql = sql.Substring(0, create.Length) + string.Join(",", items.ConvertAll(Column)) + sql.Substring(end);
             }
             return sql;
         }
 
-        /// <summary>Replaces the matches found on the mask of the text.</summary>
-        private static string Replace(string sql, Regex pattern, string replacement)
-        {
-            var sb = new StringBuilder(sql);
-            MatchCollection matches = pattern.Matches(Mask(sql));
-            for (int i = matches.Count - 1; i >= 0; i--)
-                sb.Remove(matches[i].Index, matches[i].Length).Insert(matches[i].Index, replacement);
-            return sb.ToString();
-        }
-
         /// <summary>
         /// One column definition in SQLite. Text columns compare without regard to case, as in SQL Server
-        /// CE; an int IDENTITY column becomes INTEGER PRIMARY KEY AUTOINCREMENT (or the INTEGER key of a
-        /// primary key declared elsewhere); a number as DEFAULT of a datetime column is that many days
-        /// after 1 January 1900, as SQL Server reads it.
+        /// CE; a number as DEFAULT of a datetime column is that many days after 1 January 1900, as SQL
+        /// Server reads it.
         /// </summary>
-        private static string Column(string definition, bool tablePk)
+        private static string Column(string definition)
         {
             string mask = Mask(definition);
             Match m = ColumnType.Match(mask);
@@ -156,18 +132,7 @@ namespace System.Data.SqlServerCe
             string head = definition.Substring(0, typeEnd), rest = definition.Substring(typeEnd);
             string restMask = mask.Substring(typeEnd);
 
-            Match identity = IdentitySpec.Match(restMask);
-            if (identity.Success)
-            {
-                rest = rest.Remove(identity.Index, identity.Length);
-                restMask = Mask(rest);
-                head = definition.Substring(0, m.Groups["type"].Index) + "INTEGER";
-                if (PrimaryKey.IsMatch(restMask))
-                    rest = PrimaryKey.Replace(rest, "PRIMARY KEY AUTOINCREMENT", 1);
-                else if (!tablePk)
-                    head += " PRIMARY KEY AUTOINCREMENT";
-            }
-            else if (type == "datetime")
+            if (type == "datetime")
             {
                 Match d = NumberDefault.Match(restMask);
                 if (d.Success)
@@ -176,8 +141,7 @@ namespace System.Data.SqlServerCe
                     rest = rest.Substring(0, d.Index) + "DEFAULT '" + day + "'" + rest.Substring(d.Index + d.Length);
                 }
             }
-            else if (Array.IndexOf(new[] { "nvarchar", "varchar", "nchar", "char", "ntext", "text" }, type) >= 0
-                && restMask.IndexOf("COLLATE", StringComparison.OrdinalIgnoreCase) < 0)
+            else if (type == "nvarchar" || type == "ntext")
             {
                 head += " COLLATE NOCASE";
             }
@@ -190,8 +154,8 @@ namespace System.Data.SqlServerCe
 
         /// <summary>
         /// Carries out the ALTER TABLE forms SQLite lacks, and tells whether the statement was one:
-        /// ADD of several columns and constraints, ADD CONSTRAINT ... PRIMARY KEY / FOREIGN KEY / UNIQUE,
-        /// and DROP COLUMN. Each runs within a savepoint, so it happens whole or not at all.
+        /// ADD of several columns, ADD CONSTRAINT ... PRIMARY KEY / FOREIGN KEY, and DROP COLUMN. Each
+        /// runs within a savepoint, so it happens whole or not at all.
         /// </summary>
         internal static bool TryAlterTable(SqlCeCommand cmd, string statement)
         {
@@ -212,13 +176,11 @@ namespace System.Data.SqlServerCe
                     if (drop)
                         Exec(cmd, "ALTER TABLE " + table + " DROP COLUMN " + item);
                     else if (!c.Success)
-                        Exec(cmd, "ALTER TABLE " + table + " ADD COLUMN " + Column(item, false));
+                        Exec(cmd, "ALTER TABLE " + table + " ADD COLUMN " + Column(item));
                     else if (c.Groups["kind"].Value.StartsWith("FOREIGN", StringComparison.OrdinalIgnoreCase))
                         AddForeignKey(cmd, table, item);
-                    else if (c.Groups["kind"].Value.StartsWith("PRIMARY", StringComparison.OrdinalIgnoreCase))
-                        AddPrimaryKey(cmd, table, Clustered.Replace(item, ""));
                     else
-                        AddUnique(cmd, table, item, c);
+                        AddPrimaryKey(cmd, table, item);
                 }
                 Exec(cmd, "RELEASE sqlce_alter");
             }
@@ -257,7 +219,7 @@ namespace System.Data.SqlServerCe
                 Exec(cmd, "PRAGMA writable_schema = RESET");
             }
             if (Scalar(cmd, "PRAGMA foreign_key_check(" + table + ")") != null)
-                throw new SqlCeException("The constraint cannot be added: rows of " + table + " refer to rows that do not exist.", SqlCeException.ForeignKey);
+                throw new SqlCeException("The constraint cannot be added: rows of " + table + " refer to rows that do not exist.");
         }
 
         /// <summary>
@@ -269,7 +231,7 @@ namespace System.Data.SqlServerCe
         {
             string sql = TableSql(cmd, table), name = Unquote(table);
             if (Scalar(cmd, "SELECT 1 FROM sqlite_master m, pragma_foreign_key_list(m.name) f WHERE m.type = 'table' AND f.\"table\" = '" + name.Replace("'", "''") + "' COLLATE NOCASE") != null)
-                throw new SqlCeException("The primary key cannot be added: other tables refer to " + table + ".", 0);
+                throw new SqlCeException("The primary key cannot be added: other tables refer to " + table + ".");
             var columns = new List<string>();
             var others = new List<string>();
             using (SqliteCommand c = cmd.Sqlite("PRAGMA table_info(" + table + ")", false))
@@ -291,15 +253,6 @@ namespace System.Data.SqlServerCe
                 Exec(cmd, other);
         }
 
-        /// <summary>A unique constraint is a unique index under the constraint's name.</summary>
-        private static void AddUnique(SqlCeCommand cmd, string table, string item, Match c)
-        {
-            string columns = item.Substring(c.Index + c.Length).Trim();
-            Match name = Regex.Match(Mask(item), @"^\s*CONSTRAINT\s+(" + Name + ")", Opt);
-            string index = name.Success ? item.Substring(name.Groups[1].Index, name.Groups[1].Length) : "\"UQ_" + Unquote(table) + "_" + Guid.NewGuid().ToString("N") + "\"";
-            Exec(cmd, "CREATE UNIQUE INDEX " + index + " ON " + table + " " + Clustered.Replace(columns, ""));
-        }
-
         private static string TableSql(SqlCeCommand cmd, string table)
         {
             using (SqliteCommand c = cmd.Sqlite("SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @name COLLATE NOCASE", false))
@@ -307,7 +260,7 @@ namespace System.Data.SqlServerCe
                 c.Parameters.Add(new SqliteParameter("@name", Unquote(table)));
                 object sql = c.ExecuteScalar();
                 if (sql == null || sql is DBNull)
-                    throw new SqlCeException("The specified table does not exist. [ " + table + " ]", 0);
+                    throw new SqlCeException("The specified table does not exist. [ " + table + " ]");
                 return (string)sql;
             }
         }

@@ -6,45 +6,42 @@ namespace System.Data.SqlServerCe
 {
     public sealed class SqlCeEngine
     {
-        public SqlCeEngine() { }
+        private readonly string localConnectionString;
 
         public SqlCeEngine(string connectionString)
         {
-            LocalConnectionString = connectionString;
+            localConnectionString = connectionString;
         }
 
-        public string LocalConnectionString { get; set; }
-
         /// <summary>
-        /// Compacts the file of LocalConnectionString. With no destination, or one naming the same file,
-        /// the file is compacted in place; otherwise a compacted copy is written to the destination file,
-        /// which must not exist yet. Password and encryption mode of the destination are not applied.
+        /// Compacts the file of the engine's connection string in place. The destination must name the
+        /// same file (or none); its password and encryption mode are not applied.
         /// </summary>
         public void Compact(string destConnectionString)
         {
-            string source = new SqlCeConnectionString(LocalConnectionString).DataSource;
-            string dest = new SqlCeConnectionString(destConnectionString).DataSource;
+            string source = SqlCeConnection.DataSourceOf(localConnectionString);
+            string dest = SqlCeConnection.DataSourceOf(destConnectionString);
             if (!File.Exists(source))
-                throw new SqlCeException("The database file cannot be found. Check the path to the database. [ Data Source = " + source + " ]", SqlCeException.FileNotFound);
-            bool inPlace = dest.Length == 0 || string.Equals(Path.GetFullPath(dest), Path.GetFullPath(source), StringComparison.OrdinalIgnoreCase);
-            if (!inPlace && File.Exists(dest))
-                throw new SqlCeException("The database file already exists. [ Data Source = " + dest + " ]", 25114);
+                throw new SqlCeException("The database file cannot be found. Check the path to the database. [ Data Source = " + source + " ]");
+            if (dest.Length > 0 && !string.Equals(Path.GetFullPath(dest), Path.GetFullPath(source), StringComparison.OrdinalIgnoreCase))
+                throw new NotSupportedException("This stand-in compacts a data file in place only.");
             using (SqliteConnection conn = SqlCeConnection.OpenFile(source))
-            using (var cmd = new SqliteCommand(inPlace ? "VACUUM" : "VACUUM INTO @dest", conn))
+            using (var cmd = new SqliteCommand("VACUUM", conn))
             {
-                if (!inPlace)
-                    cmd.Parameters.Add(new SqliteParameter("@dest", dest));
                 try { cmd.ExecuteNonQuery(); }
                 catch (SqliteException e) { throw SqlCeException.From(e); }
             }
         }
 
-        /// <summary>Creates an empty data file at the data source of LocalConnectionString.</summary>
+        /// <summary>
+        /// Creates an empty data file at the data source of the engine's connection string. No code
+        /// calls it; File_Ramingen.sql names it as the first step of making the shipped data files.
+        /// </summary>
         public void CreateDatabase()
         {
-            string file = new SqlCeConnectionString(LocalConnectionString).DataSource;
+            string file = SqlCeConnection.DataSourceOf(localConnectionString);
             if (File.Exists(file))
-                throw new SqlCeException("The database file already exists. [ Data Source = " + file + " ]", 25114);
+                throw new SqlCeException("The database file already exists. [ Data Source = " + file + " ]");
             using (SqlCeConnection.OpenFile(file)) { }
         }
     }

@@ -12,14 +12,10 @@ namespace System.Data.SqlServerCe
     {
         /// <summary>A duplicate value cannot be inserted into a unique index.</summary>
         internal const int DuplicateKey = 25016;
-        /// <summary>A foreign key value has no primary key, or a referenced key is still in use.</summary>
-        internal const int ForeignKey = 25025;
-        /// <summary>The database file cannot be found.</summary>
-        internal const int FileNotFound = 25046;
 
         private readonly int nativeError;
 
-        internal SqlCeException(string message, int nativeError, Exception innerException = null)
+        internal SqlCeException(string message, int nativeError = 0, Exception innerException = null)
             : base(message, innerException)
         {
             this.nativeError = nativeError;
@@ -27,18 +23,11 @@ namespace System.Data.SqlServerCe
 
         public int NativeError { get { return nativeError; } }
 
-        /// <summary>Gives the SQL Server CE number of an SQLite constraint error, 0 for any other.</summary>
+        /// <summary>Gives DuplicateKey for an SQLite unique or primary key violation, 0 for any other error.</summary>
         internal static SqlCeException From(SqliteException e)
         {
-            int native = 0;
-            if (e.ErrorCode == SQLiteErrorCode.Constraint)
-            {
-                if (e.Message.Contains("UNIQUE") || e.Message.Contains("PRIMARY KEY"))
-                    native = DuplicateKey;
-                else if (e.Message.Contains("FOREIGN KEY"))
-                    native = ForeignKey;
-            }
-            return new SqlCeException(e.Message, native, e);
+            bool duplicate = e.ErrorCode == SQLiteErrorCode.Constraint && (e.Message.Contains("UNIQUE") || e.Message.Contains("PRIMARY KEY"));
+            return new SqlCeException(e.Message, duplicate ? DuplicateKey : 0, e);
         }
     }
 }

@@ -8,9 +8,7 @@ namespace System.Data.SqlServerCe
 {
     public sealed class SqlCeParameter : DbParameter
     {
-        private DbType dbType = DbType.Object;
         private string parameterName = "";
-        private string sourceColumn = "";
 
         public SqlCeParameter() { }
 
@@ -20,19 +18,18 @@ namespace System.Data.SqlServerCe
             Value = value;
         }
 
-        public override DbType DbType { get { return dbType; } set { dbType = value; } }
+        public override DbType DbType { get; set; } = DbType.Object;
         public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
         public override bool IsNullable { get; set; }
         public override string ParameterName { get { return parameterName; } set { parameterName = value ?? ""; } }
         public override int Size { get; set; }
-        public override string SourceColumn { get { return sourceColumn; } set { sourceColumn = value ?? ""; } }
+        public override string SourceColumn { get; set; } = "";
         public override bool SourceColumnNullMapping { get; set; }
-        public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
         public override object Value { get; set; }
 
         public override void ResetDbType()
         {
-            dbType = DbType.Object;
+            DbType = DbType.Object;
         }
     }
 

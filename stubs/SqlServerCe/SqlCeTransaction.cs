@@ -18,8 +18,6 @@ namespace System.Data.SqlServerCe
 
         internal SqliteTransaction Inner { get; private set; }
 
-        public new SqlCeConnection Connection { get { return connection; } }
-
         protected override DbConnection DbConnection { get { return connection; } }
 
         public override IsolationLevel IsolationLevel { get { return isolationLevel; } }

@@ -8,37 +8,27 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition(Xceed.Wpf.DataGrid.Markup.XamlNamespace.Uri, "Xceed.Wpf.DataGrid")]
-[assembly: XmlnsDefinition(Xceed.Wpf.DataGrid.Markup.XamlNamespace.Uri, "Xceed.Wpf.DataGrid.ValidationRules")]
-[assembly: XmlnsDefinition(Xceed.Wpf.DataGrid.Markup.XamlNamespace.Uri, "Xceed.Wpf.DataGrid.Markup")]
 
 namespace Xceed.Wpf.DataGrid
 {
     /// <summary>The licence of the grid. No key is known to be valid, so it stays unlicensed.</summary>
     public static class Licenser
     {
-        /// <summary>Always null: no key has been accepted. Setting any key throws.</summary>
+        /// <summary>Setting any key throws: no key is valid.</summary>
         public static string LicenseKey
         {
-            get => null;
             set => throw new LicenseException(typeof(DataGridControl), null,
                 "Xceed DataGrid (stand-in): the licence key is not valid; the grid stays unlicensed.");
-        }
-
-        internal static void Validate()
-        {
-            if (LicenseKey == null)
-            {
-                throw new LicenseException(typeof(DataGridControl), null, "Xceed DataGrid (stand-in): no valid licence key has been set.");
-            }
         }
     }
 
     /// <summary>The grid: a WPF DataGrid whose rows are <see cref="DataRow"/>s; it makes a column per property.</summary>
     public class DataGridControl : System.Windows.Controls.DataGrid
     {
+        /// <summary>No licence key is ever accepted, so the grid is unlicensed and can't be made.</summary>
         public DataGridControl()
         {
-            Licenser.Validate();
+            throw new LicenseException(typeof(DataGridControl), null, "Xceed DataGrid (stand-in): no valid licence key has been set.");
         }
 
         public bool ReadOnly
@@ -64,7 +54,7 @@ namespace Xceed.Wpf.DataGrid
 
 namespace Xceed.Wpf.DataGrid.Markup
 {
-    /// <summary>The XAML namespace of the grid's types.</summary>
+    /// <summary>The XAML namespace of the grid's types (UC_DetailInstellingenFasering has a using of this namespace).</summary>
     public static class XamlNamespace
     {
         public const string Uri = "http://schemas.xceed.com/wpf/xaml/datagrid";
