@@ -73,8 +73,6 @@ namespace ORMKENTALLEN {
 		/// <summary>Omstandigheden. </summary>
 		Omstandigheden,
 		/// <summary>Bron. </summary>
-		Bron,
-		/// <summary>expresses the amount of fields in the enum. </summary>
-		AmountOfFields
+		Bron
 	};
 }

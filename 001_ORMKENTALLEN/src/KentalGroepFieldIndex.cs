@@ -21,8 +21,6 @@ namespace ORMKENTALLEN {
 		/// <summary>Bron. </summary>
 		Bron,
 		/// <summary>PasswordHash. </summary>
-		PasswordHash,
-		/// <summary>expresses the amount of fields in the enum. </summary>
-		AmountOfFields
+		PasswordHash
 	};
 }

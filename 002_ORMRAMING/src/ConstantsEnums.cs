@@ -14,36 +14,31 @@ namespace ORMRAMING
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: AlgInvoerItem.</summary>
 	public enum AlgInvoerItemFieldIndex
 	{
-		AlgInvoerItemId, SettingAlgemeenId, Sleutel, Waarde,
-		AmountOfFields
+		AlgInvoerItemId, SettingAlgemeenId, Sleutel, Waarde
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: AlgParticipant.</summary>
 	public enum AlgParticipantFieldIndex
 	{
-		AlgParticipantId, SettingAlgemeenId, Rol, Naam, Cp, Tel, Email, Adres, Referentiecode, Dossiernr,
-		AmountOfFields
+		AlgParticipantId, SettingAlgemeenId, Rol, Naam, Cp, Tel, Email, Adres, Referentiecode, Dossiernr
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: Fase.</summary>
 	public enum FaseFieldIndex
 	{
-		FaseId, SettingFaseringId, Naam, Duur, SortNr,
-		AmountOfFields
+		FaseId, SettingFaseringId, Naam, Duur, SortNr
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: Inflatie.</summary>
 	public enum InflatieFieldIndex
 	{
-		InflatieId, SettingFinancieelId, KalJaarVanaf, InflatiePerc,
-		AmountOfFields
+		InflatieId, SettingFinancieelId, KalJaarVanaf, InflatiePerc
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: KostenGroep.</summary>
 	public enum KostenGroepFieldIndex
 	{
-		KostenGroepId, KostenGroepType, KostenGroepParentId, Naam, SortNr, Opmerking, Saved, Geopend, PasswordHash,
-		AmountOfFields
+		KostenGroepId, KostenGroepType, KostenGroepParentId, Naam, SortNr, Opmerking, Saved, Geopend, PasswordHash
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: KostenPeriode.</summary>
@@ -51,36 +46,31 @@ namespace ORMRAMING
 	{
 		KostenPeriodeId, KostenPostId, FaseId, StartjaarType, Startjaar, EindJaarType, Eindjaar, FreqType, FreqValue, BedragType,
 		BedragEuro, BedragAantal, BedragEenheid, NcwcalcResult, AggregatieFormule, Opmerking, Saved, KentalId, KentalInfo, KentalApplied,
-		NcwcalcResultType,
-		AmountOfFields
+		NcwcalcResultType
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: KostenPost.</summary>
 	public enum KostenPostFieldIndex
 	{
-		KostenPostId, KostenGroepId, Naam, IsGefaseerd, SortNr, Opmerking, KostenpostType, Ncwinvoer, Samenloop, Saved,
-		AmountOfFields
+		KostenPostId, KostenGroepId, Naam, IsGefaseerd, SortNr, Opmerking, KostenpostType, Ncwinvoer, Samenloop, Saved
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: SettingAlgemeen.</summary>
 	public enum SettingAlgemeenFieldIndex
 	{
-		SettingAlgemeenId, KostenGroepId, LocatieNaam, GlobisCode, Opmerking,
-		AmountOfFields
+		SettingAlgemeenId, KostenGroepId, LocatieNaam, GlobisCode, Opmerking
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: SettingFasering.</summary>
 	public enum SettingFaseringFieldIndex
 	{
-		SettingFaseringId, KostenGroepId, FaseringOptie, Opmerking,
-		AmountOfFields
+		SettingFaseringId, KostenGroepId, FaseringOptie, Opmerking
 	}
 
 	/// <summary>Index enum to fast-access EntityFields in the IEntityFields collection for the entity: SettingFinancieel.</summary>
 	public enum SettingFinancieelFieldIndex
 	{
-		SettingFinancieelId, Rente, AanvangsjaarNcwcalc, KostenGroepId, Opmerking, JaarPrijspeil,
-		AmountOfFields
+		SettingFinancieelId, Rente, AanvangsjaarNcwcalc, KostenGroepId, Opmerking, JaarPrijspeil
 	}
 
 	/// <summary>Enum definition for all the entity types defined in this namespace. Used by the entityfields factory.</summary>

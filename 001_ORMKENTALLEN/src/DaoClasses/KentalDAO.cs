@@ -91,13 +91,6 @@ namespace ORMKENTALLEN.DaoClasses
 			return DbUtils.DetermineConnectionToUse(transactionToUse);
 		}
 
-		/// <summary>Creates a new data-adapter object and returns it</summary>
-		/// <returns>New IDbDataAdapter object</returns>
-		protected override DbDataAdapter CreateDataAdapter()
-		{
-			return DbUtils.CreateDataAdapter();
-		}
-
 		/// <summary>Creates the filter to apply to the resultset, for related entity fetches for entity KentalEntity, using the foreign key KentalGroepId.</summary>
 		/// <param name="kentalGroepInstance">The KentalGroepEntity instance to use for filtering</param>
 		/// <param name="fieldsToReturn">List of fields to return.</param>

@@ -31,12 +31,5 @@ namespace ORMKENTALLEN.DaoClasses
 		{
 			return DbUtils.DetermineConnectionToUse(transactionToUse);
 		}
-
-		/// <summary>Creates a new data-adapter object and returns it</summary>
-		/// <returns>New IDbDataAdapter object</returns>
-		protected override DbDataAdapter CreateDataAdapter()
-		{
-			return DbUtils.CreateDataAdapter();
-		}
 	}
 }

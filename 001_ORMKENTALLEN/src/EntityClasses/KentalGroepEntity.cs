@@ -30,31 +30,10 @@ namespace ORMKENTALLEN.EntityClasses
 		private bool	_alwaysFetchKentalGroepChildren, _alreadyFetchedKentalGroepChildren;
 		private KentalGroepEntity _kentalGroepParent;
 		private bool	_alwaysFetchKentalGroepParent, _alreadyFetchedKentalGroepParent, _kentalGroepParentReturnsNewIfNotFound;
-		private static Dictionary<string, string> _customProperties;
-		private static Dictionary<string, Dictionary<string, string>> _fieldsCustomProperties;
 
 		#region
 		private bool m_sessieOntgrendeld = false;
 		private bool m_isAlGeladen = false;
-		#endregion
-
-		/// <summary>All names of fields mapped onto a relation. Usable for in-memory filtering</summary>
-		public static partial class MemberNames
-		{
-			/// <summary>Member name KentalGroepParent</summary>
-			public static readonly string KentalGroepParent = "KentalGroepParent";
-			/// <summary>Member name Kental</summary>
-			public static readonly string Kental = "Kental";
-			/// <summary>Member name KentalGroepChildren</summary>
-			public static readonly string KentalGroepChildren = "KentalGroepChildren";
-		}
-
-		#region Static CTor for customproperty hashtables
-		/// <summary> Static CTor for setting up custom property hashtables. </summary>
-		static KentalGroepEntity()
-		{
-			SetupCustomPropertyHashtables();
-		}
 		#endregion
 
 		/// <summary> Default constructor. </summary>
@@ -70,26 +49,6 @@ namespace ORMKENTALLEN.EntityClasses
 			InitClassFetch(kentalGroepId, null, null);
 		}
 
-		/// <summary> Private constructor, for (XML) serialization ctoring. </summary>
-		protected KentalGroepEntity(SerializationInfo info, StreamingContext context) : base(info, context)
-		{
-			_kental = (KentalCollection)info.GetValue("_kental", typeof(KentalCollection));
-			_alwaysFetchKental = info.GetBoolean("_alwaysFetchKental");
-			_alreadyFetchedKental = info.GetBoolean("_alreadyFetchedKental");
-			_kentalGroepChildren = (KentalGroepCollection)info.GetValue("_kentalGroepChildren", typeof(KentalGroepCollection));
-			_alwaysFetchKentalGroepChildren = info.GetBoolean("_alwaysFetchKentalGroepChildren");
-			_alreadyFetchedKentalGroepChildren = info.GetBoolean("_alreadyFetchedKentalGroepChildren");
-			_kentalGroepParent = (KentalGroepEntity)info.GetValue("_kentalGroepParent", typeof(KentalGroepEntity));
-			if(_kentalGroepParent!=null)
-			{
-				_kentalGroepParent.AfterSave+=new EventHandler(OnEntityAfterSave);
-			}
-			_kentalGroepParentReturnsNewIfNotFound = info.GetBoolean("_kentalGroepParentReturnsNewIfNotFound");
-			_alwaysFetchKentalGroepParent = info.GetBoolean("_alwaysFetchKentalGroepParent");
-			_alreadyFetchedKentalGroepParent = info.GetBoolean("_alreadyFetchedKentalGroepParent");
-			base.FixupDeserialization(FieldInfoProviderSingleton.GetInstance(), PersistenceInfoProviderSingleton.GetInstance());
-		}
-
 		/// <summary>Performs the desync setup when a FK field has been set.</summary>
 		/// <param name="fieldIndex">Index of the fieldIndex enum for which the PerformDesyncSetup has to be executed.</param>
 		protected override void PerformDesyncSetupFKFieldChange(int fieldIndex)
@@ -102,93 +61,6 @@ namespace ORMKENTALLEN.EntityClasses
 					break;
 				default:
 					base.PerformDesyncSetupFKFieldChange(fieldIndex);
-					break;
-			}
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in. </summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Performs a clean up of all the fetched related entities.</summary>
-		protected override void PostReadXmlFixups()
-		{
-			_alreadyFetchedKental = (_kental.Count > 0);
-			_alreadyFetchedKentalGroepChildren = (_kentalGroepChildren.Count > 0);
-			_alreadyFetchedKentalGroepParent = (_kentalGroepParent != null);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "KentalGroepParent":
-					toReturn.Add(KentalGroepEntity.Relations.KentalGroepEntityUsingKentalGroepIdKentalGroepParentId);
-					break;
-				case "Kental":
-					toReturn.Add(KentalGroepEntity.Relations.KentalEntityUsingKentalGroepId);
-					break;
-				case "KentalGroepChildren":
-					toReturn.Add(KentalGroepEntity.Relations.KentalGroepEntityUsingKentalGroepParentId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> ISerializable member. Does custom serialization so event handlers do not get serialized.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void GetObjectData(SerializationInfo info, StreamingContext context)
-		{
-			info.AddValue("_kental", (!this.MarkedForDeletion?_kental:null));
-			info.AddValue("_alwaysFetchKental", _alwaysFetchKental);
-			info.AddValue("_alreadyFetchedKental", _alreadyFetchedKental);
-			info.AddValue("_kentalGroepChildren", (!this.MarkedForDeletion?_kentalGroepChildren:null));
-			info.AddValue("_alwaysFetchKentalGroepChildren", _alwaysFetchKentalGroepChildren);
-			info.AddValue("_alreadyFetchedKentalGroepChildren", _alreadyFetchedKentalGroepChildren);
-			info.AddValue("_kentalGroepParent", (!this.MarkedForDeletion?_kentalGroepParent:null));
-			info.AddValue("_kentalGroepParentReturnsNewIfNotFound", _kentalGroepParentReturnsNewIfNotFound);
-			info.AddValue("_alwaysFetchKentalGroepParent", _alwaysFetchKentalGroepParent);
-			info.AddValue("_alreadyFetchedKentalGroepParent", _alreadyFetchedKentalGroepParent);
-			base.GetObjectData(info, context);
-		}
-
-		/// <summary>Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "KentalGroepParent":
-					_alreadyFetchedKentalGroepParent = true;
-					this.KentalGroepParent = (KentalGroepEntity)entity;
-					break;
-				case "Kental":
-					_alreadyFetchedKental = true;
-					if(entity!=null)
-					{
-						this.Kental.Add((KentalEntity)entity);
-					}
-					break;
-				case "KentalGroepChildren":
-					_alreadyFetchedKentalGroepChildren = true;
-					if(entity!=null)
-					{
-						this.KentalGroepChildren.Add((KentalGroepEntity)entity);
-					}
-					break;
-				default:
 					break;
 			}
 		}
@@ -343,13 +215,6 @@ namespace ORMKENTALLEN.EntityClasses
 		}
 
 		/// <summary> Retrieves the related entity of type 'KentalGroepEntity', using a relation of type 'n:1'</summary>
-		/// <returns>A fetched entity of type 'KentalGroepEntity' which is related to this entity.</returns>
-		public KentalGroepEntity GetSingleKentalGroepParent()
-		{
-			return GetSingleKentalGroepParent(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'KentalGroepEntity', using a relation of type 'n:1'</summary>
 		/// <param name="forceFetch">When set to true, the entity will always be re-fetched from the persistent storage, even if a previous fetch has been done alreay.</param>
 		/// <returns>A fetched entity of type 'KentalGroepEntity' which is related to this entity.</returns>
 		public virtual KentalGroepEntity GetSingleKentalGroepParent(bool forceFetch)
@@ -405,29 +270,11 @@ namespace ORMKENTALLEN.EntityClasses
 			return dao.AddNew(this.Fields, this.Transaction);
 		}
 
-		/// <summary> Adds the internals to the active context. </summary>
-		protected override void AddInternalsToContext()
-		{
-			_kental.ActiveContext = base.ActiveContext;
-			_kentalGroepChildren.ActiveContext = base.ActiveContext;
-			if(_kentalGroepParent!=null)
-			{
-				_kentalGroepParent.ActiveContext = base.ActiveContext;
-			}
-		}
-
 		/// <summary> Updates this entity in the persistent storage.</summary>
 		protected override bool UpdateEntity()
 		{
 			DaoClasses.KentalGroepDAO dao = (DaoClasses.KentalGroepDAO)this.CreateDAOInstance();
 			return dao.UpdateExisting(this.Fields, this.Transaction);
-		}
-
-		/// <summary> Updates this entity in the persistent storage, restricted by the filter specified.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			DaoClasses.KentalGroepDAO dao = (DaoClasses.KentalGroepDAO)this.CreateDAOInstance();
-			return dao.UpdateExisting(this.Fields, this.Transaction, updateRestriction);
 		}
 
 		/// <summary> Initializes the class members</summary>
@@ -457,16 +304,6 @@ namespace ORMKENTALLEN.EntityClasses
 		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
 		{
 			return new TypeDefaultValue();
-		}
-
-		/// <summary>Gets all related data objects, stored in a dictionary which has as key the name of the related property.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			var toReturn = new Dictionary<string, object>();
-			toReturn.Add("KentalGroepParent", _kentalGroepParent);
-			toReturn.Add("Kental", _kental);
-			toReturn.Add("KentalGroepChildren", _kentalGroepChildren);
-			return toReturn;
 		}
 
 		/// <summary> Initializes the class with the data of the row pointed to by the PrimaryKey fields passed in.</summary>
@@ -499,19 +336,6 @@ namespace ORMKENTALLEN.EntityClasses
 			base.PerformDependencyInjection();
 			OnInitClassMembersComplete();
 		}
-
-		#region Custom Property Hashtable Setup
-		/// <summary> Initializes the hashtables for the entity type and entity field custom properties. </summary>
-		private static void SetupCustomPropertyHashtables()
-		{
-			_customProperties = new Dictionary<string, string>();
-			_fieldsCustomProperties = new Dictionary<string, Dictionary<string, string>>();
-			foreach(string fieldName in new string[] { "KentalGroepId", "Naam", "IsProject", "KentalGroepParentId", "SortNr", "Opmerking", "Saved", "JaarPrijspeil", "Bron", "PasswordHash" })
-			{
-				_fieldsCustomProperties.Add(fieldName, new Dictionary<string, string>());
-			}
-		}
-		#endregion
 
 		#region Class Member Methods
 		/// <summary> Removes the sync logic for member _kentalGroepParent</summary>
@@ -568,12 +392,6 @@ namespace ORMKENTALLEN.EntityClasses
 		{
 			return DAOFactory.CreateKentalGroepDAO();
 		}
-
-		/// <summary> Creates a new instance of the factory related to this entity</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new KentalGroepEntityFactory();
-		}
 		#endregion
 
 		#region Class Property Declarations
@@ -581,39 +399,6 @@ namespace ORMKENTALLEN.EntityClasses
 		public static KentalGroepRelations Relations
 		{
 			get	{ return new KentalGroepRelations(); }
-		}
-
-		/// <summary> The custom properties for this entity type.</summary>
-		public static Dictionary<string, string> CustomProperties
-		{
-			get { return _customProperties;}
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), System.Xml.Serialization.XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "KentalGroepEntity";}
-		}
-
-		/// <summary> The custom properties for the type of this entity instance.</summary>
-		[Browsable(false), System.Xml.Serialization.XmlIgnore]
-		public override Dictionary<string, string> CustomPropertiesOfType
-		{
-			get { return CustomProperties;}
-		}
-
-		/// <summary> The custom properties for the fields of this entity type.</summary>
-		public static Dictionary<string, Dictionary<string, string>> FieldsCustomProperties
-		{
-			get { return _fieldsCustomProperties;}
-		}
-
-		/// <summary> The custom properties for the fields of the type of this entity instance.</summary>
-		[Browsable(false), System.Xml.Serialization.XmlIgnore]
-		public override Dictionary<string, Dictionary<string, string>> FieldsCustomPropertiesOfType
-		{
-			get { return FieldsCustomProperties;}
 		}
 
 		/// <summary> The KentalGroepId property of the Entity KentalGroep</summary>
@@ -692,56 +477,10 @@ namespace ORMKENTALLEN.EntityClasses
 			get	{ return GetMultiKental(false); }
 		}
 
-		/// <summary> Gets / sets the lazy loading flag for Kental.</summary>
-		[Browsable(false)]
-		public bool AlwaysFetchKental
-		{
-			get	{ return _alwaysFetchKental; }
-			set	{ _alwaysFetchKental = value; }
-		}
-
-		/// <summary>Gets / Sets the lazy loading flag if the property Kental already has been fetched. Setting it to false clears the collection.</summary>
-		[Browsable(false)]
-		public bool AlreadyFetchedKental
-		{
-			get { return _alreadyFetchedKental;}
-			set
-			{
-				if(_alreadyFetchedKental && !value && (_kental != null))
-				{
-					_kental.Clear();
-				}
-				_alreadyFetchedKental = value;
-			}
-		}
-
 		/// <summary> Retrieves all related entities of type 'KentalGroepEntity' using a relation of type '1:n'.</summary>
 		public virtual KentalGroepCollection KentalGroepChildren
 		{
 			get	{ return GetMultiKentalGroepChildren(false); }
-		}
-
-		/// <summary> Gets / sets the lazy loading flag for KentalGroepChildren.</summary>
-		[Browsable(false)]
-		public bool AlwaysFetchKentalGroepChildren
-		{
-			get	{ return _alwaysFetchKentalGroepChildren; }
-			set	{ _alwaysFetchKentalGroepChildren = value; }
-		}
-
-		/// <summary>Gets / Sets the lazy loading flag if the property KentalGroepChildren already has been fetched. Setting it to false clears the collection.</summary>
-		[Browsable(false)]
-		public bool AlreadyFetchedKentalGroepChildren
-		{
-			get { return _alreadyFetchedKentalGroepChildren;}
-			set
-			{
-				if(_alreadyFetchedKentalGroepChildren && !value && (_kentalGroepChildren != null))
-				{
-					_kentalGroepChildren.Clear();
-				}
-				_alreadyFetchedKentalGroepChildren = value;
-			}
 		}
 
 		/// <summary> Gets / sets related entity of type 'KentalGroepEntity'. This property is not visible in databound grids.</summary>
@@ -773,57 +512,6 @@ namespace ORMKENTALLEN.EntityClasses
 					}
 				}
 			}
-		}
-
-		/// <summary> Gets / sets the lazy loading flag for KentalGroepParent.</summary>
-		[Browsable(false)]
-		public bool AlwaysFetchKentalGroepParent
-		{
-			get	{ return _alwaysFetchKentalGroepParent; }
-			set	{ _alwaysFetchKentalGroepParent = value; }
-		}
-
-		/// <summary>Gets / Sets the lazy loading flag if the property KentalGroepParent already has been fetched. Setting it to false sets KentalGroepParent to null as well.</summary>
-		[Browsable(false)]
-		public bool AlreadyFetchedKentalGroepParent
-		{
-			get { return _alreadyFetchedKentalGroepParent;}
-			set
-			{
-				if(_alreadyFetchedKentalGroepParent && !value)
-				{
-					this.KentalGroepParent = null;
-				}
-				_alreadyFetchedKentalGroepParent = value;
-			}
-		}
-
-		/// <summary> Gets / sets the flag for what to do if the related entity available through the property KentalGroepParent is not found in the database.</summary>
-		[Browsable(false)]
-		public bool KentalGroepParentReturnsNewIfNotFound
-		{
-			get	{ return _kentalGroepParentReturnsNewIfNotFound; }
-			set { _kentalGroepParentReturnsNewIfNotFound = value; }
-		}
-
-		/// <summary> Gets or sets a value indicating whether this entity is a subtype</summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[System.ComponentModel.Browsable(false), System.Xml.Serialization.XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the EntityType enum value for this entity.</summary>
-		[Browsable(false), System.Xml.Serialization.XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)EntityType.KentalGroepEntity; }
 		}
 		#endregion
 

@@ -35,26 +35,6 @@ namespace ORMKENTALLEN.EntityClasses
 			InitClassFetch(rnBkey, null, null);
 		}
 
-		/// <summary> Private constructor, for (XML) serialization ctoring. </summary>
-		protected RnBsettingEntity(SerializationInfo info, StreamingContext context) : base(info, context)
-		{
-			base.FixupDeserialization(FieldInfoProviderSingleton.GetInstance(), PersistenceInfoProviderSingleton.GetInstance());
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in. </summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		/// <param name="rnBkey">PK value for RnBsetting which data should be fetched into this RnBsetting object</param>
-		/// <returns>True if the fetch succeeded, false otherwise</returns>
-		public bool FetchUsingPK(System.String rnBkey)
-		{
-			return Fetch(rnBkey, null, null, null);
-		}
-
 		/// <summary>Refetches this entity instance from the persistent storage.</summary>
 		/// <returns>true if succeeded, false otherwise</returns>
 		public override bool Refetch()
@@ -80,13 +60,6 @@ namespace ORMKENTALLEN.EntityClasses
 		{
 			DaoClasses.RnBsettingDAO dao = (DaoClasses.RnBsettingDAO)this.CreateDAOInstance();
 			return dao.UpdateExisting(this.Fields, this.Transaction);
-		}
-
-		/// <summary> Updates this entity in the persistent storage, restricted by the filter specified.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			DaoClasses.RnBsettingDAO dao = (DaoClasses.RnBsettingDAO)this.CreateDAOInstance();
-			return dao.UpdateExisting(this.Fields, this.Transaction, updateRestriction);
 		}
 
 		/// <summary> Initializes the class members</summary>
@@ -154,20 +127,7 @@ namespace ORMKENTALLEN.EntityClasses
 			return DAOFactory.CreateRnBsettingDAO();
 		}
 
-		/// <summary> Creates a new instance of the factory related to this entity</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new RnBsettingEntityFactory();
-		}
-
 		#region Class Property Declarations
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), System.Xml.Serialization.XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "RnBsettingEntity";}
-		}
-
 		/// <summary> The RnBkey property of the Entity RnBsetting</summary>
 		public virtual System.String RnBkey
 		{
@@ -180,13 +140,6 @@ namespace ORMKENTALLEN.EntityClasses
 		{
 			get { return (System.String)GetValue((int)RnBsettingFieldIndex.RnBvalue, true); }
 			set	{ SetValue((int)RnBsettingFieldIndex.RnBvalue, value, true); }
-		}
-
-		/// <summary>Returns the EntityType enum value for this entity.</summary>
-		[Browsable(false), System.Xml.Serialization.XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)EntityType.RnBsettingEntity; }
 		}
 		#endregion
 	}

@@ -43,12 +43,6 @@ namespace ORMKENTALLEN.HelperClasses
 			return CreateConnection();
 		}
 
-		/// <summary>Creates a new SqlCeDataAdapter object</summary>
-		public static DbDataAdapter CreateDataAdapter()
-		{
-			return new SqlCeDataAdapter();
-		}
-
 		/// <summary>Sets the compatibility level of the dynamic query engine (DBManagerKentallenFile sets SqlServerCE35 after a compaction).</summary>
 		public static void SetSqlServerCompatibilityLevel(SqlServerCompatibilityLevel compatibilityLevel)
 		{

@@ -42,21 +42,6 @@ namespace ORMKENTALLEN.RelationClasses
 				return relation;
 			}
 		}
-
-		/// <summary>Returns the IEntityRelation to the passed in subtype. This entity has no subtypes.</summary>
-		/// <param name="subTypeEntityName">Name of the subtype. </param>
-		/// <returns>null</returns>
-		public virtual IEntityRelation GetSubTypeRelation(string subTypeEntityName)
-		{
-			return null;
-		}
-
-		/// <summary>Returns the IEntityRelation to the supertype of this entity. This entity has no supertype.</summary>
-		/// <returns>null</returns>
-		public virtual IEntityRelation GetSuperTypeRelation()
-		{
-			return null;
-		}
 		#endregion
 	}
 }

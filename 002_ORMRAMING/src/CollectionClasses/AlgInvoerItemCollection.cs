@@ -30,11 +30,6 @@ namespace ORMRAMING.CollectionClasses
 		{
 		}
 
-		/// <summary>CTor</summary>
-		public AlgInvoerItemCollection(IEntityFactory entityFactoryToUse) : base(entityFactoryToUse)
-		{
-		}
-
 		/// <summary>Retrieves in this AlgInvoerItemCollection object all AlgInvoerItemEntity objects which have data in common with the specified related Entities.</summary>
 		public bool GetMultiManyToOne(IEntity settingAlgemeenInstance)
 		{

@@ -30,11 +30,6 @@ namespace ORMRAMING.CollectionClasses
 		{
 		}
 
-		/// <summary>CTor</summary>
-		public AlgParticipantCollection(IEntityFactory entityFactoryToUse) : base(entityFactoryToUse)
-		{
-		}
-
 		/// <summary>Retrieves in this AlgParticipantCollection object all AlgParticipantEntity objects which have data in common with the specified related Entities.</summary>
 		public bool GetMultiManyToOne(IEntity settingAlgemeenInstance)
 		{

@@ -30,11 +30,6 @@ namespace ORMRAMING.CollectionClasses
 		{
 		}
 
-		/// <summary>CTor</summary>
-		public InflatieCollection(IEntityFactory entityFactoryToUse) : base(entityFactoryToUse)
-		{
-		}
-
 		/// <summary>Retrieves in this InflatieCollection object all InflatieEntity objects which have data in common with the specified related Entities.</summary>
 		public bool GetMultiManyToOne(IEntity settingFinancieelInstance)
 		{

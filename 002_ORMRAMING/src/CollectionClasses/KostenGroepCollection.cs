@@ -36,12 +36,6 @@ namespace ORMRAMING.CollectionClasses
 		}
 
 		/// <summary>Retrieves in this KostenGroepCollection object all KostenGroepEntity objects which have data in common with the specified related Entities.</summary>
-		public bool GetMultiManyToOne(IEntity kostenGroepParentInstance)
-		{
-			return GetMultiManyToOne(kostenGroepParentInstance, this.MaxNumberOfItemsToReturn, this.SortClauses, null, 0, 0);
-		}
-
-		/// <summary>Retrieves in this KostenGroepCollection object all KostenGroepEntity objects which have data in common with the specified related Entities.</summary>
 		public bool GetMultiManyToOne(IEntity kostenGroepParentInstance, IPredicateExpression filter)
 		{
 			return GetMultiManyToOne(kostenGroepParentInstance, this.MaxNumberOfItemsToReturn, this.SortClauses, filter, 0, 0);

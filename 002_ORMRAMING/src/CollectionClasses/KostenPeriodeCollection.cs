@@ -36,12 +36,6 @@ namespace ORMRAMING.CollectionClasses
 		}
 
 		/// <summary>Retrieves in this KostenPeriodeCollection object all KostenPeriodeEntity objects which have data in common with the specified related Entities.</summary>
-		public bool GetMultiManyToOne(IEntity faseInstance, IEntity kostenPostInstance)
-		{
-			return GetMultiManyToOne(faseInstance, kostenPostInstance, this.MaxNumberOfItemsToReturn, this.SortClauses, null, 0, 0);
-		}
-
-		/// <summary>Retrieves in this KostenPeriodeCollection object all KostenPeriodeEntity objects which have data in common with the specified related Entities.</summary>
 		public bool GetMultiManyToOne(IEntity faseInstance, IEntity kostenPostInstance, IPredicateExpression filter)
 		{
 			return GetMultiManyToOne(faseInstance, kostenPostInstance, this.MaxNumberOfItemsToReturn, this.SortClauses, filter, 0, 0);

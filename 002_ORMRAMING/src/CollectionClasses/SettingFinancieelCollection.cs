@@ -36,12 +36,6 @@ namespace ORMRAMING.CollectionClasses
 		}
 
 		/// <summary>Retrieves in this SettingFinancieelCollection object all SettingFinancieelEntity objects which have data in common with the specified related Entities.</summary>
-		public bool GetMultiManyToOne(IEntity kostenGroepInstance)
-		{
-			return GetMultiManyToOne(kostenGroepInstance, this.MaxNumberOfItemsToReturn, this.SortClauses, null, 0, 0);
-		}
-
-		/// <summary>Retrieves in this SettingFinancieelCollection object all SettingFinancieelEntity objects which have data in common with the specified related Entities.</summary>
 		public bool GetMultiManyToOne(IEntity kostenGroepInstance, IPredicateExpression filter)
 		{
 			return GetMultiManyToOne(kostenGroepInstance, this.MaxNumberOfItemsToReturn, this.SortClauses, filter, 0, 0);

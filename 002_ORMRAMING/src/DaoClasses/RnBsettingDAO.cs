@@ -31,11 +31,5 @@ namespace ORMRAMING.DaoClasses
 		{
 			return DbUtils.DetermineConnectionToUse(transactionToUse);
 		}
-
-		/// <summary>Creates a new data-adapter object and returns it</summary>
-		protected override DbDataAdapter CreateDataAdapter()
-		{
-			return DbUtils.CreateDataAdapter();
-		}
 	}
 }

@@ -45,12 +45,6 @@ namespace ORMRAMING.DaoClasses
 			return DbUtils.DetermineConnectionToUse(transactionToUse);
 		}
 
-		/// <summary>Creates a new data-adapter object and returns it</summary>
-		protected override DbDataAdapter CreateDataAdapter()
-		{
-			return DbUtils.CreateDataAdapter();
-		}
-
 		/// <summary>Creates the filter to apply to the resultset, using the foreign keys present in SettingAlgemeenEntity to fetch the related entities.</summary>
 		private IPredicateExpression CreateFilterUsingForeignKeys(IEntity kostenGroepInstance, IEntityFields fieldsToReturn)
 		{

@@ -29,7 +29,7 @@ namespace ORMRAMING.EntityClasses
 	{
 		#region Class Member Declarations
 		private SettingAlgemeenEntity _settingAlgemeen;
-		private bool	_alwaysFetchSettingAlgemeen, _alreadyFetchedSettingAlgemeen, _settingAlgemeenReturnsNewIfNotFound;
+		private bool	_alreadyFetchedSettingAlgemeen;
 		// __LLBLGENPRO_USER_CODE_REGION_START PrivateMembers
 		// __LLBLGENPRO_USER_CODE_REGION_END
 		#endregion
@@ -38,12 +38,6 @@ namespace ORMRAMING.EntityClasses
 		public AlgParticipantEntity()
 		{
 			InitClassEmpty(null);
-		}
-
-		/// <summary> CTor</summary>
-		public AlgParticipantEntity(System.Guid algParticipantId)
-		{
-			InitClassFetch(algParticipantId, null, null);
 		}
 
 		/// <summary>Performs the desync setup when a FK field has been changed. The entity referenced based on the FK field will be dereferenced and sync info will be removed.</summary>
@@ -57,48 +51,6 @@ namespace ORMRAMING.EntityClasses
 					break;
 				default:
 					base.PerformDesyncSetupFKFieldChange(fieldIndex);
-					break;
-			}
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return AlgParticipantEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "SettingAlgemeen":
-					toReturn.Add(Relations.SettingAlgemeenEntityUsingSettingAlgemeenId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "SettingAlgemeen":
-					_alreadyFetchedSettingAlgemeen = true;
-					this.SettingAlgemeen = (SettingAlgemeenEntity)entity;
-					break;
-				default:
 					break;
 			}
 		}
@@ -156,12 +108,6 @@ namespace ORMRAMING.EntityClasses
 			return toReturn;
 		}
 
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		public bool FetchUsingPK(System.Guid algParticipantId)
-		{
-			return Fetch(algParticipantId, null, null, null);
-		}
-
 		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
 		public override bool Refetch()
 		{
@@ -189,59 +135,6 @@ namespace ORMRAMING.EntityClasses
 		// __LLBLGENPRO_USER_CODE_REGION_END
 		#endregion
 
-		/// <summary> Retrieves the related entity of type 'SettingAlgemeenEntity', using a relation of type 'n:1'</summary>
-		public SettingAlgemeenEntity GetSingleSettingAlgemeen()
-		{
-			return GetSingleSettingAlgemeen(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'SettingAlgemeenEntity', using a relation of type 'n:1'</summary>
-		public virtual SettingAlgemeenEntity GetSingleSettingAlgemeen(bool forceFetch)
-		{
-			if( ( !_alreadyFetchedSettingAlgemeen || forceFetch || _alwaysFetchSettingAlgemeen) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
-			{
-				bool performLazyLoading = this.CheckIfLazyLoadingShouldOccur(Relations.SettingAlgemeenEntityUsingSettingAlgemeenId);
-				SettingAlgemeenEntity newEntity = new SettingAlgemeenEntity();
-				if(this.ParticipatesInTransaction)
-				{
-					this.Transaction.Add(newEntity);
-				}
-				bool fetchResult = false;
-				if(performLazyLoading)
-				{
-					fetchResult = newEntity.FetchUsingPK(this.SettingAlgemeenId);
-				}
-				if(fetchResult)
-				{
-					if(this.ActiveContext!=null)
-					{
-						newEntity = (SettingAlgemeenEntity)this.ActiveContext.Get(newEntity);
-					}
-					this.SettingAlgemeen = newEntity;
-				}
-				else
-				{
-					if(_settingAlgemeenReturnsNewIfNotFound)
-					{
-						if(performLazyLoading || (!performLazyLoading && (_settingAlgemeen == null)))
-						{
-							this.SettingAlgemeen = newEntity;
-						}
-					}
-					else
-					{
-						this.SettingAlgemeen = null;
-					}
-				}
-				_alreadyFetchedSettingAlgemeen = fetchResult;
-				if(this.ParticipatesInTransaction && !fetchResult)
-				{
-					this.Transaction.Remove(newEntity);
-				}
-			}
-			return _settingAlgemeen;
-		}
-
 		/// <summary> Performs the insert action of a new Entity to the persistent storage.</summary>
 		protected override bool InsertEntity()
 		{
@@ -254,13 +147,6 @@ namespace ORMRAMING.EntityClasses
 		{
 			AlgParticipantDAO dao = (AlgParticipantDAO)CreateDAOInstance();
 			return dao.UpdateExisting(base.Fields, base.Transaction);
-		}
-
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			AlgParticipantDAO dao = (AlgParticipantDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
 		}
 
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
@@ -292,32 +178,10 @@ namespace ORMRAMING.EntityClasses
 			return new TypeDefaultValue();
 		}
 
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			toReturn.Add("SettingAlgemeen", _settingAlgemeen);
-			return toReturn;
-		}
-
-		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
-		protected virtual void InitClassFetch(System.Guid algParticipantId, IValidator validator, IPrefetchPath prefetchPathToUse)
-		{
-			OnInitializing();
-			this.Validator = validator;
-			InitClassMembers();
-			this.Fields = CreateFields();
-			bool wasSuccesful = Fetch(algParticipantId, prefetchPathToUse, null, null);
-			this.IsNew = !wasSuccesful;
-			OnInitialized();
-		}
-
 		/// <summary> Initializes the class members</summary>
 		private void InitClassMembers()
 		{
 			_settingAlgemeen = null;
-			_settingAlgemeenReturnsNewIfNotFound = true;
-			_alwaysFetchSettingAlgemeen = false;
 			_alreadyFetchedSettingAlgemeen = false;
 			PerformDependencyInjection();
 			OnInitClassMembersComplete();
@@ -373,24 +237,11 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateAlgParticipantDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new AlgParticipantEntityFactory();
-		}
-
 		#region Class Property Declarations
 		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
 		public static AlgParticipantRelations Relations
 		{
 			get	{ return new AlgParticipantRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "AlgParticipantEntity";}
 		}
 
 		/// <summary> The AlgParticipantId property of the Entity AlgParticipant</summary>
@@ -461,57 +312,6 @@ namespace ORMRAMING.EntityClasses
 		{
 			get { return (System.String)GetValue((int)AlgParticipantFieldIndex.Dossiernr, true); }
 			set	{ SetValue((int)AlgParticipantFieldIndex.Dossiernr, value, true); }
-		}
-
-		/// <summary> Gets / sets related entity of type 'SettingAlgemeenEntity'. This property is not visible in databound grids.</summary>
-		[Browsable(false)]
-		public virtual SettingAlgemeenEntity SettingAlgemeen
-		{
-			get	{ return GetSingleSettingAlgemeen(false); }
-			set
-			{
-				if(this.IsDeserializing)
-				{
-					SetupSyncSettingAlgemeen(value);
-				}
-				else
-				{
-					if(value==null)
-					{
-						if(_settingAlgemeen != null)
-						{
-							_settingAlgemeen.UnsetRelatedEntity(this, "AlgParticipant");
-						}
-					}
-					else
-					{
-						if(_settingAlgemeen!=value)
-						{
-							((IEntity)value).SetRelatedEntity(this, "AlgParticipant");
-						}
-					}
-				}
-			}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.AlgParticipantEntity; }
 		}
 		#endregion
 	}

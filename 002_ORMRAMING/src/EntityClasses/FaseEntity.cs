@@ -63,48 +63,6 @@ namespace ORMRAMING.EntityClasses
 			}
 		}
 
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return FaseEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "SettingFasering":
-					toReturn.Add(Relations.SettingFaseringEntityUsingSettingFaseringId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "SettingFasering":
-					_alreadyFetchedSettingFasering = true;
-					this.SettingFasering = (SettingFaseringEntity)entity;
-					break;
-				default:
-					break;
-			}
-		}
-
 		/// <summary> Sets the internal parameter related to the fieldname passed to the instance relatedEntity. </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public override void SetRelatedEntity(IEntity relatedEntity, string fieldName)
@@ -156,12 +114,6 @@ namespace ORMRAMING.EntityClasses
 		{
 			List<IEntityCollection> toReturn = new List<IEntityCollection>();
 			return toReturn;
-		}
-
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		public bool FetchUsingPK(System.Guid faseId)
-		{
-			return Fetch(faseId, null, null, null);
 		}
 
 		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
@@ -256,12 +208,6 @@ namespace ORMRAMING.EntityClasses
 		#endregion
 
 		/// <summary> Retrieves the related entity of type 'SettingFaseringEntity', using a relation of type 'n:1'</summary>
-		public SettingFaseringEntity GetSingleSettingFasering()
-		{
-			return GetSingleSettingFasering(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'SettingFaseringEntity', using a relation of type 'n:1'</summary>
 		public virtual SettingFaseringEntity GetSingleSettingFasering(bool forceFetch)
 		{
 			if( ( !_alreadyFetchedSettingFasering || forceFetch || _alwaysFetchSettingFasering) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
@@ -322,13 +268,6 @@ namespace ORMRAMING.EntityClasses
 			return dao.UpdateExisting(base.Fields, base.Transaction);
 		}
 
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			FaseDAO dao = (FaseDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
-		}
-
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
 		protected virtual void InitClassEmpty(IValidator validatorToUse)
 		{
@@ -356,14 +295,6 @@ namespace ORMRAMING.EntityClasses
 		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
 		{
 			return new TypeDefaultValue();
-		}
-
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			toReturn.Add("SettingFasering", _settingFasering);
-			return toReturn;
 		}
 
 		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
@@ -439,24 +370,11 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateFaseDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new FaseEntityFactory();
-		}
-
 		#region Class Property Declarations
 		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
 		public static FaseRelations Relations
 		{
 			get	{ return new FaseRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "FaseEntity";}
 		}
 
 		/// <summary> The FaseId property of the Entity Fase</summary>
@@ -523,26 +441,6 @@ namespace ORMRAMING.EntityClasses
 					}
 				}
 			}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.FaseEntity; }
 		}
 		#endregion
 	}

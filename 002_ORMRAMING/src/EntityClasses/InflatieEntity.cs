@@ -29,7 +29,7 @@ namespace ORMRAMING.EntityClasses
 	{
 		#region Class Member Declarations
 		private SettingFinancieelEntity _settingFinancieel;
-		private bool	_alwaysFetchSettingFinancieel, _alreadyFetchedSettingFinancieel, _settingFinancieelReturnsNewIfNotFound;
+		private bool	_alreadyFetchedSettingFinancieel;
 		// __LLBLGENPRO_USER_CODE_REGION_START PrivateMembers
 		// __LLBLGENPRO_USER_CODE_REGION_END
 		#endregion
@@ -38,12 +38,6 @@ namespace ORMRAMING.EntityClasses
 		public InflatieEntity()
 		{
 			InitClassEmpty(null);
-		}
-
-		/// <summary> CTor</summary>
-		public InflatieEntity(System.Guid inflatieId)
-		{
-			InitClassFetch(inflatieId, null, null);
 		}
 
 		/// <summary>Performs the desync setup when a FK field has been changed. The entity referenced based on the FK field will be dereferenced and sync info will be removed.</summary>
@@ -57,48 +51,6 @@ namespace ORMRAMING.EntityClasses
 					break;
 				default:
 					base.PerformDesyncSetupFKFieldChange(fieldIndex);
-					break;
-			}
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return InflatieEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "SettingFinancieel":
-					toReturn.Add(Relations.SettingFinancieelEntityUsingSettingFinancieelId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "SettingFinancieel":
-					_alreadyFetchedSettingFinancieel = true;
-					this.SettingFinancieel = (SettingFinancieelEntity)entity;
-					break;
-				default:
 					break;
 			}
 		}
@@ -156,12 +108,6 @@ namespace ORMRAMING.EntityClasses
 			return toReturn;
 		}
 
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		public bool FetchUsingPK(System.Guid inflatieId)
-		{
-			return Fetch(inflatieId, null, null, null);
-		}
-
 		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
 		public override bool Refetch()
 		{
@@ -189,59 +135,6 @@ namespace ORMRAMING.EntityClasses
 		// __LLBLGENPRO_USER_CODE_REGION_END
 		#endregion
 
-		/// <summary> Retrieves the related entity of type 'SettingFinancieelEntity', using a relation of type 'n:1'</summary>
-		public SettingFinancieelEntity GetSingleSettingFinancieel()
-		{
-			return GetSingleSettingFinancieel(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'SettingFinancieelEntity', using a relation of type 'n:1'</summary>
-		public virtual SettingFinancieelEntity GetSingleSettingFinancieel(bool forceFetch)
-		{
-			if( ( !_alreadyFetchedSettingFinancieel || forceFetch || _alwaysFetchSettingFinancieel) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
-			{
-				bool performLazyLoading = this.CheckIfLazyLoadingShouldOccur(Relations.SettingFinancieelEntityUsingSettingFinancieelId);
-				SettingFinancieelEntity newEntity = new SettingFinancieelEntity();
-				if(this.ParticipatesInTransaction)
-				{
-					this.Transaction.Add(newEntity);
-				}
-				bool fetchResult = false;
-				if(performLazyLoading)
-				{
-					fetchResult = newEntity.FetchUsingPK(this.SettingFinancieelId);
-				}
-				if(fetchResult)
-				{
-					if(this.ActiveContext!=null)
-					{
-						newEntity = (SettingFinancieelEntity)this.ActiveContext.Get(newEntity);
-					}
-					this.SettingFinancieel = newEntity;
-				}
-				else
-				{
-					if(_settingFinancieelReturnsNewIfNotFound)
-					{
-						if(performLazyLoading || (!performLazyLoading && (_settingFinancieel == null)))
-						{
-							this.SettingFinancieel = newEntity;
-						}
-					}
-					else
-					{
-						this.SettingFinancieel = null;
-					}
-				}
-				_alreadyFetchedSettingFinancieel = fetchResult;
-				if(this.ParticipatesInTransaction && !fetchResult)
-				{
-					this.Transaction.Remove(newEntity);
-				}
-			}
-			return _settingFinancieel;
-		}
-
 		/// <summary> Performs the insert action of a new Entity to the persistent storage.</summary>
 		protected override bool InsertEntity()
 		{
@@ -254,13 +147,6 @@ namespace ORMRAMING.EntityClasses
 		{
 			InflatieDAO dao = (InflatieDAO)CreateDAOInstance();
 			return dao.UpdateExisting(base.Fields, base.Transaction);
-		}
-
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			InflatieDAO dao = (InflatieDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
 		}
 
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
@@ -292,32 +178,10 @@ namespace ORMRAMING.EntityClasses
 			return new TypeDefaultValue();
 		}
 
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			toReturn.Add("SettingFinancieel", _settingFinancieel);
-			return toReturn;
-		}
-
-		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
-		protected virtual void InitClassFetch(System.Guid inflatieId, IValidator validator, IPrefetchPath prefetchPathToUse)
-		{
-			OnInitializing();
-			this.Validator = validator;
-			InitClassMembers();
-			this.Fields = CreateFields();
-			bool wasSuccesful = Fetch(inflatieId, prefetchPathToUse, null, null);
-			this.IsNew = !wasSuccesful;
-			OnInitialized();
-		}
-
 		/// <summary> Initializes the class members</summary>
 		private void InitClassMembers()
 		{
 			_settingFinancieel = null;
-			_settingFinancieelReturnsNewIfNotFound = true;
-			_alwaysFetchSettingFinancieel = false;
 			_alreadyFetchedSettingFinancieel = false;
 			PerformDependencyInjection();
 			OnInitClassMembersComplete();
@@ -373,24 +237,11 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateInflatieDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new InflatieEntityFactory();
-		}
-
 		#region Class Property Declarations
 		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
 		public static InflatieRelations Relations
 		{
 			get	{ return new InflatieRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "InflatieEntity";}
 		}
 
 		/// <summary> The InflatieId property of the Entity Inflatie</summary>
@@ -419,57 +270,6 @@ namespace ORMRAMING.EntityClasses
 		{
 			get { return (System.Single)GetValue((int)InflatieFieldIndex.InflatiePerc, true); }
 			set	{ SetValue((int)InflatieFieldIndex.InflatiePerc, value, true); }
-		}
-
-		/// <summary> Gets / sets related entity of type 'SettingFinancieelEntity'. This property is not visible in databound grids.</summary>
-		[Browsable(false)]
-		public virtual SettingFinancieelEntity SettingFinancieel
-		{
-			get	{ return GetSingleSettingFinancieel(false); }
-			set
-			{
-				if(this.IsDeserializing)
-				{
-					SetupSyncSettingFinancieel(value);
-				}
-				else
-				{
-					if(value==null)
-					{
-						if(_settingFinancieel != null)
-						{
-							_settingFinancieel.UnsetRelatedEntity(this, "Inflatie");
-						}
-					}
-					else
-					{
-						if(_settingFinancieel!=value)
-						{
-							((IEntity)value).SetRelatedEntity(this, "Inflatie");
-						}
-					}
-				}
-			}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.InflatieEntity; }
 		}
 		#endregion
 	}

@@ -44,41 +44,6 @@ namespace ORMRAMING.EntityClasses
 			InitClassFetch(rnBkey, null, null);
 		}
 
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return RnBsettingEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				default:
-					break;
-			}
-		}
-
 		/// <summary> Sets the internal parameter related to the fieldname passed to the instance relatedEntity. </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public override void SetRelatedEntity(IEntity relatedEntity, string fieldName)
@@ -122,12 +87,6 @@ namespace ORMRAMING.EntityClasses
 			return toReturn;
 		}
 
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		public bool FetchUsingPK(System.String rnBkey)
-		{
-			return Fetch(rnBkey, null, null, null);
-		}
-
 		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
 		public override bool Refetch()
 		{
@@ -159,13 +118,6 @@ namespace ORMRAMING.EntityClasses
 			return dao.UpdateExisting(base.Fields, base.Transaction);
 		}
 
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			RnBsettingDAO dao = (RnBsettingDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
-		}
-
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
 		protected virtual void InitClassEmpty(IValidator validatorToUse)
 		{
@@ -193,13 +145,6 @@ namespace ORMRAMING.EntityClasses
 		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
 		{
 			return new TypeDefaultValue();
-		}
-
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			return toReturn;
 		}
 
 		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
@@ -243,26 +188,7 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateRnBsettingDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new RnBsettingEntityFactory();
-		}
-
 		#region Class Property Declarations
-		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
-		public static RnBsettingRelations Relations
-		{
-			get	{ return new RnBsettingRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "RnBsettingEntity";}
-		}
-
 		/// <summary> The RnBkey property of the Entity RnBsetting</summary>
 		public virtual System.String RnBkey
 		{
@@ -275,26 +201,6 @@ namespace ORMRAMING.EntityClasses
 		{
 			get { return (System.String)GetValue((int)RnBsettingFieldIndex.RnBvalue, true); }
 			set	{ SetValue((int)RnBsettingFieldIndex.RnBvalue, value, true); }
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.RnBsettingEntity; }
 		}
 		#endregion
 	}

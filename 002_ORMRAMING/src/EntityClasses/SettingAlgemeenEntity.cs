@@ -44,12 +44,6 @@ namespace ORMRAMING.EntityClasses
 			InitClassEmpty(null);
 		}
 
-		/// <summary> CTor</summary>
-		public SettingAlgemeenEntity(System.Guid settingAlgemeenId)
-		{
-			InitClassFetch(settingAlgemeenId, null, null);
-		}
-
 		/// <summary>Performs the desync setup when a FK field has been changed. The entity referenced based on the FK field will be dereferenced and sync info will be removed.</summary>
 		protected override void PerformDesyncSetupFKFieldChange(int fieldIndex)
 		{
@@ -61,68 +55,6 @@ namespace ORMRAMING.EntityClasses
 					break;
 				default:
 					base.PerformDesyncSetupFKFieldChange(fieldIndex);
-					break;
-			}
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return SettingAlgemeenEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "KostenGroep":
-					toReturn.Add(Relations.KostenGroepEntityUsingKostenGroepId);
-					break;
-				case "AlgInvoerItem":
-					toReturn.Add(Relations.AlgInvoerItemEntityUsingSettingAlgemeenId);
-					break;
-				case "AlgParticipant":
-					toReturn.Add(Relations.AlgParticipantEntityUsingSettingAlgemeenId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "KostenGroep":
-					_alreadyFetchedKostenGroep = true;
-					this.KostenGroep = (KostenGroepEntity)entity;
-					break;
-				case "AlgInvoerItem":
-					_alreadyFetchedAlgInvoerItem = true;
-					if(entity!=null)
-					{
-						this.AlgInvoerItem.Add((AlgInvoerItemEntity)entity);
-					}
-					break;
-				case "AlgParticipant":
-					_alreadyFetchedAlgParticipant = true;
-					if(entity!=null)
-					{
-						this.AlgParticipant.Add((AlgParticipantEntity)entity);
-					}
-					break;
-				default:
 					break;
 			}
 		}
@@ -192,12 +124,6 @@ namespace ORMRAMING.EntityClasses
 			toReturn.Add(_algInvoerItem);
 			toReturn.Add(_algParticipant);
 			return toReturn;
-		}
-
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		public bool FetchUsingPK(System.Guid settingAlgemeenId)
-		{
-			return Fetch(settingAlgemeenId, null, null, null);
 		}
 
 		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
@@ -345,12 +271,6 @@ namespace ORMRAMING.EntityClasses
 		}
 
 		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
-		public KostenGroepEntity GetSingleKostenGroep()
-		{
-			return GetSingleKostenGroep(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
 		public virtual KostenGroepEntity GetSingleKostenGroep(bool forceFetch)
 		{
 			if( ( !_alreadyFetchedKostenGroep || forceFetch || _alwaysFetchKostenGroep) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
@@ -411,13 +331,6 @@ namespace ORMRAMING.EntityClasses
 			return dao.UpdateExisting(base.Fields, base.Transaction);
 		}
 
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			SettingAlgemeenDAO dao = (SettingAlgemeenDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
-		}
-
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
 		protected virtual void InitClassEmpty(IValidator validatorToUse)
 		{
@@ -445,28 +358,6 @@ namespace ORMRAMING.EntityClasses
 		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
 		{
 			return new TypeDefaultValue();
-		}
-
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			toReturn.Add("KostenGroep", _kostenGroep);
-			toReturn.Add("AlgInvoerItem", _algInvoerItem);
-			toReturn.Add("AlgParticipant", _algParticipant);
-			return toReturn;
-		}
-
-		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
-		protected virtual void InitClassFetch(System.Guid settingAlgemeenId, IValidator validator, IPrefetchPath prefetchPathToUse)
-		{
-			OnInitializing();
-			this.Validator = validator;
-			InitClassMembers();
-			this.Fields = CreateFields();
-			bool wasSuccesful = Fetch(settingAlgemeenId, prefetchPathToUse, null, null);
-			this.IsNew = !wasSuccesful;
-			OnInitialized();
 		}
 
 		/// <summary> Initializes the class members</summary>
@@ -538,24 +429,11 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateSettingAlgemeenDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new SettingAlgemeenEntityFactory();
-		}
-
 		#region Class Property Declarations
 		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
 		public static SettingAlgemeenRelations Relations
 		{
 			get	{ return new SettingAlgemeenRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "SettingAlgemeenEntity";}
 		}
 
 		/// <summary> The SettingAlgemeenId property of the Entity SettingAlgemeen</summary>
@@ -636,26 +514,6 @@ namespace ORMRAMING.EntityClasses
 					}
 				}
 			}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.SettingAlgemeenEntity; }
 		}
 		#endregion
 	}

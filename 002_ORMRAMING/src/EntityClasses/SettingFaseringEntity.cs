@@ -43,12 +43,6 @@ namespace ORMRAMING.EntityClasses
 			InitClassEmpty(null);
 		}
 
-		/// <summary> CTor</summary>
-		public SettingFaseringEntity(System.Guid settingFaseringId)
-		{
-			InitClassFetch(settingFaseringId, null, null);
-		}
-
 		/// <summary>Performs the desync setup when a FK field has been changed. The entity referenced based on the FK field will be dereferenced and sync info will be removed.</summary>
 		protected override void PerformDesyncSetupFKFieldChange(int fieldIndex)
 		{
@@ -60,58 +54,6 @@ namespace ORMRAMING.EntityClasses
 					break;
 				default:
 					base.PerformDesyncSetupFKFieldChange(fieldIndex);
-					break;
-			}
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return SettingFaseringEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "KostenGroep":
-					toReturn.Add(Relations.KostenGroepEntityUsingKostenGroepId);
-					break;
-				case "Fase":
-					toReturn.Add(Relations.FaseEntityUsingSettingFaseringId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "KostenGroep":
-					_alreadyFetchedKostenGroep = true;
-					this.KostenGroep = (KostenGroepEntity)entity;
-					break;
-				case "Fase":
-					_alreadyFetchedFase = true;
-					if(entity!=null)
-					{
-						this.Fase.Add((FaseEntity)entity);
-					}
-					break;
-				default:
 					break;
 			}
 		}
@@ -303,12 +245,6 @@ namespace ORMRAMING.EntityClasses
 		}
 
 		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
-		public KostenGroepEntity GetSingleKostenGroep()
-		{
-			return GetSingleKostenGroep(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
 		public virtual KostenGroepEntity GetSingleKostenGroep(bool forceFetch)
 		{
 			if( ( !_alreadyFetchedKostenGroep || forceFetch || _alwaysFetchKostenGroep) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
@@ -369,13 +305,6 @@ namespace ORMRAMING.EntityClasses
 			return dao.UpdateExisting(base.Fields, base.Transaction);
 		}
 
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			SettingFaseringDAO dao = (SettingFaseringDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
-		}
-
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
 		protected virtual void InitClassEmpty(IValidator validatorToUse)
 		{
@@ -403,27 +332,6 @@ namespace ORMRAMING.EntityClasses
 		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
 		{
 			return new TypeDefaultValue();
-		}
-
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			toReturn.Add("KostenGroep", _kostenGroep);
-			toReturn.Add("Fase", _fase);
-			return toReturn;
-		}
-
-		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
-		protected virtual void InitClassFetch(System.Guid settingFaseringId, IValidator validator, IPrefetchPath prefetchPathToUse)
-		{
-			OnInitializing();
-			this.Validator = validator;
-			InitClassMembers();
-			this.Fields = CreateFields();
-			bool wasSuccesful = Fetch(settingFaseringId, prefetchPathToUse, null, null);
-			this.IsNew = !wasSuccesful;
-			OnInitialized();
 		}
 
 		/// <summary> Initializes the class members</summary>
@@ -491,24 +399,11 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateSettingFaseringDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new SettingFaseringEntityFactory();
-		}
-
 		#region Class Property Declarations
 		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
 		public static SettingFaseringRelations Relations
 		{
 			get	{ return new SettingFaseringRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "SettingFaseringEntity";}
 		}
 
 		/// <summary> The SettingFaseringId property of the Entity SettingFasering</summary>
@@ -575,26 +470,6 @@ namespace ORMRAMING.EntityClasses
 					}
 				}
 			}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.SettingFaseringEntity; }
 		}
 		#endregion
 	}

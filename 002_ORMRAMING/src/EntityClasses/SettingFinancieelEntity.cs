@@ -42,12 +42,6 @@ namespace ORMRAMING.EntityClasses
 			InitClassEmpty(null);
 		}
 
-		/// <summary> CTor</summary>
-		public SettingFinancieelEntity(System.Guid settingFinancieelId)
-		{
-			InitClassFetch(settingFinancieelId, null, null);
-		}
-
 		/// <summary>Performs the desync setup when a FK field has been changed. The entity referenced based on the FK field will be dereferenced and sync info will be removed.</summary>
 		protected override void PerformDesyncSetupFKFieldChange(int fieldIndex)
 		{
@@ -59,58 +53,6 @@ namespace ORMRAMING.EntityClasses
 					break;
 				default:
 					base.PerformDesyncSetupFKFieldChange(fieldIndex);
-					break;
-			}
-		}
-
-		/// <summary> Gets the inheritance info provider instance of the project this entity instance is located in.</summary>
-		protected override IInheritanceInfoProvider GetInheritanceInfoProvider()
-		{
-			return InheritanceInfoProviderSingleton.GetInstance();
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public override RelationCollection GetRelationsForFieldOfType(string fieldName)
-		{
-			return SettingFinancieelEntity.GetRelationsForField(fieldName);
-		}
-
-		/// <summary>Gets the relation objects which represent the relation the fieldName specified is mapped on. </summary>
-		public static RelationCollection GetRelationsForField(string fieldName)
-		{
-			RelationCollection toReturn = new RelationCollection();
-			switch(fieldName)
-			{
-				case "KostenGroep":
-					toReturn.Add(Relations.KostenGroepEntityUsingKostenGroepId);
-					break;
-				case "Inflatie":
-					toReturn.Add(Relations.InflatieEntityUsingSettingFinancieelId);
-					break;
-				default:
-					break;
-			}
-			return toReturn;
-		}
-
-		/// <summary> Sets the related entity property to the entity specified. If the property is a collection, it will add the entity specified to that collection.</summary>
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SetRelatedEntityProperty(string propertyName, IEntity entity)
-		{
-			switch(propertyName)
-			{
-				case "KostenGroep":
-					_alreadyFetchedKostenGroep = true;
-					this.KostenGroep = (KostenGroepEntity)entity;
-					break;
-				case "Inflatie":
-					_alreadyFetchedInflatie = true;
-					if(entity!=null)
-					{
-						this.Inflatie.Add((InflatieEntity)entity);
-					}
-					break;
-				default:
 					break;
 			}
 		}
@@ -173,12 +115,6 @@ namespace ORMRAMING.EntityClasses
 			List<IEntityCollection> toReturn = new List<IEntityCollection>();
 			toReturn.Add(_inflatie);
 			return toReturn;
-		}
-
-		/// <summary> Fetches the contents of this entity from the persistent storage using the primary key.</summary>
-		public bool FetchUsingPK(System.Guid settingFinancieelId)
-		{
-			return Fetch(settingFinancieelId, null, null, null);
 		}
 
 		/// <summary> Refetches the Entity from the persistent storage. Refetch is used to re-load an Entity which is marked "Out-of-sync", due to a save action. Refetching an empty Entity has no effect. </summary>
@@ -286,12 +222,6 @@ namespace ORMRAMING.EntityClasses
 		}
 
 		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
-		public KostenGroepEntity GetSingleKostenGroep()
-		{
-			return GetSingleKostenGroep(false);
-		}
-
-		/// <summary> Retrieves the related entity of type 'KostenGroepEntity', using a relation of type 'n:1'</summary>
 		public virtual KostenGroepEntity GetSingleKostenGroep(bool forceFetch)
 		{
 			if( ( !_alreadyFetchedKostenGroep || forceFetch || _alwaysFetchKostenGroep) && !this.IsSerializing && !this.IsDeserializing  && !this.InDesignMode)
@@ -352,13 +282,6 @@ namespace ORMRAMING.EntityClasses
 			return dao.UpdateExisting(base.Fields, base.Transaction);
 		}
 
-		/// <summary> Performs the update action of an existing Entity to the persistent storage.</summary>
-		protected override bool UpdateEntity(IPredicate updateRestriction)
-		{
-			SettingFinancieelDAO dao = (SettingFinancieelDAO)CreateDAOInstance();
-			return dao.UpdateExisting(base.Fields, base.Transaction, updateRestriction);
-		}
-
 		/// <summary> Initializes the class with empty data, as if it is a new Entity.</summary>
 		protected virtual void InitClassEmpty(IValidator validatorToUse)
 		{
@@ -386,27 +309,6 @@ namespace ORMRAMING.EntityClasses
 		protected override ITypeDefaultValue CreateTypeDefaultValueProvider()
 		{
 			return new TypeDefaultValue();
-		}
-
-		/// <summary>Gets all related data objects, stored by name. The name is the field name mapped onto the relation for that particular data element.</summary>
-		public override Dictionary<string, object> GetRelatedData()
-		{
-			Dictionary<string, object> toReturn = new Dictionary<string, object>();
-			toReturn.Add("KostenGroep", _kostenGroep);
-			toReturn.Add("Inflatie", _inflatie);
-			return toReturn;
-		}
-
-		/// <summary> Initializes the the entity and fetches the data related to the entity in this entity.</summary>
-		protected virtual void InitClassFetch(System.Guid settingFinancieelId, IValidator validator, IPrefetchPath prefetchPathToUse)
-		{
-			OnInitializing();
-			this.Validator = validator;
-			InitClassMembers();
-			this.Fields = CreateFields();
-			bool wasSuccesful = Fetch(settingFinancieelId, prefetchPathToUse, null, null);
-			this.IsNew = !wasSuccesful;
-			OnInitialized();
 		}
 
 		/// <summary> Initializes the class members</summary>
@@ -474,24 +376,11 @@ namespace ORMRAMING.EntityClasses
 			return DAOFactory.CreateSettingFinancieelDAO();
 		}
 
-		/// <summary> Creates the entity factory for this type.</summary>
-		protected override IEntityFactory CreateEntityFactory()
-		{
-			return new SettingFinancieelEntityFactory();
-		}
-
 		#region Class Property Declarations
 		/// <summary> The relations object holding all relations of this entity with other entity classes.</summary>
 		public static SettingFinancieelRelations Relations
 		{
 			get	{ return new SettingFinancieelRelations(); }
-		}
-
-		/// <summary>Returns the full name for this entity, which is important for the DAO to find back persistence info for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override string LLBLGenProEntityName
-		{
-			get { return "SettingFinancieelEntity";}
 		}
 
 		/// <summary> The SettingFinancieelId property of the Entity SettingFinancieel</summary>
@@ -572,26 +461,6 @@ namespace ORMRAMING.EntityClasses
 					}
 				}
 			}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		protected override bool LLBLGenProIsSubType
-		{
-			get { return false;}
-		}
-
-		/// <summary> Gets the type of the hierarchy this entity is in. </summary>
-		[Browsable(false), XmlIgnore]
-		protected override InheritanceHierarchyType LLBLGenProIsInHierarchyOfType
-		{
-			get { return InheritanceHierarchyType.None;}
-		}
-
-		/// <summary>Returns the ORMRAMING.EntityType enum value for this entity.</summary>
-		[Browsable(false), XmlIgnore]
-		public override int LLBLGenProEntityTypeValue
-		{
-			get { return (int)ORMRAMING.EntityType.SettingFinancieelEntity; }
 		}
 		#endregion
 	}

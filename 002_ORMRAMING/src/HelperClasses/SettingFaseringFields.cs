@@ -18,18 +18,6 @@ namespace ORMRAMING.HelperClasses
 		{
 			get { return (EntityField)EntityFieldFactory.Create(SettingFaseringFieldIndex.KostenGroepId);}
 		}
-
-		/// <summary>Creates a new SettingFaseringEntity.FaseringOptie field instance</summary>
-		public static EntityField FaseringOptie
-		{
-			get { return (EntityField)EntityFieldFactory.Create(SettingFaseringFieldIndex.FaseringOptie);}
-		}
-
-		/// <summary>Creates a new SettingFaseringEntity.Opmerking field instance</summary>
-		public static EntityField Opmerking
-		{
-			get { return (EntityField)EntityFieldFactory.Create(SettingFaseringFieldIndex.Opmerking);}
-		}
 		
 	}
 }
