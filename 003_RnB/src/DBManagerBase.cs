@@ -98,7 +98,7 @@ namespace RnB
             {
                 DbUtilsActualConnectionString = backupConnectionString;
                 error = string.Format("De database '" + FileOmschrijving + "' kan niet gekoppeld worden aan deze applicatie. Ten minste applicatieversie {0}.{1}.{2} is vereist."
-                    , ver.Major, ver.Minor, ver.Build);
+                    , appVersionRequiredByDb.Split('.'));
                 return false;
             }
 

@@ -56,21 +56,19 @@ namespace RnB
         #region Values
 
         /// <summary>
-        /// Empty text gives null; other text is parsed in the current culture and throws a
-        /// FormatException when it is no whole number.
+        /// The text parsed in the current culture; null when it is empty or no whole number.
         /// </summary>
         public int? ValueInteger
         {
-            get { return string.IsNullOrWhiteSpace(this.Text) ? (int?)null : int.Parse(this.Text.Trim(), NumberStyles.Integer, CultureInfo.CurrentCulture); }
+            get { int waarde; return int.TryParse(this.Text.Trim(), NumberStyles.Integer, CultureInfo.CurrentCulture, out waarde) ? waarde : (int?)null; }
         }
 
         /// <summary>
-        /// Empty text gives null; other text is parsed in the current culture and throws a
-        /// FormatException when it is no number.
+        /// The text parsed in the current culture; null when it is empty or no number.
         /// </summary>
         public float? ValueSingle
         {
-            get { return string.IsNullOrWhiteSpace(this.Text) ? (float?)null : float.Parse(this.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture); }
+            get { float waarde; return float.TryParse(this.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out waarde) ? waarde : (float?)null; }
         }
 
         #endregion

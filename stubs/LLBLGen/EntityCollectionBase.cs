@@ -181,11 +181,10 @@ namespace SD.LLBLGen.Pro.ORMSupportClasses
 			return _items.FindIndex(e => ReferenceEquals(e, entity));
 		}
 
-		/// <summary>An entity added (back) is no longer removed: it leaves RemovedEntitiesTracker, and is linked to the containing entity.</summary>
+		/// <summary>Links an added entity to the containing entity; RemovedEntitiesTracker is left as it is (callers take an entity
+		/// added back out of it themselves).</summary>
 		private void LinkToContainingEntity(TEntity entity)
 		{
-			IContainedCollection tracker = RemovedEntitiesTracker as IContainedCollection;
-			if(tracker != null) tracker.RemoveUntracked(entity);
 			if(_containingEntity != null && _containingEntityFieldName != null)
 			{
 				entity.SetRelatedEntity(_containingEntity, _containingEntityFieldName);

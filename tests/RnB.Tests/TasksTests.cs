@@ -523,6 +523,19 @@ namespace RnB.Tests
         }
 
         [Fact]
+        public void Faseren_OngedaanMaken()
+        {
+            // Saved, then unphased and phased: both periods are removed; undo (WinMainRaming's undo) brings both back.
+            Opslaan(m_controle);
+            TaskMuteerData.KostenpostSetOngefaseerd(m_controle);
+            TaskMuteerData.KostenpostSetGefaseerd(m_controle);
+            Assert.Equal(2, m_controle.KostenPeriodeRemovedEntitiesTracker.Count);
+            Assert.True(TaskMuteerData.PullALLPeriodeFromKostenperiodeRET(m_controle));
+            Assert.Equal(2, m_controle.KostenPeriode.Count);
+            Assert.Empty(m_controle.KostenPeriodeRemovedEntitiesTracker);
+        }
+
+        [Fact]
         public void Verwijderen_MetZijnRegels()
         {
             string fout;
