@@ -252,6 +252,31 @@ namespace RnB.Tests
             Assert.Equal("0.1 * {" + controleKopie.KostenPostId + "}", terug.KostenPost.GetKostenPostByNaam("Onvoorzien").KostenPeriode[0].AggregatieFormule);
             Assert.Equal(2, r.Fase1.GetPeriodenRelated().Count);
 
+            // A subgroup with a phasing of its own, copied under the same parent, keeps a copy of that phasing.
+            KostenGroepEntity eigen = r.Project.KostenGroepChildren.AddNew();
+            eigen.KostenGroepId = Guid.NewGuid();
+            eigen.KostenGroepType = (int)enmKostenGroepType.kostengroep;
+            eigen.Naam = "Eigen";
+            eigen.Saved = DateTime.Now;
+            SettingFaseringEntity eigenFasering = eigen.SettingFasering.AddNew();
+            eigenFasering.SettingFaseringId = Guid.NewGuid();
+            eigenFasering.FaseringOptie = (int)enmFaseringsType.concreet;
+            FaseEntity eigenFase = eigenFasering.Fase.AddNew();
+            eigenFase.FaseId = Guid.NewGuid();
+            eigenFase.Naam = "eigen";
+            eigenFase.Duur = 10;
+            eigenFase.SortNr = 0;
+            KostenPostEntity eigenPost = NieuwePost(eigen, "Peilbuizen", enmKostenpostType.standaardPost, 0);
+            eigenPost.IsGefaseerd = true;
+            NieuwePeriode(eigenPost, eigenFase, 10m);
+            Assert.True(r.Project.Save(true));
+            KostenGroepEntity eigenKopie = new KostenGroepEntity(eigen.KostenGroepId).AppendClone(r.Project, true);
+            Assert.Equal(enmFaseringsType.concreet, eigenKopie.GetFaseringsType());
+            Guid kopieFase = eigenKopie.SettingFasering[0].Fase.Single().FaseId;
+            Assert.NotEqual(eigenFase.FaseId, kopieFase);
+            Assert.Equal(kopieFase, eigenKopie.KostenPost[0].KostenPeriode[0].FaseId);
+            Assert.True(eigenKopie.Save(true));
+
             // A cloned phasing copies the phases and remembers their old ids.
             SettingFaseringEntity faseringKopie = r.Project.SettingFasering[0].GetClone();
             Assert.Equal(2, faseringKopie.Fase.Count);

@@ -223,21 +223,20 @@ namespace ORMKENTALLEN.EntityClasses
 			}
 		}
 
-		/// <summary> Returns a list with related entities of this entity, which should be persisted before this entity. </summary>
-		/// <returns>A list with referenced entities which have to be persisted before this entity.</returns>
+		/// <summary> Returns a list with related entities of this entity, which should be persisted after this entity. </summary>
+		/// <returns>A list with referenced entities which have to be persisted after this entity.</returns>
 		public override List<IEntity> GetDependingRelatedEntities()
 		{
 			List<IEntity> toReturn = new List<IEntity>();
 			return toReturn;
 		}
 		
-		/// <summary> Returns a list with related entities of this entity, which depend on this entity. </summary>
-		/// <returns>A list with referenced entities which have to be persisted after this entity.</returns>
+		/// <summary> Returns a list with related entities this entity depends on. </summary>
+		/// <returns>A list with referenced entities which have to be persisted before this entity.</returns>
 		public override List<IEntity> GetDependentRelatedEntities()
 		{
 			List<IEntity> toReturn = new List<IEntity>();
-			// The group is listed as depending on this entity, so it is persisted after this
-			// entity.
+			// The group (m:1) is persisted before this entity, so its key is there for the foreign key.
 			if(_kentalGroep!=null)
 			{
 				toReturn.Add(_kentalGroep);
@@ -1179,9 +1178,8 @@ namespace ORMKENTALLEN.EntityClasses
 			// per 2 years give (4 + 0.5) / 2 = 2.25, which rounds to 2 times per year.
 			if(HasFrequentieMax && HasFrequentieMin)
 			{
-				// Only the minimum side is tested for eenmalig. A continuous maximum with a finite
-				// minimum falls through to the averaging below, so 500 takes part in the mean.
-				if(min == 500d)
+				// Either side eenmalig makes the mean eenmalig, so 500 never takes part in the mean.
+				if(min == 500d || max == 500d)
 				{
 					freqType = enmFreqType.eenmalig;
 					freqValue = null;

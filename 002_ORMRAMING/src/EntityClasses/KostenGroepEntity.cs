@@ -1810,7 +1810,7 @@ namespace ORMRAMING.EntityClasses
 				switch (eigenFaseringsType)
 				{
 					case RnBCommon.enmFaseringsType.concreet:
-						if (targetParentKostenGroep.GetSettingFaseringConcreet().SettingFaseringId != clone.GetSettingFaseringConcreet().SettingFaseringId)
+						if (targetParentKostenGroep.GetSettingFaseringConcreet().SettingFaseringId != this.GetSettingFaseringConcreet().SettingFaseringId)
 						{
 							newSettingFasering = this.GetSettingFaseringConcreet().GetClone();
 						}

@@ -235,7 +235,7 @@ namespace RnBCommon
         /// </summary>
         public static string GetLegalFilename(string fileName)
         {
-            char[] invalidChars = new char[] { '<', '>', '?', '[', ']', ':', '|', '*', '/' };  // ':' <- weinig op gelet !!
+            char[] invalidChars = new char[] { '<', '>', '?', '[', ']', ':', '|', '*', '/', '\\', '"' };  // ':' <- weinig op gelet !!
             for (int teller = 0; teller < invalidChars.Length; teller++)
             {
                 fileName = fileName.Replace(invalidChars[teller], '_');
@@ -255,10 +255,12 @@ namespace RnBCommon
         public static string GetMD5string(string inputvalue)
         {
             // Initialize a MD5 hash object
-            System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-
-            // Compute the hash of the given string
-            byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(inputvalue));
+            byte[] hash;
+            using (System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider())
+            {
+                // Compute the hash of the given string
+                hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(inputvalue));
+            }
 
             // Read hash into a string
             string hashstring = System.Convert.ToBase64String(hash);
