@@ -105,8 +105,18 @@ namespace RnB
 
 
             // DBVersionOK returns true or throws, so compaction and saving run only on a schema at
-            // the prescribed version. An exception here leaves the new connection string in place.
-            if (DBVersionOK())
+            // the prescribed version. An exception here restores the previous connection string first.
+            bool dbVersionOK;
+            try
+            {
+                dbVersionOK = DBVersionOK();
+            }
+            catch
+            {
+                DbUtilsActualConnectionString = backupConnectionString;
+                throw;
+            }
+            if (dbVersionOK)
             {
                 CompactAndConvertEncryptionMode(dbFile);
                 if (saveSetting)

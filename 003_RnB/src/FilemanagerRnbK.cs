@@ -175,14 +175,15 @@ namespace RnB
             if (TaskMuteerData.ValidateDeleteEntity(entity, out foutmelding))
             {
                 // Deletion needs both validation and user confirmation. The row is removed from
-                // the view before the database delete runs.
+                // the view only after the database delete has run.
                 if (MessageBox.Show("'" + entity.ToString() + "' wordt volledig verwijderd. Dit kan niet worden ongedaan gemaakt.", "Verwijderen " + ItemNaam, MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.OK)
                 {
                     KentalGroepCollection huidigeItems = (KentalGroepCollection)lvwEntities.ItemsSource;
-                    huidigeItems.Remove(entity);
 
-
-                    TaskMuteerData.DeleteAndRemoveItemFromCollection(null, entity, out foutmelding);
+                    if (TaskMuteerData.DeleteAndRemoveItemFromCollection(null, entity, out foutmelding))
+                        huidigeItems.Remove(entity);
+                    else
+                        MessageBox.Show(foutmelding, "Verwijderen " + ItemNaam, MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
             }
         }

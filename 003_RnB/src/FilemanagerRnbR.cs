@@ -225,9 +225,11 @@ namespace RnB
         if (confirmDelete == MessageBoxResult.OK)
         {
           KostenGroepCollection entities = (KostenGroepCollection)this.lvwEntities.ItemsSource;
-          // The row leaves the bound list before the entity is deleted from the file.
-          entities.Remove(raming);
-          TaskMuteerData.DeleteAndRemoveItemFromCollection(null, raming, out errorMsg);
+          // The row leaves the bound list only after the entity is deleted from the file.
+          if (TaskMuteerData.DeleteAndRemoveItemFromCollection(null, raming, out errorMsg))
+            entities.Remove(raming);
+          else
+            MessageBox.Show(errorMsg, "Verwijderen " + this.ItemNaam, MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
       }
     }

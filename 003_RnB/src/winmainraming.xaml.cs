@@ -121,7 +121,9 @@ namespace RnB
                 // The timeout is 3 seconds. Any network failure falls into the catch and the
                 // application continues without an update notice.
                 request.Timeout = 3000;
-                request.Credentials = CredentialCache.DefaultNetworkCredentials;
+                // The check is plain HTTP to an outside server, so the user's Windows network
+                // credentials are not offered with it.
+                request.UseDefaultCredentials = false;
                 response = request.GetResponse();
                 // A response without a Content-Length header reports -1 here, so its body is never
                 // read and no update is announced.

@@ -31,6 +31,12 @@ namespace RnB
     /// </summary>
     private static Int32 m_uiThread_ID;
     private static Dictionary<Int32, DateTime> m_startTimes = new Dictionary<Int32, DateTime>();
+    /// <summary>
+    /// Task threads and the UI thread both reach m_taskStacks, m_urgentMessagesReported, m_threads
+    /// and m_startTimes, so each access to them takes this lock. It is never held across a
+    /// Dispatcher call.
+    /// </summary>
+    private static readonly Object m_mapsLock = new Object();
 
     private delegate void CrossThreadDelegate1(Int32 threadId, String threadName);
     private delegate void CrossThreadDelegate2(Int32 threadId, Int32 bullentIndent, String tekst, Color kleur);
@@ -99,14 +105,22 @@ namespace RnB
     public void CreateNewTabInvocation(String tabheaderText)
     {
       Int32 threadId = CurrentThreadId;
-      // A tab is made only once per thread, so nested StartTask calls on the same thread write
-      // into the same tab.
-      if (!m_taskStacks.ContainsKey(threadId))
+      Boolean nieuweTab;
+      lock (m_mapsLock)
       {
-        // Als er geen taak draait op deze thread, dan beschouwen we de thread als een
-        // rechtstreekse gebruikersthread, en dus wordt CreateNewTab op de UI-thread
-        // uitgevoerd met de huidige thread
-        m_threads.Add(threadId, Thread.CurrentThread);
+        // A tab is made only once per thread, so nested StartTask calls on the same thread write
+        // into the same tab.
+        nieuweTab = !m_taskStacks.ContainsKey(threadId);
+        if (nieuweTab)
+        {
+          // Als er geen taak draait op deze thread, dan beschouwen we de thread als een
+          // rechtstreekse gebruikersthread, en dus wordt CreateNewTab op de UI-thread
+          // uitgevoerd met de huidige thread
+          m_threads.Add(threadId, Thread.CurrentThread);
+        }
+      }
+      if (nieuweTab)
+      {
         // Invoke waits until the tab and its stack exist, so GetTaskStack in StartTask finds them.
         Application.Current.Dispatcher.Invoke(
           m_createTabOnUIthread,
@@ -119,32 +133,32 @@ namespace RnB
     {
       get
       {
-        return m_urgentMessagesReported[CurrentThreadId];
+        lock (m_mapsLock) return m_urgentMessagesReported[CurrentThreadId];
       }
       set
       {
-        m_urgentMessagesReported[CurrentThreadId] = value;
+        lock (m_mapsLock) m_urgentMessagesReported[CurrentThreadId] = value;
       }
     }
 
     private Boolean UrgentMessagesReported(Int32 threadId)
     {
-      return Convert.ToBoolean(m_urgentMessagesReported[threadId]);
+      lock (m_mapsLock) return Convert.ToBoolean(m_urgentMessagesReported[threadId]);
     }
 
     private Stack<String> GetTaskStack()
     {
-      return m_taskStacks[CurrentThreadId];
+      lock (m_mapsLock) return m_taskStacks[CurrentThreadId];
     }
 
     private Thread GetCurrentThread()
     {
-      return m_threads[CurrentThreadId];
+      lock (m_mapsLock) return m_threads[CurrentThreadId];
     }
 
     private Thread GetThread(Int32 threadId)
     {
-      return m_threads[threadId];
+      lock (m_mapsLock) return m_threads[threadId];
     }
 
     private Int32 CurrentThreadId
@@ -207,13 +221,16 @@ namespace RnB
           DispatcherPriority.Background,
           -1, String.Empty);
 
-        if (!m_startTimes.ContainsKey(threadId))
+        lock (m_mapsLock)
         {
-          m_startTimes.Add(threadId, DateTime.Now);
-        }
-        else
-        {
-          m_startTimes[threadId] = DateTime.Now;
+          if (!m_startTimes.ContainsKey(threadId))
+          {
+            m_startTimes.Add(threadId, DateTime.Now);
+          }
+          else
+          {
+            m_startTimes[threadId] = DateTime.Now;
+          }
         }
       }
       // Indents 30 per nesting level. For example, the third nested task logs START at (3 - 1) *
@@ -271,11 +288,12 @@ namespace RnB
 
       this.SetExtraMessage(ex.GetType().Name + ": " + ex.Message + "\n\n", (Int32)TaskMsgType.Error);
       Int32 taskThreadId = this.CurrentThreadId;
-      this.TaskUrgentMessagesReported = true;
       this.EnableCloseButton(taskThreadId);
-      // After an exception the thread keeps its tab, but its stack and warning flag are reset, so
-      // a later StartTask writes into the same tab.
+      // After an exception the thread keeps its tab, but its stack is reset, so a later StartTask
+      // writes into the same tab. The warning flag is set again after the reset, so the tab stays
+      // open when a caller ends its task.
       CleanUp(taskThreadId, true);
+      this.TaskUrgentMessagesReported = true;
     }
 
     public void EnableCloseButton()
@@ -392,18 +410,21 @@ namespace RnB
 
     private static void CleanUp(Int32 taskThreadId, Boolean exceptionOccurred)
     {
-      if (exceptionOccurred)
+      lock (m_mapsLock)
       {
-        m_urgentMessagesReported[taskThreadId] = false;
-        // m_threads and m_tabPages keep their entries here, so the tab stays usable.
-        m_taskStacks[taskThreadId] = new Stack<String>();
-      }
-      else
-      {
-        m_urgentMessagesReported.Remove(taskThreadId);
-        m_threads.Remove(taskThreadId);
-        m_taskStacks.Remove(taskThreadId);
-        m_tabPages.Remove(taskThreadId);
+        if (exceptionOccurred)
+        {
+          m_urgentMessagesReported[taskThreadId] = false;
+          // m_threads and m_tabPages keep their entries here, so the tab stays usable.
+          m_taskStacks[taskThreadId] = new Stack<String>();
+        }
+        else
+        {
+          m_urgentMessagesReported.Remove(taskThreadId);
+          m_threads.Remove(taskThreadId);
+          m_taskStacks.Remove(taskThreadId);
+          m_tabPages.Remove(taskThreadId);
+        }
       }
     }
 
@@ -426,8 +447,11 @@ namespace RnB
 
       Thickness margin = new Thickness(12);
 
-      m_taskStacks.Add(threadId, new Stack<String>());
-      m_urgentMessagesReported.Add(threadId, false);
+      lock (m_mapsLock)
+      {
+        m_taskStacks.Add(threadId, new Stack<String>());
+        m_urgentMessagesReported.Add(threadId, false);
+      }
 
       TabItem newtabPage = new TabItem();
       newtabPage.Name = "tab" + threadId.ToString();
@@ -533,6 +557,7 @@ namespace RnB
     private void SetProgressBarOnUIThread(Int32 threadId, Int32 value)
     {
       ProgressBar prgBar = GetPrgBar(threadId);
+      prgBar.Visibility = Visibility.Visible;
       prgBar.Value = value;
       this.UpdateLayout();
     }
@@ -550,7 +575,8 @@ namespace RnB
       {
         RichTextBox rtb = GetRtb(threadId);
 
-        TimeSpan timespan = DateTime.Now.Subtract(m_startTimes[threadId]);
+        TimeSpan timespan;
+        lock (m_mapsLock) timespan = DateTime.Now.Subtract(m_startTimes[threadId]);
 
         Paragraph newparagraph = null;
         if (urgentReported == false)
