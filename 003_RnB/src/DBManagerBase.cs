@@ -367,12 +367,14 @@ namespace RnB
         /// </summary>
         private void CompactAndConvertEncryptionMode(string dbFile)
         {
-            SqlCeEngine engineSqlCe = new SqlCeEngine(DbUtilsActualConnectionString);
-            DbUtilsActualConnectionString = "data source=" + dbFile
-                + ";password=" + RnBSecurity.Decrypt("Ori+5UPbRrGBMeIRN3SvaN==")
-                + ";encryption mode=ppc2003 compatibility;"; //pocketPC
+            using (SqlCeEngine engineSqlCe = new SqlCeEngine(DbUtilsActualConnectionString))
+            {
+                DbUtilsActualConnectionString = "data source=" + dbFile
+                    + ";password=" + RnBSecurity.Decrypt("Ori+5UPbRrGBMeIRN3SvaN==")
+                    + ";encryption mode=ppc2003 compatibility;"; //pocketPC
 
-            engineSqlCe.Compact(DbUtilsActualConnectionString);
+                engineSqlCe.Compact(DbUtilsActualConnectionString);
+            }
         }
     }
 }

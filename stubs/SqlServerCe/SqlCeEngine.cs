@@ -4,7 +4,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public sealed class SqlCeEngine
+    public sealed class SqlCeEngine : IDisposable
     {
         private readonly string localConnectionString;
 
@@ -44,5 +44,8 @@ namespace System.Data.SqlServerCe
                 throw new SqlCeException("The database file already exists. [ Data Source = " + file + " ]");
             using (SqlCeConnection.OpenFile(file)) { }
         }
+
+        /// <summary>The engine holds no open file between calls, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 }
