@@ -48,7 +48,7 @@ namespace Tasks
                 string guidStr = match.Value.Substring(1, match.Value.Length - 2); //haalt de { } ervanaf
                 if (guidStr == ALLEKOSTENPOSTENINGROEP_NAAM)
                 {
-                    rawFormula = rawFormula.Replace(guidStr, ALLEKOSTENPOSTENINGROEP_GUID.ToString());
+                    rawFormula = rawFormula.Replace(match.Value, "{" + ALLEKOSTENPOSTENINGROEP_GUID + "}");
                 }
                 else
                 {

@@ -155,10 +155,14 @@ namespace Tasks
 			}
 			catch (Exception ex)
 			{
-				// On an ordinary exception no callback is made, so a waiting caller never hears a
-				// result.
+				// An ordinary exception is reported, and the caller still hears a result: false.
 				m_userInformer.EnableCloseButton();
 				m_userInformer.HandleException(ex);
+
+				if (m_callBackMethod != null)
+				{
+					m_callBackMethod(false);
+				}
 			}
 		}
 

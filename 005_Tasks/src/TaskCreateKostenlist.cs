@@ -193,6 +193,8 @@ namespace Tasks
             {
                 foreach (KostenGroepEntity childKostenGroep in kostenGroep.KostenGroepChildren)
                 {
+                    // Sorted like the displayed group's items in OnExecute.
+                    childKostenGroep.KostenPost.SortOnSortNr();
                     AddKostenposten(childKostenGroep);
                 }
             }

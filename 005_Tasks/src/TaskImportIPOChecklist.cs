@@ -92,7 +92,8 @@ namespace Tasks
             // spaces still work.
             OleDbConnection conn = new OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=""" + m_mdbFile + @"""");
 			conn.Open();
-
+			try
+			{
             OleDbCommand cmdChecklistItems = new OleDbCommand(@"
             SELECT * FROM tblClItem 
             WHERE intCL_REF = ? 
@@ -402,10 +403,13 @@ namespace Tasks
                 ExtraMessage("Bezig met " + kental.Naam + " (checklistitemID " + rdrChecklistItems["lngCLitem_ID"].ToString() + ")", (byte)TaskMsgType.Normal);
                 kental.Save();
 			}
-			// The connection is closed only on the normal path. Any exception thrown in the loop
-			// leaves it open.
-			conn.Close();
-			conn.Dispose();
+			}
+			finally
+			{
+				// Also after an exception in the loop, so the file is not left open.
+				conn.Close();
+				conn.Dispose();
+			}
 
             // check for groups that are not represented by any kentallen:
             MarkeerLegeGroepen(m_ipoChecklistBasiskentallenlijst);

@@ -71,18 +71,17 @@ namespace Tasks
             entityNext.SortNr = entity.SortNr;
             entity.SortNr = tmp;
 
+            bool ok = true;
             if (persist)
             {
                 string trashString;
-                // The results of both saves are ignored, so a failed save still returns true and
-                // leaves the in-memory swap in place.
-                TaskMuteerData.Save(entityNext, false, out trashString);
-                TaskMuteerData.Save(entity, false, out trashString);
+                // A failed save returns false; the in-memory swap stays in place.
+                ok = TaskMuteerData.Save(entityNext, false, out trashString) && TaskMuteerData.Save(entity, false, out trashString);
             }
 
             ((RnBCommon.ISortNrCollection)collectie).SortOnSortNr();
 
-            return true;
+            return ok;
         }
 
         /// <summary>verplaats een entity in een gegeven collectie naar de plek voor een andere entity</summary>
@@ -698,12 +697,14 @@ namespace Tasks
                     FaseCollection fasenRemoved = (FaseCollection)ClassCurr.Fase.RemovedEntitiesTracker;
                     if (fasenRemoved != null)
                     {
-                        foreach (FaseEntity fe in (FaseCollection)fasenRemoved)
+                        foreach (FaseEntity fe in fasenRemoved.ToList())
                         {
                             // A phase still in use is kept and reported; the save then returns false.
                             if (ClassCurr.GetPeriodenRelated(fe.FaseId).Count > 0) { error = error + "Fase " + fe.ToString() + " kan niet worden verwijderd want wordt toegepast in een of meerdere kostenposten"; continue; }
                             string deleteError;
                             TaskMuteerData.DeleteFromDb(fe, out deleteError, false);
+                            // A deleted phase leaves the tracker, so a next save does not delete it again.
+                            fasenRemoved.Remove(fe);
                         }
                     }
                 } else
@@ -726,6 +727,9 @@ namespace Tasks
                             TaskMuteerData.DeleteFromDb(ape, out error, false);
                         }
                     }
+                    // As with the periods above: the deleted items are not deleted again on a next save.
+                    ((SettingAlgemeenEntity)entity).AlgInvoerItem.RemovedEntitiesTracker = null;
+                    ((SettingAlgemeenEntity)entity).AlgParticipant.RemovedEntitiesTracker = null;
                 } else
                 if (entity is ORMRAMING.EntityClasses.SettingFinancieelEntity)
                 {
@@ -737,6 +741,7 @@ namespace Tasks
                             TaskMuteerData.DeleteFromDb(ine, out error, false);
                         }
                     }
+                    ((SettingFinancieelEntity)entity).Inflatie.RemovedEntitiesTracker = null;
                 }
 
                 // entity wordt gezien als edited als het gesaved gaat worden? dan gesaved:

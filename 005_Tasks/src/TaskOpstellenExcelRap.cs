@@ -742,6 +742,9 @@ namespace Tasks
         {
             ExtraMessage("- export afronden ", 0);
 
+            // Excel did not start: there is nothing to save or release.
+            if (m_excelApp == null) { return; }
+
             // Without a file name, the workbook is not saved. Excel is made visible and left under
             // user control, so only the COM references are released and Quit is not called.
             if (m_legalFileName == null || m_legalFileName == string.Empty)
@@ -757,8 +760,12 @@ namespace Tasks
             }
             else
             {
-                m_excelBook.SaveAs(m_legalFileName, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlExclusive, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-                ExtraMessage("Opgeslagen : " + m_legalFileName, 0);
+                // Without a workbook there is nothing to save; Excel is still quit below.
+                if (m_excelBook != null)
+                {
+                    m_excelBook.SaveAs(m_legalFileName, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlExclusive, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                    ExtraMessage("Opgeslagen : " + m_legalFileName, 0);
+                }
 
                 //i have to release every object that i have created.
                 CleanUpCOM(m_excelSheet);              

@@ -182,6 +182,11 @@ namespace RnB.Tests
             Assert.Equal(enmNCWcalcResultType.calculatieSuccesvol, m_maaien.KostenPeriode[0].NcwCalcResultTypeST);
             Assert.Equal(enmNCWcalcResultType.preCalculationError, m_raming.NcwCalcResultTypeST);
             Assert.Equal(Common.NCWFOUT, m_raming.NCWCalcResultText);
+
+            // A save that fails on the task's thread: the error is reported and the callback still comes, with false.
+            m_raming.Naam = "";
+            Assert.False(BerekenNcw());
+            Assert.Contains(m_melder.Fouten, e => e is RnBExceptionOverig && e.Message.Contains("Invullen naam/omschrijving is verplicht"));
         }
 
         [Fact]
@@ -450,6 +455,10 @@ namespace RnB.Tests
             Assert.Equal(new[] { "D", "Maaien", "C", "Risico" }, m_raming.KostenPost.Select(p => p.Naam));
             Assert.True(TaskMuteerData.SortNrMoveBefore(m_raming.KostenPost, c, null, false));
             Assert.Equal(new[] { 0, 1, 2, 3 }, new[] { c, d, m_maaien, m_risico }.Select(p => p.SortNr));
+
+            // A save that fails is reported.
+            m_maaien.Naam = "";
+            Assert.False(TaskMuteerData.SortNrMoveUpDown(m_raming.KostenPost, m_maaien, true, true));
         }
 
         [Fact]
