@@ -136,7 +136,7 @@ namespace RnB
 
         public Boolean IsReadOnly
         {
-            get { return IsHitTestVisible; }
+            get { return !IsHitTestVisible; }
             set
             {
                 IsHitTestVisible = !value;

@@ -92,8 +92,6 @@ namespace RnB
 
         public void SelectEntity(EntityBase entity)
         {
-            // A selection made by code is not reported back through SelectedEntityChangedByUI.
-            this.m_skipEvents = true;
             TreeViewItem nodeToBase = null;
 
             // Probeer eerst een node te vinden onder de huidige geselecteerde node. Dit kan immers zowel een Raming als een KentalPost
@@ -107,6 +105,8 @@ namespace RnB
             if (nodeToBase == null)
                 throw new RnBExceptionOverig(entity + " is niet gevonden in de boomstructuur");
 
+            // A selection made by code is not reported back through SelectedEntityChangedByUI.
+            this.m_skipEvents = true;
             nodeToBase.IsSelected = true;
             // Expanded and scrolled so the selected entity is visible.
             nodeToBase.IsExpanded = true;
@@ -214,11 +214,8 @@ namespace RnB
                     pasteItem.Header = "Plakken";
 
                     // expand/collapse enabled?
-                    if (((TreeViewItem)sender).Items.Count > 0)
-                    {
-                        UIMain.GetMenuItem(cm, "NodeKlapUit").IsEnabled = true;
-                        UIMain.GetMenuItem(cm, "NodeKlapIn").IsEnabled = true;
-                    }
+                    UIMain.GetMenuItem(cm, "NodeKlapUit").IsEnabled = ((TreeViewItem)sender).Items.Count > 0;
+                    UIMain.GetMenuItem(cm, "NodeKlapIn").IsEnabled = ((TreeViewItem)sender).Items.Count > 0;
 
                     // Inside the tree, only entries that implement IKentalgroepChild and are not
                     // project groups can be pasted, and never into a locked group. Project groups

@@ -37,9 +37,9 @@ namespace RnB
             this.m_setting.AlgInvoerItem.Sort(ORMRAMING.HelperClasses.AlgInvoerItemFields.Sleutel.FieldIndex, System.ComponentModel.ListSortDirection.Ascending);
             this.dataGridControl1.ItemsSource = this.m_setting.AlgInvoerItem;
             // All edit buttons follow the grid's read-only state, which is set from the project
-            // lock.
+            // lock; delete also needs a current row.
             this.btnAddGridRow.IsEnabled = !this.dataGridControl1.ReadOnly;
-            this.btnDeleteGridRow.IsEnabled = !this.dataGridControl1.ReadOnly;
+            this.btnDeleteGridRow.IsEnabled = (this.dataGridControl1.CurrentItem != null) && !this.dataGridControl1.ReadOnly;
             this.btnAddParticipant.IsEnabled = !this.dataGridControl1.ReadOnly;
             // Participants
             this.SetTabcontrol();

@@ -75,12 +75,14 @@ namespace RnB
             this.chkHasFrequentieMin.IsCheckedEx = false;
             this.radJaarPerKeerMin.IsCheckedEx = false;
             this.radKeerPerJaarMin.IsCheckedEx = false;
+            this.radEenmaligMin.IsCheckedEx = false;
             this.txtKeerPerJaarMin.Text = "";
             this.txtJaarPerKeerMin.Text = "";
 
             this.chkHasFrequentieMax.IsCheckedEx = false;
             this.radJaarPerKeerMax.IsCheckedEx = false;
             this.radKeerPerJaarMax.IsCheckedEx = false;
+            this.radEenmaligMax.IsCheckedEx = false;
             this.txtKeerPerJaarMax.Text = "";
             this.txtJaarPerKeerMax.Text = "";
 

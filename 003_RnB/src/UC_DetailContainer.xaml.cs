@@ -72,6 +72,7 @@ namespace RnB
       // Lock check: a locked project makes the entity read-only. Any non-null entity that is not a
       // KostenPeriodeEntity, IKostengroepChild or IKentalgroepChild throws here, before any part
       // of the panel has changed.
+      m_isUndirtyable = false;
       if (m_displayEntity != null)
         if (m_displayEntity is KostenPeriodeEntity)
           m_isUndirtyable = ((KostenPeriodeEntity)m_displayEntity).KostenPost.GetProject().IsVergrendeld;
@@ -239,7 +240,8 @@ namespace RnB
 
       // This runs only after the editor is chosen, because the setter updates the toolbar and the
       // kostengroep lock button of the current editor. The setter acts only when the value
-      // changes, and in that case it replaces the toolbar state with writing or reading.
+      // changes, and in that case it sets the toolbar state again, keeping readOnly and
+      // readingNoData.
       this.IsDirty = m_displayEntity != null && (m_displayEntity.IsDirty || m_displayEntity.IsNew);
 
       // With no entity there is no editor (m_detailControl is null), so only a shown entity is
@@ -269,7 +271,11 @@ namespace RnB
         {
           m_isDirty = value;
 
-          if (m_isDirty)
+          if (m_isUndirtyable)
+            m_editToolbarState = enmEditToolBarState.readOnly;
+          else if (m_displayEntity == null)
+            m_editToolbarState = enmEditToolBarState.readingNoData;
+          else if (m_isDirty)
             m_editToolbarState = enmEditToolBarState.writing;
           else
             m_editToolbarState = enmEditToolBarState.reading;

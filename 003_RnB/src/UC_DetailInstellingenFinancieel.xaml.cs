@@ -47,7 +47,7 @@ namespace RnB
             // change data.
             dataGridControl1.ReadOnly = m_setting.GetProject().IsVergrendeld;
             btnAddGridRow.IsEnabled = !dataGridControl1.ReadOnly;
-            btnDeleteGridRow.IsEnabled = !dataGridControl1.ReadOnly;
+            btnDeleteGridRow.IsEnabled = !dataGridControl1.ReadOnly && dataGridControl1.CurrentItem != null;
             btnWijzigPrijspeil.IsEnabled = !m_setting.GetProject().IsVergrendeld;
 
             // inflatie unvisible mits nog geen kostenglemma bestaat bij startjaar

@@ -76,9 +76,9 @@ namespace RnB
             get
             {
                 m_entity.Naam = txtNaam.Text;
-                // Only an existing list gets the warning and a changed year here. Groups inherit
-                // the year from their project.
-                if (!m_entity.IsNew && m_entity.IsProject) 
+                // Only a list gets a changed year here, and only an existing list the warning.
+                // Groups inherit the year from their project.
+                if (m_entity.IsProject) 
                 {
                     int? jaarprijspeil = m_entity.JaarPrijspeil;
 
@@ -89,7 +89,8 @@ namespace RnB
                         string msg = string.Format("U heeft het prijspeil aangepast van {0} naar {1}. \n\nLet op: Bedragen van eventueel reeds ingevoerde basiskentallen worden niet automatisch gewijzigd door deze aanpassing. Controleer de bedragen handmatig.", 
                                                     m_entity.JaarPrijspeil, 
                                                     txtPrijspeilInvoer.ValueInteger.Value);
-                        MessageBox.Show(msg, "Aanpassen prijspeil", MessageBoxButton.OK, MessageBoxImage.Information);
+                        if (!m_entity.IsNew)
+                            MessageBox.Show(msg, "Aanpassen prijspeil", MessageBoxButton.OK, MessageBoxImage.Information);
                         // The year is written only after the warning is acknowledged. Amounts of
                         // cost figures already entered stay unchanged.
                         m_entity.JaarPrijspeil = txtPrijspeilInvoer.ValueInteger.Value;

@@ -184,7 +184,8 @@ namespace RnB
             grpEindjaar.IsEnabled = !this.IsGefaseerd;
             txtOpmerking.Text = m_kostenPeriode.Opmerking;
 
-            grpKental.Visibility = Visibility.Visible;
+            if (m_kostenPeriode.KostenPost.KostenpostType != (int)enmKostenpostType.aggregatiePost)
+                grpKental.Visibility = Visibility.Visible;
             if (m_kostenPeriode.KentalId.HasValue)
             {
                 expanderBasiskental.IsEnabled = true;

@@ -126,9 +126,9 @@ namespace RnB
                                 if (!doActivate)
                                     ((ICheckedEx)childItem).IsCheckedEx = false;
                             }
-                            // Always passes false, so everything under a nested ICheckedEx is
-                            // disabled or cleared whatever doActivate is.
-                            CascadeDependingControlStates((FrameworkElement)childItem, false, true, manipulateControlValue, manipulateControlEnabledState);
+                            // Everything under a nested ICheckedEx is active only when it is active
+                            // itself and checked.
+                            CascadeDependingControlStates((FrameworkElement)childItem, doActivate && ((ICheckedEx)childItem).IsCheckedEx == true, true, manipulateControlValue, manipulateControlEnabledState);
                         }
                     }
                     else if (childItem is TextBoxEx)
@@ -245,9 +245,9 @@ namespace RnB
                             wasChecked = ((RadiobuttonEx)childItem).IsCheckedEx.Value;
                             ((RadiobuttonEx)childItem).IsEnabled = true;
                             // With manipulateControlEnabledState set, a radio's subtree is walked
-                            // twice: here with its own state, then below with the inherited reset.
-                            // Where the two differ, the later pass wins.
-                            CascadeResetControlStates((RadiobuttonEx)childItem, !wasChecked, manipulateControlValue, manipulateControlEnabledState);
+                            // once, here: it is reset when the radio is unchecked or the reset is
+                            // inherited.
+                            CascadeResetControlStates((RadiobuttonEx)childItem, reset || !wasChecked, manipulateControlValue, manipulateControlEnabledState);
                         }
                         else if (childItem is TextBoxEx)
                         {
@@ -269,7 +269,8 @@ namespace RnB
                             }
                         }
                     }
-                    CascadeResetControlStates((FrameworkElement)childItem, reset, manipulateControlValue, manipulateControlEnabledState);
+                    if (!(manipulateControlEnabledState && childItem is RadiobuttonEx))
+                        CascadeResetControlStates((FrameworkElement)childItem, reset, manipulateControlValue, manipulateControlEnabledState);
                 }
             }
         }

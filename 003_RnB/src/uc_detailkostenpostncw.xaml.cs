@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -50,7 +51,8 @@ namespace RnB
 				//fill entity with UI values
 				m_entity.Naam = txtNaam.Text;
 				m_entity.Opmerking = txtOpmerking.Text;
-                m_entity.Ncwinvoer = (decimal?)txtNCWinvoer.ValueSingle;
+                decimal ncwinvoer;
+                m_entity.Ncwinvoer = decimal.TryParse(txtNCWinvoer.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out ncwinvoer) ? ncwinvoer : (decimal?)null;
                 // Refresh the windfall label, since the edited amount may have changed sign.
                 ShowKansRisico();
 				return m_entity;

@@ -124,11 +124,13 @@ namespace RnB
 
         public static void CloseForm()
         {
-            // A window that is not loaded is left alone and the field is not reset.
+            // A window that is not loaded is left alone and the field is not reset. The field is
+            // reset before Close, so Window_Closing lets this close through.
             if (m_winBasisKentalInstance != null && m_winBasisKentalInstance.IsLoaded)
             {
-                m_winBasisKentalInstance.Close();
+                WinMainBasiskental winBasisKental = m_winBasisKentalInstance;
                 m_winBasisKentalInstance = null;
+                winBasisKental.Close();
             }
         }
         /// <summary>
@@ -422,6 +424,7 @@ namespace RnB
                         if (kg.IsProject && RnbEntityClipboard.Copy == false)
                         {
                             MessageBox.Show("Kentallenlijsten kunnen niet verplaatst worden in deze versie van het rekenmodel.", "Verplaatsen lijst", MessageBoxButton.OK, MessageBoxImage.Information);
+                            break;
                         }
                         else
                         {
@@ -786,8 +789,10 @@ namespace RnB
                 e.Cancel = true;
                 return;
             }
-            // The close is always cancelled and the window only hidden, so the instance stays
-            // loaded and the next Show call reuses it with its tree and selection intact.
+            // Unless CloseForm closes it, the close is cancelled and the window only hidden, so the
+            // instance stays loaded and the next Show call reuses it with its tree and selection intact.
+            if (m_winBasisKentalInstance != this)
+                return;
             e.Cancel = true;
             this.Hide();
         }

@@ -207,9 +207,6 @@ namespace RnB
         /// </summary>
         public void SelectEntity(EntityBase entity)
         {
-            // The flag is set before IsSelected changes, so tvw1_SelectedItemChanged returns
-            // without raising SelectedEntityChangedByUI.
-            m_skipEvents = true;
             TreeViewItem selectedNode = null;
             // The subtree under the current selection's parent is searched first. Targets such as
             // the sibling chosen after a delete are usually there.
@@ -227,6 +224,9 @@ namespace RnB
             if (selectedNode == null)
                 throw new RnBExceptionOverig(entity.ToString() + " is niet gevonden in de boomstructuur");
 
+            // The flag is set before IsSelected changes, so tvw1_SelectedItemChanged returns
+            // without raising SelectedEntityChangedByUI.
+            m_skipEvents = true;
             selectedNode.IsSelected = true;
             selectedNode.IsExpanded = true;
             selectedNode.BringIntoView();
@@ -890,13 +890,13 @@ namespace RnB
         /// <param name="selectAdjacentItemAfterDelete">Selecteer het vorige of het volgende item in de treeview.</param>
         public void DeleteNode(EntityBase entity, bool selectAdjacentItemAfterDelete)
         {
-            TreeViewItem node = FindNode(entity);
+            TreeViewItem node = FindNode(entity is KostenPeriodeEntity ? ((KostenPeriodeEntity)entity).KostenPost : entity);
             if (node == null)
                 throw new RnBExceptionOverig("Treeview-item niet gevonden");
 
             if (entity is KostenPeriodeEntity)
             {
-                ChangeTreeviewItemImage(node, Tasks.TaskTMP.GetImageFilepath((KostenPostEntity)entity));
+                ChangeTreeviewItemImage(node, Tasks.TaskTMP.GetImageFilepath(((KostenPeriodeEntity)entity).KostenPost));
             }
             else
             {
