@@ -71,6 +71,14 @@ namespace RnB
             get { float waarde; return float.TryParse(this.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out waarde) ? waarde : (float?)null; }
         }
 
+        /// <summary>
+        /// The text parsed as an amount in the current culture, with all its digits; null when it is empty or no number.
+        /// </summary>
+        public decimal? ValueDecimal
+        {
+            get { decimal waarde; return decimal.TryParse(this.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out waarde) ? waarde : (decimal?)null; }
+        }
+
         #endregion
 
         /// <summary>

@@ -448,10 +448,9 @@ namespace RnB
                     if (this.radPerEenheidMin.IsCheckedEx == true)
                     {
                         m_kental.BedragTypeMin = 1; // enmBedrag.PerEenheid;
-                        // The text box gives a float?, which is converted to Decimal?, and null
-                        // stays null. A float holds about 7 significant digits, so 12.5 passes
-                        // through exactly while 1234567.89 becomes 1234568.
-                        m_kental.BedragEuroMin = (this.txtBedragEuroPerEenheidMin.ValueSingle == null) ? null : (Decimal?)this.txtBedragEuroPerEenheidMin.ValueSingle;
+                        // The text box gives the amount as Decimal? with all its digits, and null
+                        // stays null.
+                        m_kental.BedragEuroMin = this.txtBedragEuroPerEenheidMin.ValueDecimal;
                         // The unit is stored as raw text, so an empty box stores "" rather than
                         // null.
                         m_kental.BedragEenheidMin = this.txtBedragEenheidMin.Text;
@@ -462,12 +461,12 @@ namespace RnB
                         // The percentage count is stored as the float itself, with no conversion
                         // to decimal.
                         m_kental.BedragAantalMin = this.txtBedragAantalAlsPercMin.ValueSingle;
-                        m_kental.BedragEuroMin = (this.txtBedragEuroAlsPercMin.ValueSingle == null) ? null : (Decimal?)this.txtBedragEuroAlsPercMin.ValueSingle;
+                        m_kental.BedragEuroMin = this.txtBedragEuroAlsPercMin.ValueDecimal;
                     }
                     else if (this.radVastbedragMin.IsCheckedEx == true)
                     {
                         m_kental.BedragTypeMin = 3; // enmBedrag.Vastbedrag;
-                        m_kental.BedragEuroMin = (this.txtBedragEuroVastbedragMin.ValueSingle == null) ? null : (Decimal?)this.txtBedragEuroVastbedragMin.ValueSingle;
+                        m_kental.BedragEuroMin = this.txtBedragEuroVastbedragMin.ValueDecimal;
                     }
                     else
                     {
@@ -486,19 +485,19 @@ namespace RnB
                     if (this.radPerEenheidMax.IsCheckedEx == true)
                     {
                         m_kental.BedragTypeMax = 1; // enmBedrag.PerEenheid;
-                        m_kental.BedragEuroMax = (this.txtBedragEuroPerEenheidMax.ValueSingle == null) ? null : (Decimal?)this.txtBedragEuroPerEenheidMax.ValueSingle;
+                        m_kental.BedragEuroMax = this.txtBedragEuroPerEenheidMax.ValueDecimal;
                         m_kental.BedragEenheidMax = this.txtBedragEenheidMax.Text;
                     }
                     else if (this.radAlsPercMax.IsCheckedEx == true)
                     {
                         m_kental.BedragTypeMax = 2; // enmBedrag.AlsPerc;
                         m_kental.BedragAantalMax = this.txtBedragAantalAlsPercMax.ValueSingle;
-                        m_kental.BedragEuroMax = (this.txtBedragEuroAlsPercMax.ValueSingle == null) ? null : (Decimal?)this.txtBedragEuroAlsPercMax.ValueSingle;
+                        m_kental.BedragEuroMax = this.txtBedragEuroAlsPercMax.ValueDecimal;
                     }
                     else if (this.radVastbedragMax.IsCheckedEx == true)
                     {
                         m_kental.BedragTypeMax = 3; // enmBedrag.Vastbedrag;
-                        m_kental.BedragEuroMax = (this.txtBedragEuroVastbedragMax.ValueSingle == null) ? null : (Decimal?)this.txtBedragEuroVastbedragMax.ValueSingle;
+                        m_kental.BedragEuroMax = this.txtBedragEuroVastbedragMax.ValueDecimal;
                     }
                     else
                     {

@@ -91,7 +91,7 @@ namespace RnB
                                                     txtPrijspeilInvoer.ValueInteger.Value);
                         if (!m_entity.IsNew)
                             MessageBox.Show(msg, "Aanpassen prijspeil", MessageBoxButton.OK, MessageBoxImage.Information);
-                        // The year is written only after the warning is acknowledged. Amounts of
+                        // An existing list gets its year only after the warning is acknowledged. Amounts of
                         // cost figures already entered stay unchanged.
                         m_entity.JaarPrijspeil = txtPrijspeilInvoer.ValueInteger.Value;
 

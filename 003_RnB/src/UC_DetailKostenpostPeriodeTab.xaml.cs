@@ -254,10 +254,7 @@ namespace RnB
                     if (radPerEenheid.IsCheckedEx.Value)
                     {
                         m_kostenPeriode.BedragType = (int)enmBedragType.pereenheid;
-                        // ValueSingle is a float, so the cast to decimal keeps about seven
-                        // significant digits. For example, 12345.678 entered becomes 12345.68 on
-                        // the entity.
-                        m_kostenPeriode.BedragEuro = (decimal?)txtBedragEuroPerEenheid.ValueSingle;
+                        m_kostenPeriode.BedragEuro = txtBedragEuroPerEenheid.ValueDecimal;
                         m_kostenPeriode.BedragAantal = txtBedragAantalPerEenheid.ValueSingle;
                         m_kostenPeriode.BedragEenheid = txtBedragEenheid.Text;
                     }
@@ -265,12 +262,12 @@ namespace RnB
                     {
                         m_kostenPeriode.BedragType = (int)enmBedragType.alsPerc;
                         m_kostenPeriode.BedragAantal = txtBedragAantalAlsPerc.ValueSingle;
-                        m_kostenPeriode.BedragEuro = (decimal?)txtBedragEuroAlsPerc.ValueSingle;
+                        m_kostenPeriode.BedragEuro = txtBedragEuroAlsPerc.ValueDecimal;
                     }
                     else if (radVastbedrag.IsCheckedEx.Value)
                     {
                         m_kostenPeriode.BedragType = (int)enmBedragType.vastbedrag;
-                        m_kostenPeriode.BedragEuro = (decimal?)txtBedragEuroVastbedrag.ValueSingle;
+                        m_kostenPeriode.BedragEuro = txtBedragEuroVastbedrag.ValueDecimal;
                     }
                     else
                     {

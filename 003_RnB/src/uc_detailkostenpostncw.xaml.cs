@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -51,8 +50,7 @@ namespace RnB
 				//fill entity with UI values
 				m_entity.Naam = txtNaam.Text;
 				m_entity.Opmerking = txtOpmerking.Text;
-                decimal ncwinvoer;
-                m_entity.Ncwinvoer = decimal.TryParse(txtNCWinvoer.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out ncwinvoer) ? ncwinvoer : (decimal?)null;
+                m_entity.Ncwinvoer = txtNCWinvoer.ValueDecimal;
                 // Refresh the windfall label, since the edited amount may have changed sign.
                 ShowKansRisico();
 				return m_entity;
