@@ -1,4 +1,4 @@
-// Tests of the kentallen data layer (001_ORMKENTALLEN) on a copy of the empty .rnbK file.
+// Tests of the kentallen data layer (ORMKENTALLEN) on a copy of the empty .rnbK file.
 using System;
 using System.Data.SqlServerCe;
 using System.IO;
