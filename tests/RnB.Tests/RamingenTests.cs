@@ -1,4 +1,4 @@
-// Tests of the ramingen data layer (002_ORMRAMING) on a copy of the empty .rnbR file.
+// Tests of the ramingen data layer (ORMRAMING) on a copy of the empty .rnbR file.
 using System;
 using System.IO;
 using System.Linq;
