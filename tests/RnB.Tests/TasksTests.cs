@@ -1,4 +1,4 @@
-// Tests of the tasks (005_Tasks) on a raming in a copy of the empty .rnbR file, called as 003_RnB calls them.
+// Tests of the tasks (Tasks) on a raming in a copy of the empty .rnbR file, called as 003_RnB calls them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
