@@ -1,4 +1,4 @@
-// Tests of the data-file management of 003_RnB (DBManagerBase, DBManagerRamingenFile, DBManagerKentallenFile) and of
+// Tests of the data-file management of RnB (DBManagerBase, DBManagerRamingenFile, DBManagerKentallenFile) and of
 // the exchange-file copy that FilemanagerRnbBASE does through the data layer, on copies of the empty data files.
 // Linking a file stops at the withheld password (RnBSecurity), so the steps behind it (the schema probe, AppVersionOK,
 // DBVersionOK) are called by reflection with the part's DbUtils.ActualConnectionString pointed at the file directly.

@@ -1,4 +1,4 @@
-// Tests of the tasks (Tasks) on a raming in a copy of the empty .rnbR file, called as 003_RnB calls them.
+// Tests of the tasks (Tasks) on a raming in a copy of the empty .rnbR file, called as RnB calls them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -99,7 +99,7 @@ namespace RnB.Tests
             Assert.True(TaskMuteerData.Save(entity, false, out fout), fout);
         }
 
-        /// <summary>Runs a task on its own thread, as 003 does with a callback, and waits for the result.</summary>
+        /// <summary>Runs a task on its own thread, as RnB does with a callback, and waits for the result.</summary>
         protected static bool Threaded(Func<TaskThreadedRunCallbackDeleg, bool> start)
         {
             bool ok = false;
@@ -426,7 +426,7 @@ namespace RnB.Tests
         [Fact]
         public void Plakken_KopieVanEenNetToegevoegdePost()
         {
-            // As 003's Paste: the copy of a post added and saved in this session (its defaulted columns read back).
+            // As RnB's Paste: the copy of a post added and saved in this session (its defaulted columns read back).
             KostenPostEntity kopie = m_maaien.GetClone(null, true);
             TaskMuteerData.AddKostenpost(m_raming, kopie);
             Opslaan(kopie);
