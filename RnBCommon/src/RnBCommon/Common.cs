@@ -167,7 +167,7 @@ namespace RnBCommon
                     return string.Format("nazorgjaar {0}", jaar);
                 case enmJaarType.onbekend:
                 default:
-                    return string.Format("...");
+                    return "...";
             }
         }
 
@@ -262,11 +262,8 @@ namespace RnBCommon
                 hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(inputvalue));
             }
 
-            // Read hash into a string
-            string hashstring = System.Convert.ToBase64String(hash);
-
-            // Return the hash.
-            return hashstring;
+            // Return the hash as a string
+            return System.Convert.ToBase64String(hash);
         }
     }
 }

@@ -275,7 +275,7 @@ namespace RnBCommon
         /// </summary>
         Error = 2,
         /// <summary>
-        /// Detailregel (grijs); 003's UserInformer noemt deze soort TreeItemNietOpslaanbaar.
+        /// Detailregel (grijs), zoals een item in de boom dat niet opgeslagen kan worden.
         /// </summary>
         TreeItemNietOpslaanbaar = 3
     }
