@@ -1068,7 +1068,7 @@ namespace ORMKENTALLEN.EntityClasses
 		[Browsable(false), System.Xml.Serialization.XmlIgnore]
 		public override int LLBLGenProEntityTypeValue 
 		{ 
-			get { return 0; }
+			get { return (int)ORMKENTALLEN.EntityType.KentalEntity; }
 		}
 		#endregion
 
