@@ -641,7 +641,7 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				OnFetch();
 				IDao dao = this.CreateDAOInstance();
-				 ((IEntityFieldCore)Fields[(int)KentalFieldIndex.KentalId]).ForcedCurrentValueWrite(kentalId);
+				Fields[(int)KentalFieldIndex.KentalId].ForcedCurrentValueWrite(kentalId);
 
 				dao.FetchExisting(this, this.Transaction, prefetchPathToUse, contextToUse, excludedIncludedFields);
 				// Success means the data layer left the fields in the Fetched state. A missing row
@@ -1106,7 +1106,7 @@ namespace ORMKENTALLEN.EntityClasses
 			IsNew = true;
 			for(int i = 0; i < Fields.Count; i++)
 			{
-				((IEntityFieldCore)Fields[i]).IsChanged = true;
+				Fields[i].IsChanged = true;
 			}
 		}
 

@@ -377,7 +377,7 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				OnFetch();
 				IDao dao = this.CreateDAOInstance();
-				((IEntityFieldCore)Fields[(int)KentalGroepFieldIndex.KentalGroepId]).ForcedCurrentValueWrite(kentalGroepId);
+				Fields[(int)KentalGroepFieldIndex.KentalGroepId].ForcedCurrentValueWrite(kentalGroepId);
 				dao.FetchExisting(this, this.Transaction, prefetchPathToUse, contextToUse, excludedIncludedFields);
 				return (this.Fields.State == EntityState.Fetched);
 			}
@@ -634,7 +634,7 @@ namespace ORMKENTALLEN.EntityClasses
 			this.IsNew = true;
 			for (int i = 0; i < Fields.Count; i++)
 			{
-				((IEntityFieldCore)Fields[i]).IsChanged = true;
+				Fields[i].IsChanged = true;
 			}
 			for (int i = 0; i < Kental.Count; i++)
 			{

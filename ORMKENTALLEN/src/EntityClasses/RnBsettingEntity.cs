@@ -111,7 +111,7 @@ namespace ORMKENTALLEN.EntityClasses
 			{
 				OnFetch();
 				IDao dao = this.CreateDAOInstance();
-				((IEntityFieldCore)Fields[(int)RnBsettingFieldIndex.RnBkey]).ForcedCurrentValueWrite(rnBkey);
+				Fields[(int)RnBsettingFieldIndex.RnBkey].ForcedCurrentValueWrite(rnBkey);
 				dao.FetchExisting(this, this.Transaction, prefetchPathToUse, contextToUse, excludedIncludedFields);
 				return (this.Fields.State == EntityState.Fetched);
 			}
