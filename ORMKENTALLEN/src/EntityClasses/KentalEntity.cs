@@ -100,8 +100,7 @@ namespace ORMKENTALLEN.EntityClasses
 		/// <param name="fieldIndex">Index of the fieldIndex enum for which the PerformDesyncSetup has to be executed.</param>
 		protected override void PerformDesyncSetupFKFieldChange(int fieldIndex)
 		{
-			KentalFieldIndex fieldIndexEnum = (KentalFieldIndex)fieldIndex;
-			switch(fieldIndexEnum)
+			switch((KentalFieldIndex)fieldIndex)
 			{
 				case KentalFieldIndex.KentalGroepId:
 					// A changed foreign key makes the loaded group stale. The group is told about
