@@ -84,10 +84,10 @@ namespace ORMKENTALLEN.CollectionClasses
 		/// <param name="pageSize">The page size of the page to retrieve</param>
 		public virtual bool GetMultiManyToOne(IEntity kentalGroepInstance, long maxNumberOfItemsToReturn, ISortExpression sortClauses, IPredicateExpression filter, int pageNumber, int pageSize)
 		{
-			bool allowDuplicates = false;
-			allowDuplicates |= (kentalGroepInstance == null);
+			bool noKentalGroepInstance = false;
+			noKentalGroepInstance |= (kentalGroepInstance == null);
 			
-			if(allowDuplicates)
+			if(noKentalGroepInstance)
 			{
 				return base.GetMulti(filter, maxNumberOfItemsToReturn, sortClauses, null, pageNumber, pageSize);
 			}
