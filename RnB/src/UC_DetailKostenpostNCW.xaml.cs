@@ -9,7 +9,7 @@ using ORMRAMING.EntityClasses;
 namespace RnB
 {
     /// <summary>
-    /// Interaction logic for uc_detailkostenpostncw.xaml
+    /// Interaction logic for UC_DetailKostenpostNCW.xaml
     /// </summary>
     public partial class UC_DetailKostenpostNCW : UserControl, IDisplayDetail
     {
