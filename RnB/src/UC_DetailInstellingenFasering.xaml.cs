@@ -267,7 +267,7 @@ namespace RnB
             // it.
             if (m_setting.Fase.RemovedEntitiesTracker == null)
                 m_setting.Fase.RemovedEntitiesTracker = new FaseCollection();
-            TaskMuteerData.RemoveItemFromCollection(m_setting, (EntityBase)fase, false);
+            TaskMuteerData.RemoveItemFromCollection(m_setting, fase, false);
             
             this.EnableButtons();
         }

@@ -37,13 +37,13 @@ namespace RnB
                 pnlVergrendeling.Visibility = Visibility.Visible;
                 // A session unlock takes precedence over the stored lock, so an unlocked session
                 // shows as unlocked even when the list is locked.
-                if (((IVergrendelbaar)m_entity).SessieOntgrendeld)
+                if (m_entity.SessieOntgrendeld)
                 {
                     lblVergrendeling.Content = "sessie ontgrendeld";
                 }
                 else
                 {
-                    if (((IVergrendelbaar)m_entity).IsVergrendeld)
+                    if (m_entity.IsVergrendeld)
                     {
                         lblVergrendeling.Content = "vergrendeld";
                     }

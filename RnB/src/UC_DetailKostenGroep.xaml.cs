@@ -83,11 +83,11 @@ namespace RnB
 
                //vergrendeling
                this.pnlVergrendeling.Visibility = Visibility.Visible;
-                if (((IVergrendelbaar)this.m_entity).SessieOntgrendeld)
+                if (this.m_entity.SessieOntgrendeld)
                {
                    lblVergrendeling.Content = "sessie ontgrendeld";
                }
-               else if (((IVergrendelbaar)this.m_entity).IsVergrendeld)
+               else if (this.m_entity.IsVergrendeld)
                {
                    lblVergrendeling.Content = "vergrendeld";
                }

@@ -96,7 +96,7 @@ namespace RnB
             get
             {
                 m_kostenPost.Naam = txtNaam.Text;
-				m_kostenPost.Samenloop = (float) txtSamenloop.ValueSingle.Value;
+				m_kostenPost.Samenloop = txtSamenloop.ValueSingle.Value;
                 m_kostenPost.IsGefaseerd = radFaseringOn.IsCheckedEx.Value;
                 m_kostenPost.Opmerking = txtOpmerking.Text;
 
