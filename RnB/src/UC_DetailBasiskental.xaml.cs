@@ -147,10 +147,9 @@ namespace RnB
             {
                 this.chkHasFrequentieMin.IsCheckedEx = true;
 
-                // UItoEntity stores KeerPerJaar, JaarPerKeer and Eenmalig as the literal numbers
-                // 3, 2 and 1. These enum members must keep those values for a record to load back
-                // the way it was saved. Any other value, such as the 0 written when the box was
-                // off, takes the default branch and unchecks the box.
+                // UItoEntity stores the enmFreqType value of the chosen option. Any other value,
+                // such as the 0 written when the box was off, takes the default branch and
+                // unchecks the box.
                 enmFreqType frqType = (enmFreqType)this.m_kental.FreqTypeMin;
                 switch (frqType)
                 {
@@ -283,8 +282,7 @@ namespace RnB
             if (m_kental.HasEindjaarMin == true)
             {
                 this.chkHasEindjaarMin.IsCheckedEx = true;
-                // UItoEntity stores NazorgJaar as 1 and Eeuwigdurend as 3. The enum has to match
-                // those values for the record to load back correctly.
+                // UItoEntity stores the enmJaarType value of the chosen option.
                 switch ((enmJaarType)this.m_kental.EindJaarTypeMin)
                 {
                     case enmJaarType.nazorgjaar:
@@ -385,18 +383,17 @@ namespace RnB
                 {
                     if (this.radKeerPerJaarMin.IsCheckedEx == true)
                     {
-                        // 3, 2 and 1 must match the enmFreqType values that EntityToUI reads back.
-                        this.m_kental.FreqTypeMin = 3; // enmFreq.KeerPerJaar;
+                        this.m_kental.FreqTypeMin = (int)enmFreqType.keerperjaar;
                         m_kental.FreqValueMin = this.txtKeerPerJaarMin.ValueInteger;
                     }
                     else if (this.radJaarPerKeerMin.IsCheckedEx == true)
                     {
-                        this.m_kental.FreqTypeMin = 2; // enmFreq.JaarPerKeer;
+                        this.m_kental.FreqTypeMin = (int)enmFreqType.jaarperkeer;
                         this.m_kental.FreqValueMin = this.txtJaarPerKeerMin.ValueInteger;
                     }
                     else if (this.radEenmaligMin.IsCheckedEx == true)
                     {
-                        this.m_kental.FreqTypeMin = 1; // enmFreq.Eenmalig;
+                        this.m_kental.FreqTypeMin = (int)enmFreqType.eenmalig;
                         this.m_kental.FreqValueMin = null;
                     }
                     else
@@ -414,17 +411,17 @@ namespace RnB
                 {
                     if (this.radKeerPerJaarMax.IsCheckedEx == true)
                     {
-                        this.m_kental.FreqTypeMax = 3; // enmFreq.KeerPerJaar;
+                        this.m_kental.FreqTypeMax = (int)enmFreqType.keerperjaar;
                         m_kental.FreqValueMax = this.txtKeerPerJaarMax.ValueInteger;
                     }
                     else if (this.radJaarPerKeerMax.IsCheckedEx == true)
                     {
-                        this.m_kental.FreqTypeMax = 2; // enmFreq.JaarPerKeer;
+                        this.m_kental.FreqTypeMax = (int)enmFreqType.jaarperkeer;
                         this.m_kental.FreqValueMax = this.txtJaarPerKeerMax.ValueInteger;
                     }
                     else if (this.radEenmaligMax.IsCheckedEx == true)
                     {
-                        this.m_kental.FreqTypeMax = 1; // enmFreq.Eenmalig;
+                        this.m_kental.FreqTypeMax = (int)enmFreqType.eenmalig;
                         this.m_kental.FreqValueMax = null;
                     }
                     else
@@ -447,7 +444,7 @@ namespace RnB
                 {
                     if (this.radPerEenheidMin.IsCheckedEx == true)
                     {
-                        m_kental.BedragTypeMin = 1; // enmBedrag.PerEenheid;
+                        m_kental.BedragTypeMin = (int)enmBedragType.pereenheid;
                         // The text box gives the amount as Decimal? with all its digits, and null
                         // stays null.
                         m_kental.BedragEuroMin = this.txtBedragEuroPerEenheidMin.ValueDecimal;
@@ -457,7 +454,7 @@ namespace RnB
                     }
                     else if (this.radAlsPercMin.IsCheckedEx == true)
                     {
-                        m_kental.BedragTypeMin = 2; // enmBedrag.AlsPerc;
+                        m_kental.BedragTypeMin = (int)enmBedragType.alsPerc;
                         // The percentage count is stored as the float itself, with no conversion
                         // to decimal.
                         m_kental.BedragAantalMin = this.txtBedragAantalAlsPercMin.ValueSingle;
@@ -465,7 +462,7 @@ namespace RnB
                     }
                     else if (this.radVastbedragMin.IsCheckedEx == true)
                     {
-                        m_kental.BedragTypeMin = 3; // enmBedrag.Vastbedrag;
+                        m_kental.BedragTypeMin = (int)enmBedragType.vastbedrag;
                         m_kental.BedragEuroMin = this.txtBedragEuroVastbedragMin.ValueDecimal;
                     }
                     else
@@ -484,19 +481,19 @@ namespace RnB
                 {
                     if (this.radPerEenheidMax.IsCheckedEx == true)
                     {
-                        m_kental.BedragTypeMax = 1; // enmBedrag.PerEenheid;
+                        m_kental.BedragTypeMax = (int)enmBedragType.pereenheid;
                         m_kental.BedragEuroMax = this.txtBedragEuroPerEenheidMax.ValueDecimal;
                         m_kental.BedragEenheidMax = this.txtBedragEenheidMax.Text;
                     }
                     else if (this.radAlsPercMax.IsCheckedEx == true)
                     {
-                        m_kental.BedragTypeMax = 2; // enmBedrag.AlsPerc;
+                        m_kental.BedragTypeMax = (int)enmBedragType.alsPerc;
                         m_kental.BedragAantalMax = this.txtBedragAantalAlsPercMax.ValueSingle;
                         m_kental.BedragEuroMax = this.txtBedragEuroAlsPercMax.ValueDecimal;
                     }
                     else if (this.radVastbedragMax.IsCheckedEx == true)
                     {
-                        m_kental.BedragTypeMax = 3; // enmBedrag.Vastbedrag;
+                        m_kental.BedragTypeMax = (int)enmBedragType.vastbedrag;
                         m_kental.BedragEuroMax = this.txtBedragEuroVastbedragMax.ValueDecimal;
                     }
                     else
@@ -519,9 +516,9 @@ namespace RnB
                 {
                     this.m_kental.StartjaarMin = this.txtStartjaarNazorgjaarMin.ValueInteger;
                 }
-                // A start year only has the nazorgjaar form, so the type is always 1, whether or
-                // not a year was given.
-                this.m_kental.StartjaarTypeMin = 1; // enmJaarType.nazorgjaar
+                // A start year only has the nazorgjaar form, so the type is always nazorgjaar,
+                // whether or not a year was given.
+                this.m_kental.StartjaarTypeMin = (int)enmJaarType.nazorgjaar;
 
                 if (this.txtStartjaarNazorgjaarMax.ValueInteger == null)
                 {
@@ -531,7 +528,7 @@ namespace RnB
                 {
                     this.m_kental.StartjaarMax = this.txtStartjaarNazorgjaarMax.ValueInteger;
                 }
-                this.m_kental.StartjaarTypeMax = 1; // enmJaarType.nazorgjaar
+                this.m_kental.StartjaarTypeMax = (int)enmJaarType.nazorgjaar;
 
                 if (chkHasEindjaarMin.IsCheckedEx == false)
                 {
@@ -544,13 +541,13 @@ namespace RnB
                 {
                     if (this.radEindjaarNazorgjaarMin.IsCheckedEx == true)
                     {
-                        this.m_kental.EindJaarTypeMin = 1; // enmJaarType.nazorgjaar;
+                        this.m_kental.EindJaarTypeMin = (int)enmJaarType.nazorgjaar;
                         this.m_kental.EindjaarMin = this.txtEindjaarNazorgjaarMin.ValueInteger;
                     }
                     else if (this.radEindjaarEeuwigdurendMin.IsCheckedEx == true)
                     {
                         // Eeuwigdurend has no year, so the value is set to null.
-                        this.m_kental.EindJaarTypeMin = 3; // enmJaarType.eeuwigdurend;
+                        this.m_kental.EindJaarTypeMin = (int)enmJaarType.eeuwigdurend;
                         this.m_kental.EindjaarMin = null;
                     }
                     else
@@ -567,12 +564,12 @@ namespace RnB
                 {
                     if (this.radEindjaarNazorgjaarMax.IsCheckedEx == true)
                     {
-                        this.m_kental.EindJaarTypeMax = 1; // enmJaarType.nazorgjaar;
+                        this.m_kental.EindJaarTypeMax = (int)enmJaarType.nazorgjaar;
                         this.m_kental.EindjaarMax = this.txtEindjaarNazorgjaarMax.ValueInteger;
                     }
                     else if (this.radEindjaarEeuwigdurendMax.IsCheckedEx == true)
                     {
-                        this.m_kental.EindJaarTypeMax = 3; // enmJaarType.eeuwigdurend;
+                        this.m_kental.EindJaarTypeMax = (int)enmJaarType.eeuwigdurend;
                         this.m_kental.EindjaarMax = null;
                     }
                     else
