@@ -162,7 +162,7 @@ namespace RnB
                 // The 1980 row is the lower bound for price level corrections and present-value
                 // calculations. It is refused here, before the control is marked dirty, so a
                 // refused delete leaves nothing to save.
-                if (entity.KalJaarVanaf == 1980)
+                if (entity.KalJaarVanaf == RnBCommon.Common.INFLATIE_VERPLICHTJAAR)
                 {
                     MessageBox.Show("Dit jaar mag niet verwijderd worden, dient als ondergrensjaar voor prijspeilcorrecties en NCW-berekeningen", "Verwijderen inflatie", MessageBoxButton.OK, MessageBoxImage.Information);
                     return;

@@ -197,9 +197,9 @@ namespace RnB
 
 
             SettingFaseringEntity setting = m_kostenPost.KostenGroep.GetSettingFaseringConcreet();
-            // With option 3, or when there are no phases, phasing cannot be switched on and the
-            // phase checkboxes are hidden.
-            if (setting.FaseringOptie == 3 || setting.Fase.Count == 0)
+            // With the ongefaseerd option, or when there are no phases, phasing cannot be switched
+            // on and the phase checkboxes are hidden.
+            if (setting.FaseringOptie == (int)RnBCommon.enmFaseringsType.ongefaseerd || setting.Fase.Count == 0)
             {
                 faseCheckboxPanel.Visibility = Visibility.Collapsed;
                 radFaseringOn.IsEnabled = false;
