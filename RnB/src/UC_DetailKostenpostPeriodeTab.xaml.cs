@@ -504,7 +504,7 @@ namespace RnB
             lvi.Content = "ALLE KOSTENPOSTEN IN DEZE KOSTENGROEP";
             // A pseudo post with a fixed Guid stands for every cost item in this cost group. The
             // same Guid must be used wherever formulas refer to that entry.
-            lvi.Tag = new KostenPostEntity(new Guid("12121212-1212-1212-1212-121212121212")) { Naam = "ALLE KOSTENPOSTEN IN DEZE KOSTENGROEP" };
+            lvi.Tag = new KostenPostEntity(new Guid(AggrFormula.ALLEKOSTENPOSTENINGROEP_GUID)) { Naam = AggrFormula.ALLEKOSTENPOSTENINGROEP_NAAM };
             lvi.MouseLeftButtonDown += new MouseButtonEventHandler(itm_MouseLeftButtonDown);
             this.lstAggrPastables.Items.Add(lvi);
 
