@@ -349,11 +349,11 @@ namespace RnB
 
             if (m_kostenPeriode.FaseId.HasValue)
             {
-                BitmapImage bi3 = TaskTMP.GetBitmapImage(m_kostenPeriode);
+                BitmapImage bi = TaskTMP.GetBitmapImage(m_kostenPeriode);
 
                 Image img = new Image();
                 img.Height = 18;
-                img.Source = bi3;
+                img.Source = bi;
                 spnl.Children.Add(img);
             }
 
@@ -529,8 +529,8 @@ namespace RnB
             try
             {
                 ContextMenu m = (ContextMenu)this.Resources["contextMenuAggr"];
-                MenuItem mChange = UIMain.GetMenuItem(m, "mnuAggrMemberDelete");
-                mChange.IsEnabled = !m_kostenPeriode.KostenPost.GetProject().IsVergrendeld && txtAggrFormule.CaretIsInsideKostenpostName();
+                MenuItem mDelete = UIMain.GetMenuItem(m, "mnuAggrMemberDelete");
+                mDelete.IsEnabled = !m_kostenPeriode.KostenPost.GetProject().IsVergrendeld && txtAggrFormule.CaretIsInsideKostenpostName();
 
                 MenuItem mPaste = UIMain.GetMenuItem(m, "mnuAggrMemberPaste");
                 if (lstAggrPastables.SelectedIndex == -1)
@@ -677,14 +677,14 @@ namespace RnB
         private bool ProcessAggrFormula(out String displayText)
         {
             displayText = "";
-            string rawFormula = "";
+            string testFormula = "";
             for (int i = 0; i < 3; i++)
             {
-                this.txtAggrFormule.ParseRawFormula(m_kostenPeriode.AggregatieFormule, out displayText, out rawFormula);
+                this.txtAggrFormule.ParseRawFormula(m_kostenPeriode.AggregatieFormule, out displayText, out testFormula);
                 AggrFormula f = new AggrFormula();
                 decimal result;
                 string errMsg;
-                f.EvalFormula(rawFormula, out result, out errMsg);
+                f.EvalFormula(testFormula, out result, out errMsg);
                 if (string.IsNullOrEmpty(errMsg))
                 {
                     lblAggrFormuleResult.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 0, 0));
