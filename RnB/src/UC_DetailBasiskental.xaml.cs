@@ -150,8 +150,7 @@ namespace RnB
                 // UItoEntity stores the enmFreqType value of the chosen option. Any other value,
                 // such as the 0 written when the box was off, takes the default branch and
                 // unchecks the box.
-                enmFreqType frqType = (enmFreqType)this.m_kental.FreqTypeMin;
-                switch (frqType)
+                switch ((enmFreqType)this.m_kental.FreqTypeMin)
                 {
                     case enmFreqType.keerperjaar:
                         this.radKeerPerJaarMin.IsCheckedEx = true;

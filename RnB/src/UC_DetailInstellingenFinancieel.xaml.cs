@@ -65,8 +65,7 @@ namespace RnB
 
                 // The rate is stored as a fraction but edited as a percentage, so 3.50 typed here
                 // is stored as 0.035. This mirrors the multiplication by 100 in EntityToUI.
-                Single e = (Single)txtRente.ValueSingle / 100;
-                m_setting.Rente = e;
+                m_setting.Rente = (Single)txtRente.ValueSingle / 100;
                 m_setting.AanvangsjaarNcwcalc = txtAanvangsjaarInflatie.ValueInteger.Value;
                 // The price level year is read back from the label, which only EntityToUI fills
                 // with a whole-number year. It is changed only through the price level dialog,

@@ -80,11 +80,9 @@ namespace RnB
                 // Groups inherit the year from their project.
                 if (m_entity.IsProject) 
                 {
-                    int? jaarprijspeil = m_entity.JaarPrijspeil;
-
                     // A stored null year compares unequal to any entered year, so it also triggers
                     // the warning and gets overwritten.
-                    if (jaarprijspeil != txtPrijspeilInvoer.ValueInteger.Value)
+                    if (m_entity.JaarPrijspeil != txtPrijspeilInvoer.ValueInteger.Value)
                     {
                         string msg = string.Format("U heeft het prijspeil aangepast van {0} naar {1}. \n\nLet op: Bedragen van eventueel reeds ingevoerde basiskentallen worden niet automatisch gewijzigd door deze aanpassing. Controleer de bedragen handmatig.", 
                                                     m_entity.JaarPrijspeil, 
