@@ -139,9 +139,9 @@ namespace RnB
             UIMain.SetParentDirty(this);
             // The number comes from the count before adding, so with 3 items the new one is "item
             // 4". After removing "item 1" of three, the next item is again named "item 3".
-            ORMRAMING.EntityClasses.AlgInvoerItemEntity sc = Tasks.TaskMuteerData.AddAlgInvoerItem(this.m_setting, "item " + (this.m_setting.AlgInvoerItem.Count + 1).ToString());
+            ORMRAMING.EntityClasses.AlgInvoerItemEntity invoerItem = Tasks.TaskMuteerData.AddAlgInvoerItem(this.m_setting, "item " + (this.m_setting.AlgInvoerItem.Count + 1).ToString());
             // Maak gridrow current, dan wordt hij ook zichtbaar
-            this.dataGridControl1.CurrentItem = sc;
+            this.dataGridControl1.CurrentItem = invoerItem;
             this.SetCurrentItemRelatedControls();
         }
 
@@ -154,14 +154,14 @@ namespace RnB
                 this.EndGridEditState();
             }
             UIMain.SetParentDirty(this);
-            ORMRAMING.EntityClasses.AlgInvoerItemEntity sc = (ORMRAMING.EntityClasses.AlgInvoerItemEntity)this.dataGridControl1.CurrentItem;
+            ORMRAMING.EntityClasses.AlgInvoerItemEntity invoerItem = (ORMRAMING.EntityClasses.AlgInvoerItemEntity)this.dataGridControl1.CurrentItem;
             // Removal is recorded only when the collection has a RemovedEntitiesTracker, so one is
             // created before removing.
             if (this.m_setting.AlgInvoerItem.RemovedEntitiesTracker == null)
             {
                 this.m_setting.AlgInvoerItem.RemovedEntitiesTracker = new ORMRAMING.CollectionClasses.AlgInvoerItemCollection();
             }
-            Tasks.TaskMuteerData.RemoveItemFromCollection(this.m_setting, sc, false);
+            Tasks.TaskMuteerData.RemoveItemFromCollection(this.m_setting, invoerItem, false);
             this.SetCurrentItemRelatedControls();
         }
 
