@@ -1575,8 +1575,8 @@ namespace ORMRAMING.EntityClasses
 
 		public CollectionClasses.KostenPostCollection DeelKostenposten
 		{
-			get { return m_referencedKostenpostenOrdere; }
-			set { m_referencedKostenpostenOrdere = value; }
+			get { return m_deelKostenposten; }
+			set { m_deelKostenposten = value; }
 		}
 
 		public ORM.CustomClasses.CashflowIncidentcollectie CashflowIncidenten
@@ -1606,20 +1606,20 @@ namespace ORMRAMING.EntityClasses
 			// in the given year.
 			if (CashflowIncidenten == null)
 				return false; //Denk aan niet gemarkeerde records, die hebben geen collectie maar een NULL! De caller moet zelf ophalen dan!
-			ORM.CustomClasses.CashflowIncident inc2 = CashflowIncidenten.GetCashflowIncidentByNazorgJaar(nazorgJaar);
-			if (inc2 == null)
+			ORM.CustomClasses.CashflowIncident incident = CashflowIncidenten.GetCashflowIncidentByNazorgJaar(nazorgJaar);
+			if (incident == null)
 				return false;
-			jaarBedragPPinvoer += inc2.JaarBedragPPinvoer;
-			jaarBedragPPjaarVanUitgave += inc2.JaarBedragPPjaarVanUitgave;
-			jaarBedragPPjaarAanvangNazorg += inc2.JaarBedragPPaanvangNazorg;
-			aantalKeer += inc2.AantalKeerInJaar;
+			jaarBedragPPinvoer += incident.JaarBedragPPinvoer;
+			jaarBedragPPjaarVanUitgave += incident.JaarBedragPPjaarVanUitgave;
+			jaarBedragPPjaarAanvangNazorg += incident.JaarBedragPPaanvangNazorg;
+			aantalKeer += incident.AantalKeerInJaar;
 			return true;
 		}
 		#region Member variables
 
 		private Guid? m_ncwRunId;
 
-		private CollectionClasses.KostenPostCollection m_referencedKostenpostenOrdere;
+		private CollectionClasses.KostenPostCollection m_deelKostenposten;
 
 		private ORM.CustomClasses.CashflowIncidentcollectie m_cashflowIncidenten;
 
