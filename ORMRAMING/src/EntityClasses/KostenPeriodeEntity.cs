@@ -1111,7 +1111,7 @@ namespace ORMRAMING.EntityClasses
 				case enmJaarType.eeuwigdurend:
 					// A period that never ends is counted as running up to aftercare year 500, the
 					// same limit that ValideerStartJaar and ValideerEindJaar reject values above.
-					return 500; //in rekentechnische zin in de nabije toekomst: jaar 500
+					return Common.ONEINDIGwaarde; //in rekentechnische zin in de nabije toekomst: jaar 500
 				default:
 					throw new RnBExceptionOverig("Onbekende conditie");
 			}
@@ -1208,7 +1208,7 @@ namespace ORMRAMING.EntityClasses
 			// The first year must lie within the 500-year horizon used for periods that never end;
 			// this is checked only once the start year is known, since NazorgjaarEersteUitgave
 			// throws without one.
-			if (valid && NazorgjaarEersteUitgave() > 500)
+			if (valid && NazorgjaarEersteUitgave() > Common.ONEINDIGwaarde)
 				valid = false;
 			return valid;
 		}
@@ -1230,7 +1230,7 @@ namespace ORMRAMING.EntityClasses
 			}
 			// The last year must also lie within the 500-year horizon; a value of exactly 500
 			// still passes.
-			if (valid && NazorgjaarLaatsteUitgave() > 500)
+			if (valid && NazorgjaarLaatsteUitgave() > Common.ONEINDIGwaarde)
 				valid = false;
 			return valid;
 		}
@@ -1281,7 +1281,7 @@ namespace ORMRAMING.EntityClasses
 					case enmFreqType.eenmalig:
 						// A one-off cost is given the same 500 used elsewhere for a period that
 						// never ends.
-						return 500; //eeuwig
+						return Common.ONEINDIGwaarde; //eeuwig
 					case enmFreqType.keerperjaar:
 						return FreqValue.Value;
 					// Once every X years gives 1/X times per year: every 4 years gives 0.25.
@@ -1396,7 +1396,7 @@ namespace ORMRAMING.EntityClasses
 			{
 				// A phase ending in year 500 runs forever in the calculation, so it is shown as
 				// infinity instead of a year.
-				if (GetFase().NazorgjaarEind == 500) //eindig geen "oneindig jaar" Fase
+				if (GetFase().NazorgjaarEind == Common.ONEINDIGwaarde) //eindig geen "oneindig jaar" Fase
 					return "∞";
 
 				switch (jaarTypeRapportage)
