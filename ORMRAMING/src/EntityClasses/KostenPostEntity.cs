@@ -420,9 +420,9 @@ namespace ORMRAMING.EntityClasses
 			// IsNew must be set so the save inserts a row instead of updating the row of the
 			// source item, whose fields were just copied.
 			clone.IsNew = true;
-			// Only items of type 0 record the id they had before cloning; UpdateClonedIdsInFormula
+			// Only standaardPost items record the id they had before cloning; UpdateClonedIdsInFormula
 			// later looks that id up in aggregation formulas to swap in the new id.
-			if (clone.KostenpostType == 0)
+			if (clone.KostenpostType == (int)enmKostenpostType.standaardPost)
 			{
 				// This reads KostenPostId before it is replaced below, so it still holds the
 				// source id copied along with the fields.
@@ -484,8 +484,8 @@ namespace ORMRAMING.EntityClasses
 		/// <summary>Replaces the ids of the original cost items in the aggregation formulas by the ids of their clones.</summary>
 		public void UpdateClonedIdsInFormula()
 		{
-			// Only aggregation items (type 1) carry formulas; for any other type this throws.
-			if (KostenpostType != 1)
+			// Only aggregation items (aggregatiePost) carry formulas; for any other type this throws.
+			if (KostenpostType != (int)enmKostenpostType.aggregatiePost)
 			{
 				throw new Exception();
 			}
@@ -539,15 +539,15 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				// The type codes used throughout this class are 0 for a cost item, 1 for an
-				// aggregation item and 2 for a risk or windfall; any other value throws.
+				// The types are standaardPost for a cost item, aggregatiePost for an aggregation
+				// item and ncwPost for a risk or windfall; any other value throws.
 				switch (KostenpostType)
 				{
-					case 1:
+					case (int)enmKostenpostType.aggregatiePost:
 						return "Aggregatiepost";
-					case 2:
+					case (int)enmKostenpostType.ncwPost:
 						return "Risico/financiële meevaller";
-					case 0:
+					case (int)enmKostenpostType.standaardPost:
 						return "Kostenpost";
 					default:
 						throw new NotSupportedException();
@@ -559,9 +559,9 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				// Only type 2 items have a directly entered net present value; for every other
+				// Only ncwPost items have a directly entered net present value; for every other
 				// type this shows "nvt".
-				if (KostenpostType == 2)
+				if (KostenpostType == (int)enmKostenpostType.ncwPost)
 				{
 					// The format has no decimals and shows nothing for a null value; for example
 					// 1234567 appears as "€ 1,234,567" with the current culture's group separator.
@@ -575,8 +575,8 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				// Type 2 items have no concurrency percentage, so "nvt" is shown for them.
-				if (KostenpostType == 2)
+				// ncwPost items have no concurrency percentage, so "nvt" is shown for them.
+				if (KostenpostType == (int)enmKostenpostType.ncwPost)
 				{
 					return "nvt";
 				}
@@ -620,8 +620,8 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				// For type 2 items the entered value is the result; a null entry counts as zero.
-				if (KostenpostType == 2)
+				// For ncwPost items the entered value is the result; a null entry counts as zero.
+				if (KostenpostType == (int)enmKostenpostType.ncwPost)
 				{
 					return Ncwinvoer ?? 0m;
 				}
