@@ -706,7 +706,7 @@ namespace ORMRAMING.EntityClasses
 		{
 			get
 			{
-				return new PrefetchPathElement((IEntityCollection)new ORMRAMING.CollectionClasses.KostenPostCollection(), 
+				return new PrefetchPathElement(new ORMRAMING.CollectionClasses.KostenPostCollection(), 
 					(IEntityRelation)GetRelationsForField("KostenPost")[0], (int)ORMRAMING.EntityType.KostenPeriodeEntity, (int)ORMRAMING.EntityType.KostenPostEntity, 0, null, null, null, "KostenPost", SD.LLBLGen.Pro.ORMSupportClasses.RelationType.ManyToOne);
 			}
 		}
