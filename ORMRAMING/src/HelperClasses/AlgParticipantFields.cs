@@ -37,8 +37,6 @@ namespace ORMRAMING.HelperClasses
 		/// <summary>Creates a new AlgParticipantEntity.Cp field instance</summary>
 		public static EntityField Cp
 		{
-			// Cp is exposed as it stands in the field index; the shown code says nothing about its
-			// meaning.
 			get { return (EntityField)EntityFieldFactory.Create(AlgParticipantFieldIndex.Cp);}
 		}
 

@@ -31,8 +31,6 @@ namespace ORMRAMING.HelperClasses
 		/// <summary>Creates a new SettingAlgemeenEntity.GlobisCode field instance</summary>
 		public static EntityField GlobisCode
 		{
-			// GlobisCode is exposed as it stands in the field index; the shown code says nothing
-			// about what it holds.
 			get { return (EntityField)EntityFieldFactory.Create(SettingAlgemeenFieldIndex.GlobisCode);}
 		}
 
