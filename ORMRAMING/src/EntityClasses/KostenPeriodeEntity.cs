@@ -481,7 +481,7 @@ namespace ORMRAMING.EntityClasses
                     {
                         // When lazy loading is off, an existing related post is kept and a new
                         // empty one is only put in its place if there was none.
-                        if(performLazyLoading || (!performLazyLoading && (object)_kostenPost==null))
+                        if(performLazyLoading || (!performLazyLoading && _kostenPost==null))
                         {
                             this.KostenPost = newEntity;
                         }
