@@ -1140,7 +1140,7 @@ namespace ORMRAMING.EntityClasses
 				case enmBedragType.pereenheid:
 				case enmBedragType.alsPerc:
 					// Relative amounts and amounts per unit need both a quantity and a price; only
-					// the price per unit needs just the price.
+					// a fixed amount (vastbedrag) needs just the price.
 					if (BedragAantal == null || BedragEuro == null)
 						valid = false;
 					break;
