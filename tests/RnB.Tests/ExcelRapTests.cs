@@ -15,7 +15,7 @@ namespace RnB.Tests
     {
         private readonly string m_dir = Path.GetTempPath();
 
-        /// <summary>Runs the report as winmainraming does (on its own thread) and reads the sheets back: sheet name, then rows of cells.</summary>
+        /// <summary>Runs the report as WinMainRaming does (on its own thread) and reads the sheets back: sheet name, then rows of cells.</summary>
         private Dictionary<string, List<string[]>> Rapport(bool ncw, bool begroting, int? start, int? aantal, enmPrijsPeiltype prijspeil, enmJaarTypeRapportage jaarType)
         {
             string bestand = "rapport_" + Guid.NewGuid().ToString("N") + ".xls";
