@@ -18,7 +18,7 @@ namespace RnB
         /// Kept equal to the highest case in GetUpgradeCommandText.
         /// </summary>
         protected override int PrescribedDbVersion { get { return 5; } }
-        protected override string EmptyFilename { get { return "File_Kentallen_Empty.rnbK"; } }
+        protected override string EmptyFilename { get { return RnBCommon.Common.EMPTY_KENTALLEN_FILE; } }
         protected override string FileOmschrijving { get { return "R&B Basiskentallen"; } }
 
         protected override string GetUpgradeCommandText(int upgradeToDBVersion)

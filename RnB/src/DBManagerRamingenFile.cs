@@ -20,7 +20,7 @@ namespace RnB
         /// Kept equal to the highest case in GetUpgradeCommandText.
         /// </summary>
         protected override int PrescribedDbVersion { get { return 11; } }
-        protected override string EmptyFilename { get { return "File_Ramingen_Empty.rnbR"; } }
+        protected override string EmptyFilename { get { return RnBCommon.Common.EMPTY_RAMINGEN_FILE; } }
         protected override string FileOmschrijving { get { return "R&B Projecten"; } }
 
         protected override string GetUpgradeCommandText(int upgradeToDBVersion)

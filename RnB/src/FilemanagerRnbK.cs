@@ -193,6 +193,6 @@ namespace RnB
             ((KentalGroepEntity)source).MarkeerTreeAsNew();
         }
 
-        protected override string DefaultFilename { get { return "File_Kentallen_Empty.rnbK"; } }
+        protected override string DefaultFilename { get { return RnBCommon.Common.EMPTY_KENTALLEN_FILE; } }
     }
 }

@@ -243,7 +243,7 @@ namespace RnB
     {
       get
       {
-        return "File_Ramingen_Empty.rnbR";
+        return Common.EMPTY_RAMINGEN_FILE;
       }
     }
   }

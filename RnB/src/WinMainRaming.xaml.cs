@@ -201,7 +201,7 @@ namespace RnB
                 string docpath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 string bestandspad = System.IO.Path.Combine(docpath, "Standaard kentallenbestand RnB.rnbK");
                 RnBCommon.IOController ioController = new RnBCommon.IOController();
-                if (ioController.EmitResourceToFile("File_Kentallen_Default.rnbK", bestandspad))
+                if (ioController.EmitResourceToFile(Common.DEFAULT_KENTALLEN_FILE, bestandspad))
                 {
                     DBManagerKentallenFile.SaveSettingEx(bestandspad);
                 }
@@ -212,7 +212,7 @@ namespace RnB
                 string docpath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 string bestandspad = System.IO.Path.Combine(docpath, "Voorbeeldbestand RnB.rnbR");
                 RnBCommon.IOController ioController = new RnBCommon.IOController();
-                if (ioController.EmitResourceToFile("File_Ramingen_Default.rnbR", bestandspad))
+                if (ioController.EmitResourceToFile(Common.DEFAULT_RAMINGEN_FILE, bestandspad))
                 {
                     DBManagerRamingenFile.SaveSettingEx(bestandspad);
                 }
