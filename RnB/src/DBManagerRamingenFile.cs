@@ -230,7 +230,7 @@ namespace RnB
                 {
                     InflatieEntity inf = TaskMuteerData.AddInflatie(project.SettingFinancieel[0]);
                     // Default: inflation of 2 percent from 1980 onward.
-                    inf.KalJaarVanaf = 1980;
+                    inf.KalJaarVanaf = RnBCommon.Common.INFLATIE_VERPLICHTJAAR;
                     inf.InflatiePerc = 2;
                     TaskMuteerData.Save(project.SettingFinancieel[0], true, out s);
 

@@ -725,7 +725,7 @@ namespace RnB
         //tijdelijk, synchroniseren met IPO-checklist
         private void btnDEBUG_RefreshIPOChecklist_Click(object sender, RoutedEventArgs e)
         {
-            if (ucTree1.SelectedKentalgroep.KentalGroepId.ToString() != "7443f050-b8fc-4158-9921-3aed6a09b9de")
+            if (ucTree1.SelectedKentalgroep.KentalGroepId.ToString() != Common.BASISKENTALLENLIJST_IPO2008_v1)
             {
                 MessageBox.Show("Selecteer de ipo-checklist basiskentallennode");
                 return;

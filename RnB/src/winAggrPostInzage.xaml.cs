@@ -80,13 +80,13 @@ namespace RnB
                 else startJaar = 1;
 
                 if (startJaar < 1) startJaar = 1;
-                if (startJaar > 500) startJaar = 500;
+                if (startJaar > Common.ONEINDIGwaarde) startJaar = Common.ONEINDIGwaarde;
 
                 if (txtAantalJaar.ValueInteger.HasValue)
                     this.eindJaar = this.startJaar + txtAantalJaar.ValueInteger.Value - 1;
-                else eindJaar = 500;
+                else eindJaar = Common.ONEINDIGwaarde;
                 if (eindJaar < 1) eindJaar = 1;
-                if (eindJaar > 500) eindJaar = 500;
+                if (eindJaar > Common.ONEINDIGwaarde) eindJaar = Common.ONEINDIGwaarde;
             }));
 
             try
