@@ -646,9 +646,9 @@ namespace RnB
         {
             // The sender carries the dirty flag itself. While editing, the tree is disabled and
             // the list read-only, so the selection cannot move away from unsaved input.
-            Boolean isDity = (Boolean)sender;
-            ucTree1.IsEnabled = !isDity;
-            ucList1.IsReadOnly = isDity;
+            Boolean isDirty = (Boolean)sender;
+            ucTree1.IsEnabled = !isDirty;
+            ucList1.IsReadOnly = isDirty;
         }
         /// <summary>
         /// verzoek van detailcontrol ter afhandeling van opslaan/ongedaan/toevoegen etc.

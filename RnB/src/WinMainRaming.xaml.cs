@@ -959,13 +959,13 @@ namespace RnB
         {
             // The sender carries the dirty flag. While the detail is dirty, navigation, the menu
             // and the toolbar are blocked, so the user must save or undo first.
-            bool isEnabled = (bool)sender;
-            this.ucTree1.IsEnabled = !isEnabled;
-            this.ucList1.IsReadOnly = isEnabled;
+            bool isDirty = (bool)sender;
+            this.ucTree1.IsEnabled = !isDirty;
+            this.ucList1.IsReadOnly = isDirty;
 
             // Hoofdmenu en buttonbar staan ook uit als details dirty is.
-            this.mnuMainVenstermenu.IsEnabled = !isEnabled;
-            this.mnuMainButtonbar.IsEnabled = !isEnabled;
+            this.mnuMainVenstermenu.IsEnabled = !isDirty;
+            this.mnuMainButtonbar.IsEnabled = !isDirty;
         }
         #endregion
         #region ucDetail1_EntityLoaded
