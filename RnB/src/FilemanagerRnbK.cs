@@ -89,14 +89,14 @@ namespace RnB
 
         private KentalGroepCollection GetKentallenLijsten()
         {
-            KentalGroepCollection messages = new KentalGroepCollection();
+            KentalGroepCollection kentallenlijsten = new KentalGroepCollection();
             // Only project lists without a parent count, so nested groups never appear. Each call
             // queries the database again.
             IPredicateExpression filter = new PredicateExpression(KentalGroepFields.IsProject == true);
             filter.Add(new FieldCompareNullPredicate(KentalGroepFields.KentalGroepParentId));
-            messages = new KentalGroepCollection();
-            messages.GetMulti(filter);
-            return messages;
+            kentallenlijsten = new KentalGroepCollection();
+            kentallenlijsten.GetMulti(filter);
+            return kentallenlijsten;
         }
 
         protected override bool IsAlGeladen

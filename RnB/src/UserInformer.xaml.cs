@@ -328,11 +328,11 @@ namespace RnB
         }
         stack.Pop();
         Int32 indent = stack.Count * 30;
-        String start = DateTime.Now.ToLongTimeString() + ": " + taskName + " EIND";
+        String eind = DateTime.Now.ToLongTimeString() + ": " + taskName + " EIND";
         Application.Current.Dispatcher.Invoke(
           m_updateRichTextBoxOnUIThread,
           DispatcherPriority.Background,
-          CurrentThreadId, indent, start);
+          CurrentThreadId, indent, eind);
       }
       if (stack.Count == 0)
       {

@@ -745,26 +745,26 @@ namespace RnB
             try
             {
                 // The sender is the list being locked or unlocked.
-                KentalGroepEntity def = (KentalGroepEntity)sender;
+                KentalGroepEntity kentallenLijst = (KentalGroepEntity)sender;
 
                 winVergrendeling winVergrendeling = new winVergrendeling();
-                winVergrendeling.VergrendelbareEntity = def;
+                winVergrendeling.VergrendelbareEntity = kentallenLijst;
                 winVergrendeling.Owner = System.Windows.Application.Current.MainWindow;
                 winVergrendeling.ShowDialog();
                 if (winVergrendeling.MessageBoxResult == MessageBoxResult.OK)
                 {
                     // An unlock for this session only needs a redisplay; otherwise the list is
                     // closed and loaded into the tree again so it shows its new lock state.
-                    if (def.SessieOntgrendeld == true)
+                    if (kentallenLijst.SessieOntgrendeld == true)
                     {
                         //herdisplay omdat vergrendeld-icon weg is
-                        ucDetail1.EntityToUI(def);
+                        ucDetail1.EntityToUI(kentallenLijst);
                     }
                     else
                     {
                         //wordt afgesloten en opnieuw geladen
-                        CloseProject(def);
-                        DisplayEntity(def);
+                        CloseProject(kentallenLijst);
+                        DisplayEntity(kentallenLijst);
                     }
                 }
             }

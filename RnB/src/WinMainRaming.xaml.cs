@@ -1275,8 +1275,8 @@ namespace RnB
             // The price level checked here belongs to the kentallen list, found through the
             // kental's own group project, not to the raming. The raming's price level comes from
             // sfin below.
-            int? prijspeilRaming = kental.KentalGroep.GetProject().JaarPrijspeil;
-            if (prijspeilRaming == null)
+            int? prijspeilKentallenlijst = kental.KentalGroep.GetProject().JaarPrijspeil;
+            if (prijspeilKentallenlijst == null)
             {
                 MessageBox.Show("De basiskentallenlijst '" + kental.KentalGroep + "' heeft geen prijspeil. " +
                                 "Kental kan niet toegepast worden. Vul eerst in de daartoe bestemde tekstvak van de basiskentallenlijst een prijspeil in.", "Fout", MessageBoxButton.OK, MessageBoxImage.Warning);
