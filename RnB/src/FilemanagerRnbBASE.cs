@@ -24,7 +24,7 @@ namespace RnB
         protected abstract string ItemNaam { get; }
         protected abstract string ItemsNaam { get; }
         public abstract System.Guid SelectedEntityId { get; }
-        public abstract bool EntityToUI(object ramingeToExclude,  ListView lvw);
+        public abstract bool EntityToUI(object exclude_Lijst,  ListView lvw);
         protected abstract bool EntityNaamBestaatAl(string naam);
         protected abstract string ActualConnectionString { get; set; }
         protected abstract void AddEntity();

@@ -360,8 +360,8 @@ namespace RnB
             {
                 // When a raming is already open, the dialog is given the open ramingen instead of
                 // loading the full list.
-                bool excudeReedsGeopenedeRaming = this.ucTree1.GetGeopendeRamingen().Count > 0;
-                this.OpenBeheerRamingen(excudeReedsGeopenedeRaming);
+                bool excludeReedsGeopendeRamingen = this.ucTree1.GetGeopendeRamingen().Count > 0;
+                this.OpenBeheerRamingen(excludeReedsGeopendeRamingen);
             }
             catch (System.Exception ex)
             {
