@@ -143,7 +143,7 @@ namespace RnB
 
     private Boolean UrgentMessagesReported(Int32 threadId)
     {
-      lock (m_mapsLock) return Convert.ToBoolean(m_urgentMessagesReported[threadId]);
+      lock (m_mapsLock) return m_urgentMessagesReported[threadId];
     }
 
     private Stack<String> GetTaskStack()

@@ -303,7 +303,7 @@ namespace RnB
                 // The menu item is recognised by its header text, so renaming "Afsluiten" would
                 // stop it working. Only active windows are closed; closing this window goes
                 // through Window_Closing.
-                if (((MenuItem)sender).Header.ToString() == "Afsluiten")
+                if (hoofdmenu.Header.ToString() == "Afsluiten")
                 {
                     foreach (Window f in App.Current.Windows)
                     {
@@ -400,8 +400,8 @@ namespace RnB
             // 1. entity selecteren in treeview
             // 2. datadetails erbij tonen
             // 3. lvw hierna t.a.v. de grid-rows terug opbouwen
-            this.ucTree1.SelectEntity((EntityBase)entity);
-            this.ucDetail1.EntityToUI((EntityBase)entity);
+            this.ucTree1.SelectEntity(entity);
+            this.ucDetail1.EntityToUI(entity);
             this.ucList1.Display(entity);
         }
         #endregion
@@ -558,7 +558,7 @@ namespace RnB
                             // The whole copied subtree is validated first. The first gefaseerde
                             // kostenpost whose phasing differs from the target's stops the paste,
                             // after a message has been shown.
-                            if (ValidateKostengroepPaste(huidigeKostengroep, (KostenGroepEntity)RnbEntityClipboard.EntityOnClipboard))
+                            if (ValidateKostengroepPaste(huidigeKostengroep, kostenGroepToPaste))
                             {
                                 // kopie van de kostengroep aan de doelkostengroep toevoegen
                                 if (RnbEntityClipboard.Copy)
@@ -1094,23 +1094,23 @@ namespace RnB
                         {
                             // Hernieuwd ophalen
                             ((SettingFaseringEntity)entity).Fase.GetMultiManyToOne((SettingFaseringEntity)entity);
-                            ((EntityCollectionBase<FaseEntity>)((SettingFaseringEntity)entity).Fase).RemovedEntitiesTracker = null;
+                            ((SettingFaseringEntity)entity).Fase.RemovedEntitiesTracker = null;
                         }
                         else if (entity is SettingAlgemeenEntity)
                         {
                             // Hernieuwd ophalen
                             ((SettingAlgemeenEntity)entity).AlgInvoerItem.GetMultiManyToOne((SettingAlgemeenEntity)entity);
-                            ((EntityCollectionBase<AlgInvoerItemEntity>)((SettingAlgemeenEntity)entity).AlgInvoerItem).RemovedEntitiesTracker = null;
+                            ((SettingAlgemeenEntity)entity).AlgInvoerItem.RemovedEntitiesTracker = null;
 
                             // Hernieuwd ophalen
                             ((SettingAlgemeenEntity)entity).AlgParticipant.GetMultiManyToOne((SettingAlgemeenEntity)entity);
-                            ((EntityCollectionBase<AlgParticipantEntity>)((SettingAlgemeenEntity)entity).AlgParticipant).RemovedEntitiesTracker = null;
+                            ((SettingAlgemeenEntity)entity).AlgParticipant.RemovedEntitiesTracker = null;
                         }
                         else if (entity is SettingFinancieelEntity)
                         {
                             // Hernieuwd ophalen
                             ((SettingFinancieelEntity)entity).Inflatie.GetMultiManyToOne((SettingFinancieelEntity)entity);
-                            ((EntityCollectionBase<InflatieEntity>)((SettingFinancieelEntity)entity).Inflatie).RemovedEntitiesTracker = null;
+                            ((SettingFinancieelEntity)entity).Inflatie.RemovedEntitiesTracker = null;
                         }
                         entity.Refetch();
                         ucDetail1.EntityToUI(entity);
