@@ -218,8 +218,7 @@ namespace RnB
                 // 0 is the column default from the version 8 upgrade.
                 if (project.SettingFinancieel[0].JaarPrijspeil == 0)
                 {
-                    var fin = project.SettingFinancieel[0];
-                    fin.JaarPrijspeil = DateTime.Now.Year;
+                    project.SettingFinancieel[0].JaarPrijspeil = DateTime.Now.Year;
                     TaskMuteerData.Save(project.SettingFinancieel[0], true, out s);
                     mess += "- In verband met een database-update is een default jaar prijspeil ingesteld ("
                         + project.SettingFinancieel[0].JaarPrijspeil + "). Zie " + project.SettingFinancieel[0]

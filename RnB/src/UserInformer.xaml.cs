@@ -431,8 +431,7 @@ namespace RnB
     private static String GetMemory()
     {
       long totalMemory = GC.GetTotalMemory(false);
-      String totalMemoryString = String.Format("{0:N} kB", totalMemory / 1024);
-      return totalMemoryString;
+      return String.Format("{0:N} kB", totalMemory / 1024);
     }
 
     #region CROSS-thread functions
