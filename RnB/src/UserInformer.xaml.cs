@@ -39,8 +39,8 @@ namespace RnB
     private static readonly Object m_mapsLock = new Object();
 
     private delegate void CrossThreadDelegate1(Int32 threadId, String threadName);
-    private delegate void CrossThreadDelegate2(Int32 threadId, Int32 bullentIndent, String tekst, Color kleur);
-    private delegate void CrossThreadDelegate3(Int32 threadId, Int32 bullentIndent, String appendText);
+    private delegate void CrossThreadDelegate2(Int32 threadId, Int32 bulletIndent, String tekst, Color kleur);
+    private delegate void CrossThreadDelegate3(Int32 threadId, Int32 bulletIndent, String appendText);
     private delegate void CrossThreadDelegate4(Int32 threadId, Int32 value);
     private delegate void CrossThreadDelegate5(TabItem tabPage);
 
@@ -69,7 +69,7 @@ namespace RnB
 
       this.tabControl1.Items.Clear();
       m_createTabOnUIthread = new CrossThreadDelegate1(CreateTabOnUIthread);
-      m_scrollRtbOnUIthread = new CrossThreadDelegate1(SrollRtbOnUIthread);
+      m_scrollRtbOnUIthread = new CrossThreadDelegate1(ScrollRtbOnUIthread);
       m_setTabGereedOnUIThread = new CrossThreadDelegate1(SetTabGereedOnUIThread);
       m_updateRichTextBoxOnUIThread2 = new CrossThreadDelegate2(UpdateRichTextBoxOnUIThread2);
       m_updateRichTextBoxOnUIThread = new CrossThreadDelegate3(UpdateRichTextBoxOnUIThread);
@@ -526,7 +526,7 @@ namespace RnB
       ((List)rtb.Tag).ListItems.Add(new ListItem(new Paragraph(new Run(text))));
     }
 
-    private void SrollRtbOnUIthread(Int32 threadId, String threadName)
+    private void ScrollRtbOnUIthread(Int32 threadId, String threadName)
     {
       RichTextBox rtb = GetRtb(threadId);
       rtb.Focus();
