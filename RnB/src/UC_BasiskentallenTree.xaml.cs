@@ -311,7 +311,7 @@ namespace RnB
 
             // Groups are shown in bold. Only this node honours select; its descendants are added
             // unselected.
-            thisNode = TreeviewAddNode(parentTreeviewitem, kentalGroepToAdd, kentalGroepToAdd.Naam, true, TaskTMP.GetImageFilepath(kentalGroepToAdd), select);
+            thisNode = TreeviewAddNode(parentTreeviewitem, kentalGroepToAdd, kentalGroepToAdd.Naam, true, EntityIcons.GetImageFilepath(kentalGroepToAdd), select);
 
             // Child groups are added before figures, each set in SortNr order, so a group's
             // subgroups always appear above its figures.
@@ -343,7 +343,7 @@ namespace RnB
 
         public void AddKentalNode(TreeViewItem parentTreeviewitem, KentalEntity kentalPostToAdd, bool setSelected)
         {
-            TreeviewAddNode(parentTreeviewitem, kentalPostToAdd, kentalPostToAdd.Naam, false, TaskTMP.GetImageFilepath(kentalPostToAdd), setSelected);
+            TreeviewAddNode(parentTreeviewitem, kentalPostToAdd, kentalPostToAdd.Naam, false, EntityIcons.GetImageFilepath(kentalPostToAdd), setSelected);
         }
 
         public void AddKentalNode(KentalEntity kentalPostToAdd, bool setSelected)
@@ -444,9 +444,9 @@ namespace RnB
         public void UpdateTreeviewItem(EntityBase entity)
         {
             if (entity is KentalEntity)
-                ChangeTreeviewItem(entity, ((KentalEntity)entity).Naam, TaskTMP.GetImageFilepath(entity));
+                ChangeTreeviewItem(entity, ((KentalEntity)entity).Naam, EntityIcons.GetImageFilepath(entity));
             else if (entity is KentalGroepEntity)
-                ChangeTreeviewItem(entity, ((KentalGroepEntity)entity).Naam, TaskTMP.GetImageFilepath(entity));
+                ChangeTreeviewItem(entity, ((KentalGroepEntity)entity).Naam, EntityIcons.GetImageFilepath(entity));
             else
                 throw new RnBExceptionOverig("Onbekende conditie");
         }

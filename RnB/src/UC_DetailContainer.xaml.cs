@@ -109,22 +109,22 @@ namespace RnB
       {
         // A period has no name or icon of its own, so those of its parent KostenPost are shown.
         lblEntityNaam.Content = ((KostenPeriodeEntity)m_displayEntity).KostenPost.UserFriendlyTypeName;
-        imgEntityType.Source = Tasks.TaskTMP.GetBitmapImage(((KostenPeriodeEntity)m_displayEntity).KostenPost);
+        imgEntityType.Source = Tasks.EntityIcons.GetBitmapImage(((KostenPeriodeEntity)m_displayEntity).KostenPost);
       }
       else if (m_displayEntity is IKostengroepChild)
       {
         lblEntityNaam.Content = ((IKostengroepChild)m_displayEntity).UserFriendlyTypeName;
-        imgEntityType.Source = Tasks.TaskTMP.GetBitmapImage(m_displayEntity);
+        imgEntityType.Source = Tasks.EntityIcons.GetBitmapImage(m_displayEntity);
       }
       else if (m_displayEntity is KentalGroepEntity)
       {
         lblEntityNaam.Content = ((KentalGroepEntity)m_displayEntity).UserFriendlyTypeName;
-        imgEntityType.Source = Tasks.TaskTMP.GetBitmapImage(m_displayEntity);
+        imgEntityType.Source = Tasks.EntityIcons.GetBitmapImage(m_displayEntity);
       }
       else if (m_displayEntity is KentalEntity)
       {
         lblEntityNaam.Content = ((KentalEntity)m_displayEntity).UserFriendlyTypeName;
-        imgEntityType.Source = Tasks.TaskTMP.GetBitmapImage(m_displayEntity);
+        imgEntityType.Source = Tasks.EntityIcons.GetBitmapImage(m_displayEntity);
       }
       else
         throw new NotImplementedException();

@@ -349,7 +349,7 @@ namespace RnB
 
             if (m_kostenPeriode.FaseId.HasValue)
             {
-                BitmapImage bi = TaskTMP.GetBitmapImage(m_kostenPeriode);
+                BitmapImage bi = EntityIcons.GetBitmapImage(m_kostenPeriode);
 
                 Image img = new Image();
                 img.Height = 18;
@@ -689,14 +689,14 @@ namespace RnB
                 {
                     lblAggrFormuleResult.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 0, 0));
                     lblAggrFormuleResult.Content = "Formule is in orde.";
-                    imgAggrFormuleResult.Source = TaskTMP.GetBitmapImage("accept.png");
+                    imgAggrFormuleResult.Source = EntityIcons.GetBitmapImage("accept.png");
                     return true;
                 }
                 else
                 {
                     lblAggrFormuleResult.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                     lblAggrFormuleResult.Content = "Fout: " + errMsg;
-                    imgAggrFormuleResult.Source = TaskTMP.GetBitmapImage("exclamation.png");
+                    imgAggrFormuleResult.Source = EntityIcons.GetBitmapImage("exclamation.png");
                 }
             }
             return false;

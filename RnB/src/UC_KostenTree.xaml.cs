@@ -587,7 +587,7 @@ namespace RnB
                                                         kostenGroepToAdd,
                                                         kostenGroepToAdd.Naam,
                                                         true,
-                                                        Tasks.TaskTMP.GetImageFilepath(kostenGroepToAdd),
+                                                        Tasks.EntityIcons.GetImageFilepath(kostenGroepToAdd),
                                                         select, Visibility.Visible);
 
             if (kostenGroepToAdd.IsProject && kostenGroepToAdd.SettingAlgemeen != null && kostenGroepToAdd.SettingAlgemeen.Count != 0)
@@ -636,7 +636,7 @@ namespace RnB
         {
             string naam = kostenPostToAdd.Naam;
             TreeviewAddNode(parentTreeviewitem, kostenPostToAdd, naam, false,
-                Tasks.TaskTMP.GetImageFilepath(kostenPostToAdd), setSelected, Visibility.Visible);
+                Tasks.EntityIcons.GetImageFilepath(kostenPostToAdd), setSelected, Visibility.Visible);
         }
 
         public void AddKostenpostNode(KostenGroepEntity parentKostengroep, KostenPostEntity kostenPostToAdd, bool setSelected)
@@ -651,7 +651,7 @@ namespace RnB
         public void AddSettingFinancieelNode(TreeViewItem parentTreeviewitem, SettingFinancieelEntity settingToAdd, bool setSelected)
         {
             TreeviewAddNode(parentTreeviewitem, settingToAdd, "Instellingen financieel", false,
-                Tasks.TaskTMP.GetImageFilepath(settingToAdd), setSelected, Visibility.Visible);
+                Tasks.EntityIcons.GetImageFilepath(settingToAdd), setSelected, Visibility.Visible);
         }
         public void AddSettingFinancieelNode(KostenGroepEntity parentKostengroep, SettingFinancieelEntity settingToAdd)
         {
@@ -665,7 +665,7 @@ namespace RnB
         public void AddSettingAlgemeenNode(TreeViewItem parentTreeviewitem, SettingAlgemeenEntity settingToAdd, bool setSelected)
         {
             TreeviewAddNode(parentTreeviewitem, settingToAdd, "Instellingen algemeen", false,
-                Tasks.TaskTMP.GetImageFilepath(settingToAdd), setSelected, Visibility.Visible);
+                Tasks.EntityIcons.GetImageFilepath(settingToAdd), setSelected, Visibility.Visible);
         }
         public void AddSettingAlgemeenNode(KostenGroepEntity parentKostengroep, SettingAlgemeenEntity settingToAdd)
         {
@@ -680,7 +680,7 @@ namespace RnB
             // The fasering node follows the same complex/simple visibility as its menu items.
             Visibility visibility = UIMain.GetComplexEenvoudigVisibility(settingToAdd);
             TreeviewAddNode(parentTreeviewitem, settingToAdd, "Instellingen fasering", false,
-                Tasks.TaskTMP.GetImageFilepath(settingToAdd), setSelected, visibility);
+                Tasks.EntityIcons.GetImageFilepath(settingToAdd), setSelected, visibility);
         }
         public void AddSettingFaseringNode(KostenGroepEntity parentKostengroep, SettingFaseringEntity settingToAdd)
         {
@@ -792,7 +792,7 @@ namespace RnB
         public void UpdateTreeviewItem(EntityBase entity)
         {
             ChangeTreeviewItem(entity, ((IKostengroepChild)entity).Naam, null,
-                Tasks.TaskTMP.GetImageFilepath(entity));
+                Tasks.EntityIcons.GetImageFilepath(entity));
         }
 
         public void ChangeTreeviewItem(EntityBase entity, string newText, object newTag, string newImageResourceUri)
@@ -896,7 +896,7 @@ namespace RnB
 
             if (entity is KostenPeriodeEntity)
             {
-                ChangeTreeviewItemImage(node, Tasks.TaskTMP.GetImageFilepath(((KostenPeriodeEntity)entity).KostenPost));
+                ChangeTreeviewItemImage(node, Tasks.EntityIcons.GetImageFilepath(((KostenPeriodeEntity)entity).KostenPost));
             }
             else
             {

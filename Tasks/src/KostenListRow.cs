@@ -53,13 +53,13 @@ namespace Tasks
 
         /// <summary>
         /// Builds a new image from Entity on every read; throws if Entity is null or of a type
-        /// TaskTMP has no icon for.
+        /// EntityIcons has no icon for.
         /// </summary>
         public System.Windows.Media.Imaging.BitmapImage Img
         {
             get
             {
-                return TaskTMP.GetBitmapImage(m_entity);
+                return EntityIcons.GetBitmapImage(m_entity);
             }
         }
 

@@ -8,7 +8,7 @@ namespace Tasks
     /// <summary>
     /// Maps entities to icon resources packed with the application.
     /// </summary>
-    public class TaskTMP
+    public class EntityIcons
     {
         public static string GetImageFilepath(SD.LLBLGen.Pro.ORMSupportClasses.EntityBase entity)
         {
