@@ -2,9 +2,9 @@ using System;
 
 namespace Tasks
 {
-	public class tasktemplate : TaskBase
+	public class TaskTemplate : TaskBase
 	{
-		public bool Run(object ding )
+		public bool Run(object invoer )
 		{
 			SetRunMethodOverload(1);
 			return Validate() && Execute();
