@@ -58,7 +58,7 @@ namespace Tasks
             }
 
 
-            int einddatum = m_settingFinancieel.AanvangsjaarNcwcalc + 500;
+            int einddatum = m_settingFinancieel.AanvangsjaarNcwcalc + Common.ONEINDIGwaarde;
 
             // The table spans the first entered year through AanvangsjaarNcwcalc + 501, so years
             // outside this range throw in GetInflatieInKalJaar.

@@ -100,15 +100,15 @@ namespace Tasks
             {
                 // Budget years must stay in the range 1 to 500, both for the start year and for
                 // the last year derived from it.
-                if (m_jaarBegrotingStart < 1 || m_jaarBegrotingStart > 500)
+                if (m_jaarBegrotingStart < 1 || m_jaarBegrotingStart > Common.ONEINDIGwaarde)
                 {
-                    errorTekst = string.Format("Het startjaar (nazorgjaar) dient te liggen tussen {0} en {1}.", 1, 500);
+                    errorTekst = string.Format("Het startjaar (nazorgjaar) dient te liggen tussen {0} en {1}.", 1, Common.ONEINDIGwaarde);
                     validated = false;
                     
                 }
-                else if (m_jaarBegrotingEind > 500)
+                else if (m_jaarBegrotingEind > Common.ONEINDIGwaarde)
                 {
-                    errorTekst = "Het startjaar plus het aantal rapportagejaren mag niet groter zijn dan " + 500 + ".";
+                    errorTekst = "Het startjaar plus het aantal rapportagejaren mag niet groter zijn dan " + Common.ONEINDIGwaarde + ".";
                     validated = false;
                 }
             }           
