@@ -241,7 +241,7 @@ namespace Tasks
                 SettingFinancieelEntity settingFinancieel = nieuweEntity.SettingFinancieel.AddNew();
                 settingFinancieel.SettingFinancieelId = Guid.NewGuid();
                 // Default interest of 5 percent as a fraction.
-                settingFinancieel.Rente = 0.05F;
+                settingFinancieel.Rente = RnBCommon.Common.RENTEDEFAULT;
                 // The present-value calculation start year defaults to ten years from today.
                 settingFinancieel.AanvangsjaarNcwcalc = DateTime.Today.AddYears(10).Year;
                 settingFinancieel.JaarPrijspeil = jaarPrijsPeil.HasValue ? jaarPrijsPeil.Value : DateTime.Now.Year; // bij "niet bekend" wordt huidige kalenderjaar als prijspeil hersteld
@@ -249,7 +249,7 @@ namespace Tasks
                 InflatieEntity inflatie = AddInflatie(settingFinancieel);
                 // Inflation is defined from 1980 onward so calculations reaching back to earlier
                 // price levels still find a rate.
-                inflatie.KalJaarVanaf = new DateTime(1980, 1, 1).Year; // zolang als we financiële aangelegenheden wensen terug te rekenen (alsdat al kan)
+                inflatie.KalJaarVanaf = RnBCommon.Common.INFLATIE_VERPLICHTJAAR; // zolang als we financiële aangelegenheden wensen terug te rekenen (alsdat al kan)
                 inflatie.InflatiePerc = 2; // default
 
                 AddSettingFasering(nieuweEntity);
@@ -530,7 +530,7 @@ namespace Tasks
                     {
                         // A duration of -1 marks an everlasting phase; any other duration must be
                         // at least one year.
-                        if (fe.Duur == -1)
+                        if (fe.Duur == RnBCommon.Common.EEUWIGDURENDE_FASE)
  { aantalEuwigdurend++; }
  else
  if (fe.Duur < 1)
@@ -544,7 +544,7 @@ namespace Tasks
                     if (aantalEuwigdurend == 1)
                     {
                         settingFasering.Fase.SortOnSortNr();
-                        if (settingFasering.Fase[settingFasering.Fase.Count - 1].Duur != -1) { error = error + "De eeuwigdurende fase dient altijd de laatste fase te zijn. Pas dit aan d.m.v. de sorteerknoppen."; }
+                        if (settingFasering.Fase[settingFasering.Fase.Count - 1].Duur != RnBCommon.Common.EEUWIGDURENDE_FASE) { error = error + "De eeuwigdurende fase dient altijd de laatste fase te zijn. Pas dit aan d.m.v. de sorteerknoppen."; }
                     }
                     #endregion
                     break;
