@@ -112,7 +112,7 @@ namespace Tasks
 
             // The expense year counts for half a year through the square root, e.g. 2% gives a
             // factor of about 1.00995 instead of 1.02.
-            inflatiefactor *= Math.Pow((1 + GetInflatieInKalJaar(jaarUitgave)), 0.5);
+            inflatiefactor *= Math.Pow((1 + GetInflatieInKalJaar(jaarUitgave)), Common.constHALFJAAR);
 
             return inflatiefactor;
         }

@@ -273,7 +273,7 @@ namespace Tasks
                         // start year 2030, the exponent is 1.5 and the divisor is 1.03^1.5, about
                         // 1.045. The exponent is a float, so whole years still discount at the
                         // half-year point.
-                        deltaKapitaal = ci.JaarBedragPPjaarVanUitgave / ((decimal)Math.Pow(1 + rente, ci.KalJaar + 0.5f - settingFin.AanvangsjaarNcwcalc));
+                        deltaKapitaal = ci.JaarBedragPPjaarVanUitgave / ((decimal)Math.Pow(1 + rente, ci.KalJaar + Common.constHALFJAAR - settingFin.AanvangsjaarNcwcalc));
                         ncw += deltaKapitaal;                        
                     }
                 }
