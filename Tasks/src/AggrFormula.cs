@@ -18,8 +18,7 @@ namespace Tasks
     {
         #region Constants
         /// <summary>
-        /// Marker id for "every aggregatable cost item in this group". GetFormulaIngevuld replaces
-        /// this value as a braced literal, so that literal must stay equal to this constant.
+        /// Marker id for "every aggregatable cost item in this group".
         /// </summary>
         public const string ALLEKOSTENPOSTENINGROEP_GUID = "12121212-1212-1212-1212-121212121212";
         public const string ALLEKOSTENPOSTENINGROEP_NAAM = "ALLE KOSTENPOSTEN IN DEZE KOSTENGROEP";
@@ -223,7 +222,7 @@ namespace Tasks
                     formulaVoorGDD = "  (" + formulaVoorGDD.Substring(1) + ") ";
                 }
 
-                formulaIngevuld = formulaIngevuld.Replace("{12121212-1212-1212-1212-121212121212}", formulaVoorGDD.ToString());
+                formulaIngevuld = formulaIngevuld.Replace("{" + ALLEKOSTENPOSTENINGROEP_GUID + "}", formulaVoorGDD);
             }
 
             foreach (Guid guidStr in referencedBedragPerKostenpost.Keys)

@@ -37,7 +37,7 @@ namespace Tasks
 		protected override bool OnValidate(ref string errorTekst)
 		{
 			// The import only accepts one specific group, compared by its Guid in string form.
-			if (m_ipoChecklistBasiskentallenlijst.KentalGroepId.ToString() != "7443f050-b8fc-4158-9921-3aed6a09b9de")
+			if (m_ipoChecklistBasiskentallenlijst.KentalGroepId.ToString() != Common.BASISKENTALLENLIJST_IPO2008_v1)
 			{
 				errorTekst = "Dit is niet de IPO-checklist 2008 v1";
 			}
