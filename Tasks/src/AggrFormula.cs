@@ -38,7 +38,7 @@ namespace Tasks
         public string GetRawFormulaFromText(string humanText)
         {
             string rawFormula = humanText;
-            Regex guidPattern = new Regex(@"{[^{}]*}");
+            Regex guidPattern = new Regex(Common.AGGREGATIEFORMULE_REGEX);
 
             KostenPostEntity kostenPost = null;
 
@@ -147,7 +147,7 @@ namespace Tasks
             }
             else
             {
-                Regex guidPattern = new Regex(@"{[^{}]*}");
+                Regex guidPattern = new Regex(Common.AGGREGATIEFORMULE_REGEX);
 
                 foreach (Match match in guidPattern.Matches(aggrPostPeriode.AggregatieFormule)) //haalt alle guid-patterns uit de formule-string
                 {
@@ -239,7 +239,7 @@ namespace Tasks
         {
             // displayText shows names instead of ids. testFormula puts a number in place of each
             // reference so that only the syntax gets tested.
-            Regex guidPattern = new Regex(@"{[^{}]*}");
+            Regex guidPattern = new Regex(Common.AGGREGATIEFORMULE_REGEX);
             KostenPostEntity kostenPost = null;
 
             displayText = rawFormula;
