@@ -239,13 +239,13 @@ namespace Tasks
                         if (m_gevAnaInfo?.factorFreq != null)
                             ExtraMessage("   #  " + kostenPeriode.Naam + " gevoeligheidsanalyse frequentie DEELPOSTEN:" , 3);
                         // Bepaal de jaaruitgaven voor alle deelkostenposten
-                        foreach (var KostenPostEntity in kostenPeriode.DeelKostenposten)
+                        foreach (var deelKostenpost in kostenPeriode.DeelKostenposten)
                         {
                             // Sub-items are worked out first, each with a new task, because the
                             // yearly loop below reads their cashflow incidents. They get the same
                             // inflation calculator and sensitivity factor as this item.
                             var task = new TaskBepaalCashflowIncidenten(this.ShowUserInformer);
-                            task.Run(KostenPostEntity, m_inflCorrCalc, m_gevAnaInfo);
+                            task.Run(deelKostenpost, m_inflCorrCalc, m_gevAnaInfo);
                         }
 
                         //Bepaal aggregatiepost voor elk jaar
@@ -259,12 +259,12 @@ namespace Tasks
 
                             // Distinct keeps the same entity from being added twice, since
                             // Dictionary.Add throws on a duplicate key.
-                            foreach (var KostenPostEntity in kostenPeriode.DeelKostenposten.Distinct())
+                            foreach (var deelKostenpost in kostenPeriode.DeelKostenposten.Distinct())
                             {
                                 // arg verkrijg het bedrag per kostenpost
-                                decimal nomUitgaveJaarVanUitgavebehoefte = KostenPostEntity.GetCashflowJaarbedragPPinvoer(t);
+                                decimal nomUitgaveJaarVanUitgavebehoefte = deelKostenpost.GetCashflowJaarbedragPPinvoer(t);
 
-                                nominaleJaaruitgavenDeelkostenposten.Add(KostenPostEntity.KostenPostId,
+                                nominaleJaaruitgavenDeelkostenposten.Add(deelKostenpost.KostenPostId,
                                     nomUitgaveJaarVanUitgavebehoefte);
                             }
                             // bepaal waarde van aggregatiepost waarbij in plaats van variabelen de bedragen staan
