@@ -692,15 +692,15 @@ namespace Tasks
                 } else  
                 if (entity is ORMRAMING.EntityClasses.SettingFaseringEntity)
                 {
-                    SettingFaseringEntity ClassCurr = (SettingFaseringEntity)entity;
+                    SettingFaseringEntity settingFasering = (SettingFaseringEntity)entity;
 
-                    FaseCollection fasenRemoved = (FaseCollection)ClassCurr.Fase.RemovedEntitiesTracker;
+                    FaseCollection fasenRemoved = (FaseCollection)settingFasering.Fase.RemovedEntitiesTracker;
                     if (fasenRemoved != null)
                     {
                         foreach (FaseEntity fe in fasenRemoved.ToList())
                         {
                             // A phase still in use is kept and reported; the save then returns false.
-                            if (ClassCurr.GetPeriodenRelated(fe.FaseId).Count > 0) { error = error + "Fase " + fe.ToString() + " kan niet worden verwijderd want wordt toegepast in een of meerdere kostenposten"; continue; }
+                            if (settingFasering.GetPeriodenRelated(fe.FaseId).Count > 0) { error = error + "Fase " + fe.ToString() + " kan niet worden verwijderd want wordt toegepast in een of meerdere kostenposten"; continue; }
                             string deleteError;
                             TaskMuteerData.DeleteFromDb(fe, out deleteError, false);
                             // A deleted phase leaves the tracker, so a next save does not delete it again.
@@ -1056,10 +1056,10 @@ namespace Tasks
             if (kental.HasKostenPerKeerMin || kental.HasKostenPerKeerMax)
             {
                 RnBCommon.enmBedragType type;
-                decimal? aedraged; 
+                decimal? bedrag; 
                 float? aantal; 
                 string eenheid;
-                kental.GetMeanKostenPerKeer(out type, out aedraged, out aantal, out eenheid);
+                kental.GetMeanKostenPerKeer(out type, out bedrag, out aantal, out eenheid);
                 kostenPeriode.BedragType = (int)type;
                 kostenPeriode.BedragAantal = aantal;
                 kostenPeriode.BedragEenheid = eenheid;
@@ -1067,11 +1067,11 @@ namespace Tasks
                 // 1000 with factor 1.05 gives 1050.
                 if (prijspeilCorrFactor == 1D)
                 {
-                    kostenPeriode.BedragEuro = aedraged;
+                    kostenPeriode.BedragEuro = bedrag;
                 }
                 else
                 {
-                    kostenPeriode.BedragEuro = aedraged * (decimal)prijspeilCorrFactor;
+                    kostenPeriode.BedragEuro = bedrag * (decimal)prijspeilCorrFactor;
                 }
             }
 
