@@ -44,18 +44,18 @@ namespace Tasks
 
             foreach (Match match in guidPattern.Matches(rawFormula)) //haalt alle guid-patterns uit de formule-string
             {
-                string guidStr = match.Value.Substring(1, match.Value.Length - 2); //haalt de { } ervanaf
-                if (guidStr == ALLEKOSTENPOSTENINGROEP_NAAM)
+                string kostenpostNaam = match.Value.Substring(1, match.Value.Length - 2); //haalt de { } ervanaf
+                if (kostenpostNaam == ALLEKOSTENPOSTENINGROEP_NAAM)
                 {
                     rawFormula = rawFormula.Replace(match.Value, "{" + ALLEKOSTENPOSTENINGROEP_GUID + "}");
                 }
                 else
                 {
-                    kostenPost = this.KostenPostRequestedByNaam(guidStr);
+                    kostenPost = this.KostenPostRequestedByNaam(kostenpostNaam);
 
                     if (kostenPost == null)
                     {
-                        throw new RnBExceptionOverig("Geen kostenpost met naam '" + guidStr + "' gevonden in deze kostengroep");
+                        throw new RnBExceptionOverig("Geen kostenpost met naam '" + kostenpostNaam + "' gevonden in deze kostengroep");
                     }
                     else
                     {
@@ -225,9 +225,9 @@ namespace Tasks
                 formulaIngevuld = formulaIngevuld.Replace("{" + ALLEKOSTENPOSTENINGROEP_GUID + "}", formulaVoorGDD);
             }
 
-            foreach (Guid guidStr in referencedBedragPerKostenpost.Keys)
+            foreach (Guid kostenPostId in referencedBedragPerKostenpost.Keys)
             {
-                formulaIngevuld = formulaIngevuld.Replace("{" + guidStr.ToString() + "}", referencedBedragPerKostenpost[guidStr].ToString());
+                formulaIngevuld = formulaIngevuld.Replace("{" + kostenPostId.ToString() + "}", referencedBedragPerKostenpost[kostenPostId].ToString());
             }
             return formulaIngevuld;
         }
