@@ -153,7 +153,7 @@ namespace Tasks
 
                 if (rdrChecklistItems["strEenheid"] != DBNull.Value)
                 {
-                    kental.BedragEenheidMin = (string)rdrChecklistItems["strEenheid"].ToString();
+                    kental.BedragEenheidMin = rdrChecklistItems["strEenheid"].ToString();
                 }
                 else
                 {
@@ -166,21 +166,21 @@ namespace Tasks
                     case enmBedragType.pereenheid:
                         if (rdrChecklistItems["sngPrijsPEmin"] != DBNull.Value)
                         {
-                            kental.BedragEuroMin = (decimal?)(decimal)((float)rdrChecklistItems["sngPrijsPEmin"]);
+                            kental.BedragEuroMin = (decimal)((float)rdrChecklistItems["sngPrijsPEmin"]);
                         }
                         break;
 
                     case enmBedragType.alsPerc:
                         if (rdrChecklistItems["sngKostenInvestMIN"] != DBNull.Value)
                         {
-                            kental.BedragEuroMin = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenInvestMIN"]);
+                            kental.BedragEuroMin = (decimal)((float)rdrChecklistItems["sngKostenInvestMIN"]);
                         }
                         break;
 
                     case enmBedragType.vastbedrag:
                         if (rdrChecklistItems["sngKostenTotaalMIN"] != DBNull.Value)
                         {
-                            kental.BedragEuroMin = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenTotaalMIN"]);
+                            kental.BedragEuroMin = (decimal)((float)rdrChecklistItems["sngKostenTotaalMIN"]);
                         }
                         break;
 
@@ -220,21 +220,21 @@ namespace Tasks
                     case enmBedragType.pereenheid:
                         if (rdrChecklistItems["sngPrijsPEmax"] != DBNull.Value)
                         {
-                            kental.BedragEuroMax = (decimal?)(decimal)((float)rdrChecklistItems["sngPrijsPEmax"]);
+                            kental.BedragEuroMax = (decimal)((float)rdrChecklistItems["sngPrijsPEmax"]);
                         }
                         break;
 
                     case enmBedragType.alsPerc:
                         if (rdrChecklistItems["sngKostenInvestMAX"] != DBNull.Value)
                         {
-                            kental.BedragEuroMax = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenInvestMAX"]);
+                            kental.BedragEuroMax = (decimal)((float)rdrChecklistItems["sngKostenInvestMAX"]);
                         }
                         break;
 
                     case enmBedragType.vastbedrag:
                         if (rdrChecklistItems["sngKostenTotaalMAX"] != DBNull.Value)
                         {
-                            kental.BedragEuroMax = (decimal?)(decimal)((float)rdrChecklistItems["sngKostenTotaalMAX"]);
+                            kental.BedragEuroMax = (decimal)((float)rdrChecklistItems["sngKostenTotaalMAX"]);
                         }
                         break;
 

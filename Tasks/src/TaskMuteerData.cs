@@ -386,7 +386,7 @@ namespace Tasks
             kostenperiodeOngefaseerd.StartjaarType = (int)(RnBCommon.enmJaarType.nazorgjaar);
             kostenperiodeOngefaseerd.Startjaar = 1; // eerste projectjaar
             kostenperiodeOngefaseerd.EindJaarType = (int)(RnBCommon.enmJaarType.eeuwigdurend);
-            kostenperiodeOngefaseerd.FaseId = (Guid?)null;
+            kostenperiodeOngefaseerd.FaseId = null;
 
             // The flag is cleared before removing the other periods; removal itself does not
             // depend on it.
