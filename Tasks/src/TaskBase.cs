@@ -51,7 +51,7 @@ namespace Tasks
 				if (!m_ok && m_showUserInformer)
 				{
 					m_userInformer.StartTask(TaskDescription);
-					m_userInformer.SetExtraMessage("Validatie gefaald. " + errorTekst, 2);
+					m_userInformer.SetExtraMessage("Validatie gefaald. " + errorTekst, (int)TaskMsgType.Error);
 					m_userInformer.EndTask(TaskDescription);
 				}
 
@@ -146,7 +146,7 @@ namespace Tasks
 				// with false instead of ending silently.
 				Thread.ResetAbort();
 				m_userInformer.EnableCloseButton();
-				ExtraMessage("De taak '" + TaskDescription + "' is afgebroken. ", 2);
+				ExtraMessage("De taak '" + TaskDescription + "' is afgebroken. ", (byte)TaskMsgType.Error);
 
 				if (m_callBackMethod != null)
 				{

@@ -154,7 +154,7 @@ namespace Tasks
 
             if (!kostenPeriode.ValideerInvoer())
             {
-                ExtraMessage("    > " + kostenPeriode.Naam + ": validatie invoer niet geslaagd, bepalen uitgavemomenten niet uitgevoerd.", 1);
+                ExtraMessage("    > " + kostenPeriode.Naam + ": validatie invoer niet geslaagd, bepalen uitgavemomenten niet uitgevoerd.", (byte)TaskMsgType.Warning);
                 return;
             }
             int jaarEersteUitgave = kostenPeriode.NazorgjaarEersteUitgave();

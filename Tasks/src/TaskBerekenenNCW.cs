@@ -114,7 +114,7 @@ namespace Tasks
                 // recalculated, and a failed save throws so the task reports failure.
                 if (m_save)
                 {
-                    ExtraMessage("Opslaan " + m_kostenGroep.ToString(), 0);
+                    ExtraMessage("Opslaan " + m_kostenGroep.ToString(), (byte)TaskMsgType.Normal);
                     string statusmeling;
                     bool ok = TaskMuteerData.Save(m_kostenGroep, false, out statusmeling);
                     if (!ok)
@@ -128,7 +128,7 @@ namespace Tasks
 
         private void RefreshKostenpostenInGroep(KostenGroepEntity kg)
         {
-            ExtraMessage("- " + kg.ToString().ToUpper(), 0);
+            ExtraMessage("- " + kg.ToString().ToUpper(), (byte)TaskMsgType.Normal);
             foreach (KostenPostEntity kp in kg.KostenPost)
             {
                 foreach (KostenPeriodeEntity k in kp.KostenPeriode)
@@ -164,14 +164,14 @@ namespace Tasks
                     kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
                     kostenPeriode.NcwcalcResult = 0M;
                     kostenPeriode.NcwRunId = m_ncwRunId;
-                    ExtraMessage("    > " + kostenPeriode.Naam + ": geen NCW ingevuld", 1);
+                    ExtraMessage("    > " + kostenPeriode.Naam + ": geen NCW ingevuld", (byte)TaskMsgType.Warning);
                 }
                 else
                 {
                     kostenPeriode.NcwcalcResult = kostenPeriode.KostenPost.Ncwinvoer.Value;
                     kostenPeriode.NcwRunId = m_ncwRunId;
                     kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.calculatieSuccesvol;
-                    ExtraMessage("    > " + kostenPeriode.Naam + ": geen berekening nodig want van type " + kostenPeriode.KostenPost.UserFriendlyTypeName, 0);
+                    ExtraMessage("    > " + kostenPeriode.Naam + ": geen berekening nodig want van type " + kostenPeriode.KostenPost.UserFriendlyTypeName, (byte)TaskMsgType.Normal);
                 }
                 return;
             }
@@ -182,7 +182,7 @@ namespace Tasks
                 {
                     if (AggrFormula.IsGekoppeld(rekenwaardePost, kostenPeriode.KostenPost))
                     {
-                        ExtraMessage("    > " + kostenPeriode.Naam + ": wordt gebruikt in " + rekenwaardePost.UserFriendlyTypeName + " '" + rekenwaardePost.Naam + "'. Laatstgenoemde post wordt nu opnieuw doorgerekend", 0);
+                        ExtraMessage("    > " + kostenPeriode.Naam + ": wordt gebruikt in " + rekenwaardePost.UserFriendlyTypeName + " '" + rekenwaardePost.Naam + "'. Laatstgenoemde post wordt nu opnieuw doorgerekend", (byte)TaskMsgType.Normal);
                         foreach (KostenPeriodeEntity k in rekenwaardePost.KostenPeriode)
                         {
                             // This call can recurse into linked items. It relies on an aggregate
@@ -199,7 +199,7 @@ namespace Tasks
                 kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
                 kostenPeriode.NcwcalcResult = 0M;
                 kostenPeriode.NcwRunId = m_ncwRunId;
-                ExtraMessage("    > " + kostenPeriode.Naam + ": validatie invoer niet geslaagd, NCW-berekening niet uitgevoerd.", 1);
+                ExtraMessage("    > " + kostenPeriode.Naam + ": validatie invoer niet geslaagd, NCW-berekening niet uitgevoerd.", (byte)TaskMsgType.Warning);
                 return;
             }
 
@@ -229,7 +229,7 @@ namespace Tasks
                 kostenPeriode.NcwcalcResult = 0M;
                 kostenPeriode.NcwRunId = m_ncwRunId;
                 kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.calculationError;
-                ExtraMessage("    > " + kostenPeriode.Naam + ": fouten bij bepalen financiële parameters", 2);
+                ExtraMessage("    > " + kostenPeriode.Naam + ": fouten bij bepalen financiële parameters", (byte)TaskMsgType.Error);
                 return;
             }
 
@@ -253,7 +253,7 @@ namespace Tasks
                 TaskBepaalCashflowIncidenten t = new TaskBepaalCashflowIncidenten(verwerkJaarlijksZonderInflatie);
                 if (!t.Run(kostenPeriode, m_inflCorrCalculator, m_gevAnaInfo))
                 {
-                    ExtraMessage("    >  Fout bij '" + t.TaskDescription + "' aan '" + kostenPeriode.ToString() + "'.", 2);
+                    ExtraMessage("    >  Fout bij '" + t.TaskDescription + "' aan '" + kostenPeriode.ToString() + "'.", (byte)TaskMsgType.Error);
                     kostenPeriode.NcwcalcResult = 0M;
                     kostenPeriode.NcwRunId = m_ncwRunId;
                     kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
@@ -280,14 +280,14 @@ namespace Tasks
                 kostenPeriode.NcwcalcResult = ncw;
                 kostenPeriode.NcwRunId = m_ncwRunId;
                 kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.calculatieSuccesvol;
-                ExtraMessage("    > " + kostenPeriode.Naam + ": berekening NCW OK, resultaat: " + kostenPeriode.NCWCalcResultText, 0);
+                ExtraMessage("    > " + kostenPeriode.Naam + ": berekening NCW OK, resultaat: " + kostenPeriode.NCWCalcResultText, (byte)TaskMsgType.Normal);
             }
             catch (Exception e)
             {
                 kostenPeriode.NcwcalcResult = 0M;
                 kostenPeriode.NcwRunId = m_ncwRunId;
                 kostenPeriode.NcwcalcResultType = (int)enmNCWcalcResultType.preCalculationError;
-                ExtraMessage("    > " + kostenPeriode.Naam + ": fouten bij berekenen kapitalisatie: " + e.Message, 2);
+                ExtraMessage("    > " + kostenPeriode.Naam + ": fouten bij berekenen kapitalisatie: " + e.Message, (byte)TaskMsgType.Error);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using ORMRAMING.EntityClasses;
 using System.Windows.Threading;
+using RnBCommon;
 
 
 namespace Tasks
@@ -41,11 +42,11 @@ namespace Tasks
             // reported and the run still succeeds.
             if (m_raming.SettingAlgemeen == null || m_raming.SettingAlgemeen.Count != 1)
             {
-                ExtraMessage("Fout bij ophalen setting algemeen", 2);
+                ExtraMessage("Fout bij ophalen setting algemeen", (byte)TaskMsgType.Error);
             }
             if (m_raming.SettingFinancieel == null || m_raming.SettingFinancieel.Count != 1)
             {
-                ExtraMessage("Fout bij ophalen setting financieel", 2);
+                ExtraMessage("Fout bij ophalen setting financieel", (byte)TaskMsgType.Error);
             }
             Traverse(m_raming);
             return true;
@@ -59,21 +60,21 @@ namespace Tasks
         {
             try
             {
-                ExtraMessage("- Controle kostengroep " + kg.GetFullName().ToUpper() + " ...", 0);
+                ExtraMessage("- Controle kostengroep " + kg.GetFullName().ToUpper() + " ...", (byte)TaskMsgType.Normal);
                 // Only the first phasing setting is listed.
                 if (kg.SettingFasering != null && kg.SettingFasering.Count != 0)
                 {
-                    ExtraMessage("     - " + kg.SettingFasering[0].ToString(), 0);
+                    ExtraMessage("     - " + kg.SettingFasering[0].ToString(), (byte)TaskMsgType.Normal);
                     foreach (FaseEntity fase in kg.SettingFasering[0].Fase)
                     {
-                        ExtraMessage("         - " + fase.Naam, 0);
+                        ExtraMessage("         - " + fase.Naam, (byte)TaskMsgType.Normal);
                     }
                 }
                 foreach (KostenPostEntity kostenpost in kg.KostenPost)
                 {
                     foreach (KostenPeriodeEntity kostenPeriode in kostenpost.KostenPeriode)
                     {
-                        ExtraMessage("     - " + kostenPeriode.Naam, 0);
+                        ExtraMessage("     - " + kostenPeriode.Naam, (byte)TaskMsgType.Normal);
                     }
                 }
                 foreach (KostenGroepEntity kostenGroep in kg.KostenGroepChildren)
@@ -83,7 +84,7 @@ namespace Tasks
             }
             catch (Exception ex)
             {
-                ExtraMessage(ex.Message, 2);
+                ExtraMessage(ex.Message, (byte)TaskMsgType.Error);
 
             }
         }

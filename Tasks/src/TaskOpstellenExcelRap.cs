@@ -121,7 +121,7 @@ namespace Tasks
         protected override bool OnExecute()
         {
             Progress(10);
-            ExtraMessage("- Herberekenen NCW", 0);
+            ExtraMessage("- Herberekenen NCW", (byte)TaskMsgType.Normal);
 
             // NCW figures are recalculated first, so the texts and cash flows written below
             // reflect the current input.
@@ -207,10 +207,10 @@ namespace Tasks
 
             try
             {
-                ExtraMessage("- laden Excel", 0);
+                ExtraMessage("- laden Excel", (byte)TaskMsgType.Normal);
                 m_excelApp = new Excel.ApplicationClass();
 
-                ExtraMessage("- Excel geladen, versie: {0}", 0, m_excelApp.Version);
+                ExtraMessage("- Excel geladen, versie: {0}", (byte)TaskMsgType.Normal, m_excelApp.Version);
 
                 m_excelBook = null;
                 m_excelSheet = null;
@@ -284,7 +284,7 @@ namespace Tasks
             catch (Exception ex)
             {
                 validated = false;
-                ExtraMessage("Fout bij wegschrijven naar Excel: " + ex.Message, 2);
+                ExtraMessage("Fout bij wegschrijven naar Excel: " + ex.Message, (byte)TaskMsgType.Error);
             }
             finally
             {
@@ -371,7 +371,7 @@ namespace Tasks
             {               
                 try
                 {
-                    ExtraMessage("Aanmaken kolommen in Excel tbv begrotingsrapportage...", 0);
+                    ExtraMessage("Aanmaken kolommen in Excel tbv begrotingsrapportage...", (byte)TaskMsgType.Normal);
                     for (int jaar = m_jaarBegrotingStart; jaar <= m_jaarBegrotingEind; jaar++)
                     {
                         var iKolomIndex = m_iColEersteBegrotingsColumn + jaar - m_jaarBegrotingStart;
@@ -385,7 +385,7 @@ namespace Tasks
                 {
                     // An error here is only reported, and building the report continues with the
                     // columns that were created.
-                    ExtraMessage("Fout opgetreden bij aanmaken Excel-kolommen: wellicht is het aantal kolommen dat u wilt rapporteren groter dan het aantal dat uw Excelversie ondersteunt. \nIntern foutbericht: " + ex.Message, 2);
+                    ExtraMessage("Fout opgetreden bij aanmaken Excel-kolommen: wellicht is het aantal kolommen dat u wilt rapporteren groter dan het aantal dat uw Excelversie ondersteunt. \nIntern foutbericht: " + ex.Message, (byte)TaskMsgType.Error);
                 }
                 
             }
@@ -465,7 +465,7 @@ namespace Tasks
                 m_excelSheet.Cells[iRij, iKol] = kostenPost.Naam;
             }
 
-            ExtraMessage(string.Format("- wegschrijven rij {0}: {1}", iRij, kostenPost.ToString()), 0);
+            ExtraMessage(string.Format("- wegschrijven rij {0}: {1}", iRij, kostenPost.ToString()), (byte)TaskMsgType.Normal);
 
             //Kostenpost heeft nog geen periodes
             if (kostenPost.KostenPeriode.Count == 0)
@@ -740,7 +740,7 @@ namespace Tasks
        
         private void CleanUpCOMAll()
         {
-            ExtraMessage("- export afronden ", 0);
+            ExtraMessage("- export afronden ", (byte)TaskMsgType.Normal);
 
             // Excel did not start: there is nothing to save or release.
             if (m_excelApp == null) { return; }
@@ -764,7 +764,7 @@ namespace Tasks
                 if (m_excelBook != null)
                 {
                     m_excelBook.SaveAs(m_legalFileName, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlExclusive, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-                    ExtraMessage("Opgeslagen : " + m_legalFileName, 0);
+                    ExtraMessage("Opgeslagen : " + m_legalFileName, (byte)TaskMsgType.Normal);
                 }
 
                 //i have to release every object that i have created.
