@@ -445,9 +445,9 @@ namespace Tasks
 
             if (kostenPost.IsGefaseerd == true)
             {
-                // When IsCelLeeg reports true for the current row, a half-height spacer row is
+                // When IsCelGevuld reports true for the current row, a half-height spacer row is
                 // added before a phased item.
-                if (IsCelLeeg(iRij, iKol) == true)
+                if (IsCelGevuld(iRij, iKol) == true)
                 {
                     iRij++;
                     // The row height is halved so the spacer separates the items visually without
@@ -704,7 +704,7 @@ namespace Tasks
             WriteBegrotingsKolommen(iRij, incwResult);            
         }
 
-        private bool IsCelLeeg(int iRij, int iKol)
+        private bool IsCelGevuld(int iRij, int iKol)
         {
             //bij blanco cel wordt een lege string gegeven
             return m_excelSheet.Cells[iRij, iKol].Text.ToString() != string.Empty;
